@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PlayerPath
+{
+    public Vector3[] nodes;
+    public float pathDuration;
+    public Color pathColor;
+    public float nodeRadius;
+    public bool displayPath;
+    public bool loopPath;
+}

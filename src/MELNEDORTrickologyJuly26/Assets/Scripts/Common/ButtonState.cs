@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ButtonState : byte
+{
+	PRESSED = 0,
+	RELEASED,
+	WASTAPPED
+}

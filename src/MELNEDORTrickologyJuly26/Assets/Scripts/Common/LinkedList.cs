@@ -1,0 +1,5 @@
+public interface IEZLinkedListItem<T>
+{
+    T prev {get; set;}
+    T next { get; set; }
+}
