@@ -1,0 +1,135 @@
+// Part of the plain UnityEngine stand-in: stands in for the rendering value holders (Renderer and its kinds, Material,
+// Shader, Texture, Mesh, MeshFilter, TextMesh, Font, Projector). Nothing is drawn; the host reads the values.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Shader : Object
+	{
+	}
+
+	public class Texture : Object
+	{
+	}
+
+	public class Texture2D : Texture
+	{
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
+
+		public Material(Shader shader)
+		{
+			this.shader = shader;
+		}
+
+		public Material(Material source)
+		{
+			shader = source.shader;
+			color = source.color;
+			mainTexture = source.mainTexture;
+			name = source.name;
+			foreach (var pair in source._offsets)
+				_offsets[pair.Key] = pair.Value;
+		}
+
+		public Shader shader { get; set; }
+		public Color color { get; set; } = Color.white;
+		public Texture mainTexture { get; set; }
+
+		public void SetTextureOffset(string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
+	}
+
+	public class Renderer : Component
+	{
+		Material[] _materials = new Material[0];
+		bool _instanced;
+
+		public bool enabled { get; set; } = true;
+
+		public Material sharedMaterial
+		{
+			get { return _materials.Length > 0 ? _materials[0] : null; }
+			set { _materials = new[] { value }; _instanced = false; }
+		}
+
+		public Material[] sharedMaterials
+		{
+			get { return (Material[])_materials.Clone(); }
+			set { _materials = (Material[])value.Clone(); _instanced = false; }
+		}
+
+		// this renderer's own copies, "<name> (Instance)", made on first access
+		public Material material
+		{
+			get { Instance(); return sharedMaterial; }
+			set { sharedMaterial = value; _instanced = true; }
+		}
+
+		public Material[] materials
+		{
+			get { Instance(); return sharedMaterials; }
+			set { sharedMaterials = value; _instanced = true; }
+		}
+
+		void Instance()
+		{
+			if (_instanced)
+				return;
+			_instanced = true;
+			for (int i = 0; i < _materials.Length; i++)
+				if (_materials[i] != null)
+					_materials[i] = new Material(_materials[i]) { name = _materials[i].name + " (Instance)" };
+		}
+
+		// a unit mesh placed by the transform
+		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+	}
+
+	public class MeshRenderer : Renderer
+	{
+	}
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+	}
+
+	public class TrailRenderer : Renderer
+	{
+		public float time { get; set; } = 5f;
+	}
+
+	public sealed class Mesh : Object
+	{
+		public Color[] colors { get; set; } = new Color[0];
+	}
+
+	public sealed class MeshFilter : Component
+	{
+		Mesh _mesh;
+
+		// this filter's own mesh
+		public Mesh mesh
+		{
+			get { return _mesh ?? (_mesh = new Mesh()); }
+			set { _mesh = value; }
+		}
+	}
+
+	public sealed class Font : Object
+	{
+	}
+
+	// setting text changes what the host prints
+	public sealed class TextMesh : Component
+	{
+		public string text { get; set; } = "";
+		public Font font { get; set; }
+	}
+
+	public class Projector : Behaviour
+	{
+	}
+}
