@@ -57,12 +57,12 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> _loaded = new Dictionary<string, Object>();
 
 		// a text file comes back as a TextAsset, a prefab from the host as its template, anything else as a blank
-		// placeholder: a clip in the audio folders, the scene's material of that name, else a texture
+		// placeholder: a clip in the audio folders, else the material of that name the host made, else a texture
 		public static Object Load(string path)
 		{
 			if (_loaded.TryGetValue(path, out Object found) && found != null)
 				return found;
-			Object loaded = LoadText(path) ?? Engine.BuildPrefab(path) ?? SceneMaterial(path) ?? Placeholder(path);
+			Object loaded = LoadText(path) ?? Engine.BuildPrefab(path) ?? Material.Named(LastPart(path)) ?? Placeholder(path);
 			_loaded[path] = loaded;
 			return loaded;
 		}
@@ -75,18 +75,6 @@ namespace UnityEngine
 				if (File.Exists(file))
 					return new TextAsset { name = LastPart(path), text = File.ReadAllText(file) };
 			}
-			return null;
-		}
-
-		// the material asset the scene's renderers share
-		static Object SceneMaterial(string path)
-		{
-			string name = LastPart(path);
-			foreach (GameObject go in Engine.SceneObjects())
-				foreach (Renderer r in go.GetComponents<Renderer>())
-					foreach (Material m in r.sharedMaterials)
-						if (m != null && m.name == name)
-							return m;
 			return null;
 		}
 

@@ -43,7 +43,7 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return !(o == null); }
 
-		public override bool Equals(object other) { return other is Object o ? this == o : other == null && !IsAlive; }
+		public override bool Equals(object other) { return ReferenceEquals(this, other) || other == null && !IsAlive; }
 		public override int GetHashCode() { return _id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -58,7 +58,8 @@ namespace UnityEngine
 				GameObject copy = Cloner.CloneGameObject(c.gameObject);
 				return copy.GetComponents<Component>()[Array.IndexOf(c.gameObject.GetComponents<Component>(), c)];
 			}
-			Object o = Cloner.CloneAsset(original);
+			Object o = (Object)original.MemberwiseClone();
+			o._id = ++_lastId;
 			o.name = original.name + "(Clone)";
 			return o;
 		}
@@ -98,20 +99,16 @@ namespace UnityEngine
 	{
 		internal static GameObject CloneGameObject(GameObject original)
 		{
-			var map = new Dictionary<Object, Object>();
+			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<KeyValuePair<Component, Component>>();
-			GameObject copy;
+			GameObject copy = null;
 			Engine.DeferAwake(() =>
 			{
 				copy = CopyTree(original, null, map, pairs);
 				copy.name = original.name + "(Clone)";
-				copy._active = true;
-				if (!original._isAsset)
-					copy._active = original._active;
 				foreach (var pair in pairs)
 					CopyFields(pair.Key, pair.Value, map);
 			});
-			copy = (GameObject)map[original];
 			return copy;
 		}
 
@@ -139,13 +136,6 @@ namespace UnityEngine
 			}
 			foreach (Transform child in from.Children)
 				CopyTree(child.gameObject, to, map, pairs);
-			return copy;
-		}
-
-		internal static Object CloneAsset(Object original)
-		{
-			Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-			CopyFields(original, copy, new Dictionary<Object, Object>());
 			return copy;
 		}
 

@@ -1,5 +1,6 @@
 // Part of the plain UnityEngine stand-in: stands in for the rendering value holders (Renderer and its kinds, Material,
 // Shader, Texture, Mesh, MeshFilter, TextMesh, Font, Projector). Nothing is drawn; the host reads the values.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,14 +19,27 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
+		// every material made, for Resources.Load by name
+		static readonly List<WeakReference<Material>> _made = new List<WeakReference<Material>>();
+
 		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
 
 		public Material(Shader shader)
 		{
 			this.shader = shader;
+			_made.Add(new WeakReference<Material>(this));
 		}
 
-		public Material(Material source)
+		internal static Material Named(string name)
+		{
+			_made.RemoveAll(r => !r.TryGetTarget(out Material m) || m._destroyed);
+			foreach (WeakReference<Material> r in _made)
+				if (r.TryGetTarget(out Material m) && m.name == name)
+					return m;
+			return null;
+		}
+
+		public Material(Material source) : this(source.shader)
 		{
 			shader = source.shader;
 			color = source.color;
