@@ -132,9 +132,8 @@ namespace UnityEngine
 
 		static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
 		{
-			if (!includeInactive && !go._active)
-				return;
-			found.AddRange(go.GetComponents<T>());
+			if (includeInactive || go._active)
+				found.AddRange(go.GetComponents<T>());
 			foreach (Transform child in go._transform.Children)
 				Collect(child.gameObject, includeInactive, found);
 		}

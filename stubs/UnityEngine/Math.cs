@@ -137,7 +137,7 @@ namespace UnityEngine
 
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		internal static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
 		// Unity's order: around z, then x, then y
 		public static Quaternion Euler(Vector3 euler)
@@ -147,7 +147,7 @@ namespace UnityEngine
 
 		internal static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
 
-		internal static Quaternion AngleAxis(float angle, Vector3 axis)
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			Vector3 n = axis.normalized;
 			double half = angle * Mathf.Deg2Rad * 0.5;
@@ -222,6 +222,13 @@ namespace UnityEngine
 			return Normalize(q);
 		}
 
+		// degrees between two rotations
+		public static float Angle(Quaternion a, Quaternion b)
+		{
+			float dot = Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w);
+			return dot > 0.999999f ? 0f : (float)Math.Acos(Math.Min(dot, 1f)) * 2f * Mathf.Rad2Deg;
+		}
+
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp(t, 0f, 1f);
@@ -247,7 +254,7 @@ namespace UnityEngine
 			return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
 		}
 
-		internal static Quaternion Inverse(Quaternion q)
+		public static Quaternion Inverse(Quaternion q)
 		{
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
 			return n < 1E-12f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
