@@ -28,7 +28,7 @@ public class PlayerActions : MonoBehaviour {
 				Debug.Log("Jump height: " + height + " ft / " + heightInM + " meters");
 
 				if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.QUARTER) {
-					float scorePerUnit = GamePlayManager.instance.TrickManager.GetScoreForTakeoffTrickWithRotation(GamePlayManager.instance.nameOfTakeOffTrickPerformed);
+					float scorePerUnit = GamePlayManager.instance.TrickManager.GetScoreForTakeoffTrickWithRotation(GamePlayManager.instance.nameOfTakeOffTrickPerformed, GameInputManager.instance.PlayerRotation);
 					float unitUp = Mathf.Clamp(height - 14, 0, 10);
 					float scoreForQuarterTakeoffTrick = GamePlayManager.instance.TrickManager.GetScoreForTakeoffTrick(GamePlayManager.instance.nameOfTakeOffTrickPerformed);
 					float finalScore = unitUp * 0.5f * scoreForQuarterTakeoffTrick;
@@ -137,7 +137,7 @@ public class PlayerActions : MonoBehaviour {
 			}
 			PhysicsManager.instance.ClampAngularVelocity(PhysicsManager.instance.characterPhysics, 2.0f, 5);
 			PhysicsManager.instance.ClampXRotation(PhysicsManager.instance.characterPhysics, 270f, 359f, 5.0f);
-			GamePlayManager.instance.EndRun(true);
+			GamePlayManager.instance.EndRun(true, true);
 		} else {
 			MyDebug.LogError("Something went wrong with the landing...");
 		}

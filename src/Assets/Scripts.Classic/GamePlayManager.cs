@@ -642,7 +642,7 @@ public class GamePlayManager : MonoBehaviour
 		if (alreadyDropped)
 			return;
 		
-		SoundManager.instance.PlayOneShotSound(SoundManager.instance.DROP_IN_1);
+		SoundManager.instance.PlayOneShotSound(SoundManager.instance.DROP_IN_1, 1.0f);
 		
 		LaneChooser.instance.ActivateButtons(false);
 		
@@ -1040,7 +1040,7 @@ public class GamePlayManager : MonoBehaviour
 			RigidbodyConstraints constraintsOnCharacterAfterLanding = 	RigidbodyConstraints.FreezeRotationY | 
 																		RigidbodyConstraints.FreezePositionX;
 			
-			PhysicsManager.instance.LockAngularVelocity(PhysicsManager.instance.characterModel, Vector3.zero);
+			PhysicsManager.instance.LockAngularVelocity(PhysicsManager.instance.characterModel, Vector3.zero, 0.1f);
 			PhysicsManager.instance.SetConstraints(PhysicsManager.instance.characterModel, constraintsOnCharacterAfterLanding);
 			PhysicsManager.instance.characterModel.GetComponent<PlayerActions>().ActivateRagdollOnCollision(2.0f);
 		}

@@ -115,3 +115,57 @@ public class ResourceAchievement : Resource
 	{				
 	}
 }	// end class ResourceAchievement
+
+
+
+public class ResourceTrick : Resource
+{
+	public int rotation;
+	public int price;
+	
+	public ResourceTrick(string i, bool b, int p)
+	{
+		id = i;
+		unlocked = b;
+		price = p;
+	}
+	
+	public ResourceTrick(int r, bool b, int p)
+	{
+		rotation = r;
+		unlocked = b;
+		price = p;
+	}
+	
+	public override void Load()
+	{				
+	}
+}	// end class ResourceTrick
+
+
+
+public class ResourceTrophies : Resource
+{
+	public ResourceManager.ETROPHY type;
+	public string message;
+	
+	public ResourceTrophies(string i, bool b, string m)
+	{
+		id = i;
+		unlocked = b;
+		type = ResourceManager.ETROPHY.Large;
+		message = m;
+	}
+	
+	public ResourceTrophies(string i, bool b, ResourceManager.ETROPHY t, string m)
+	{
+		id = i;
+		unlocked = b;
+		type = t;
+		message = m;
+	}
+	
+	public override void Load()
+	{				
+	}
+}	// end class ResourceTrophies

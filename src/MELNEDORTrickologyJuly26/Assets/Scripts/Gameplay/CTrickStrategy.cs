@@ -27,6 +27,10 @@ public interface IMegarampChallenge
 public enum E_GAME_PHASE :byte
 {
     DROP = 0,
+    BOOST = DROP,
+    PRE_DROP = DROP,
+    PLAY = DROP,
+    NONE = DROP,
     PRE_TAKEOFF,
     TAKE_OFF,
     GAP,
@@ -43,7 +47,10 @@ public enum E_TRICK_SWITCH :byte
 {
     NO_SWITCH = 0,
     SWITCH,
-    ANY
+    ANY,
+    YES = ANY,
+    ONLY = SWITCH,
+    NO = NO_SWITCH
 };
 
 public enum E_TRICK_PHASE :byte
@@ -53,4 +60,6 @@ public enum E_TRICK_PHASE :byte
     PRE_QUARTER,
     GAP,
     QUARTER,
+    AIR = ANY,
+    LANDING = PRE_QUARTER,
 };

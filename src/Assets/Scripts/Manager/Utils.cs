@@ -1,0 +1,4 @@
+// Imported by Quit.cs; nothing in it is used.
+namespace Utils
+{
+}

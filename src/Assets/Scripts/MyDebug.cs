@@ -1,0 +1,15 @@
+using UnityEngine;
+
+// The game's log: hands on to Unity's Debug.
+public static class MyDebug
+{
+	public static void Log(string message)
+	{
+		Debug.Log(message);
+	}
+
+	public static void LogError(string message)
+	{
+		Debug.LogError(message);
+	}
+}
