@@ -8,10 +8,13 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		internal const float Deg2Rad = PI / 180f;
-		internal const float Rad2Deg = 180f / PI;
+		public const float Rad2Deg = 180f / PI;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
+		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Acos(float f) { return (float)Math.Acos(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
