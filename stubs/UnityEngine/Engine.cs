@@ -255,6 +255,11 @@ namespace UnityEngine
 				Report(e.InnerException);
 				return null;
 			}
+			catch (ArgumentException e)
+			{
+				Log(LogType.Error, "Failed to call function " + method.Name + " of class " + method.DeclaringType.Name + ": " + e.Message);
+				return null;
+			}
 		}
 
 		internal static void Report(Exception e) { Log(LogType.Exception, e.ToString()); }

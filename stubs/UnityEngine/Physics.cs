@@ -99,6 +99,18 @@ namespace UnityEngine
 		public bool isTrigger { get; set; }
 		public PhysicMaterial material { get; set; }
 
+		// the transform of the rigidbody the collider belongs to (on its object or above), else its own
+		internal Transform BodyTransform
+		{
+			get
+			{
+				for (Transform t = transform; t != null; t = t.parent)
+					if (t.GetComponent<Rigidbody>() != null)
+						return t;
+				return transform;
+			}
+		}
+
 		// distance along the ray to the collider's surface, or -1
 		internal virtual float Hit(Ray ray) { return -1f; }
 	}
@@ -135,7 +147,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider?.transform; } }
+		public Transform transform { get { return collider?.BodyTransform; } }
 		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
 	}
@@ -175,7 +187,7 @@ namespace UnityEngine
 
 		internal Collision(Collider other) { _other = other; }
 
-		public Transform transform { get { return _other.transform; } }
+		public Transform transform { get { return _other.BodyTransform; } }
 	}
 
 	[Flags]
