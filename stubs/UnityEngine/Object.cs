@@ -106,6 +106,8 @@ namespace UnityEngine
 			{
 				copy = CopyTree(original, null, map, pairs);
 				copy.name = original.name + "(Clone)";
+				copy.transform.position = original.transform.position;
+				copy.transform.rotation = original.transform.rotation;
 				foreach (var pair in pairs)
 					CopyFields(pair.Key, pair.Value, map);
 			});
