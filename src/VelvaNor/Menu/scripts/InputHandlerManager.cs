@@ -27,7 +27,7 @@ public class InputHandlerManager : MonoBehaviour
 	// the phase the touch was last seen in before it ended: a release can tell a flick (Moved) from a hold
 	protected TouchPhase _touch;
 
-	protected void Update()
+	void Update()
 	{
 		foreach(Touch touch in Input.touches)
 		{
