@@ -257,13 +257,13 @@ public class MenuManager : MonoBehaviour
 			_char.transform.Rotate(new Vector3(0f, 206f, 0f));
 			_charRoot = _char.transform.Find("Root").gameObject;
 			_char.transform.position = transform.position;
-	
-			Transform[] tList = _charRoot.GetComponentsInChildren<Transform>();
-			foreach(Transform t in tList) {
-				if(t.name.Equals("Head")) {
-					_charHead = t.gameObject;
-					break;
-				}
+		}
+		
+		Transform[] tList = _charRoot.GetComponentsInChildren<Transform>();
+		foreach(Transform t in tList) {
+			if(t.name.Equals("Head")) {
+				_charHead = t.gameObject;
+				break;
 			}
 		}
 		
@@ -610,7 +610,7 @@ public class MenuManager : MonoBehaviour
 	
 	void PlayNextMusic() 
 	{
-		_musicPlayingIdx = UnityEngine.Random.Range(0, musicList.Length - 1);
+		_musicPlayingIdx = UnityEngine.Random.Range(0, musicList.Length);
 		music.clip = (AudioClip)Resources.Load("Audio/Music/" + musicList[_musicPlayingIdx]);
 		music.Play();
 	}
@@ -3683,9 +3683,9 @@ public class MenuManager : MonoBehaviour
 		else {
 			pos = _char.transform.position;
 			rot = _char.transform.localRotation.eulerAngles;
+			Destroy(_char.gameObject);
 		}
 		StopCoroutine("RandomIdleAnimations");
-		Destroy(_char.gameObject);
 		
 		PlayerPrefs.SetInt("isPro", 1);
 		
