@@ -1,0 +1,20 @@
+// The boot scene "megaramp_installer" (Final/Assets/Misc/Installer.cs): the splash with the loading text, the
+// profile asset the installer loads, and the billing objects that Quit.cs destroys at the end.
+using UnityEngine;
+
+public static class InstallerScene
+{
+	public static void Build()
+	{
+		Scenes.GuiCamera(Vector3.zero);
+		Scenes.Look(Scenes.Obj("Splash", null, Vector3.zero)).transform.localScale = new Vector3(Screen.width, Screen.height, 1f);
+
+		Installer installer = Scenes.Obj("Installer", null, Vector3.zero).AddComponent<Installer>();
+		installer.LoadingText = Scenes.Text(Scenes.Obj("LoadingText", null, new Vector3(0f, -180f, -1f)), string.Empty);
+		installer.playerPreferences = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+
+		Scenes.Obj("IABAndroidManager", null, Vector3.zero).AddComponent<IABAndroidManager>();
+		// the purchase listener's component is added where it is written
+		Scenes.Obj("IABEventListener", null, Vector3.zero);
+	}
+}
