@@ -1,0 +1,151 @@
+// J1-J5 from the start: the scenes built by the example's builders, frames and the player's actions through the
+// example's Player, what the screen shows and what the profile keeps. Each test has its own PlayerPrefs folder.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class BootTests : IDisposable
+{
+	readonly string _prefs = Path.Combine(Path.GetTempPath(), "megaramp-tests-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter _screen = new StringWriter();
+	bool _verbose;
+
+	public BootTests()
+	{
+		Engine.PrefsFolder = _prefs;
+		Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Engine.Reset();
+		Global.playerPrefsRevamp = null;
+		Global.CHALLENGE_IDX = 0;
+		GameprayData.RAMP_NAME = string.Empty;
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		if (Directory.Exists(_prefs))
+			Directory.Delete(_prefs, true);
+	}
+
+	void Start(string level, params string[] actions)
+	{
+		Player.Start(_screen, _verbose, level);
+		foreach (string action in actions)
+			Player.Do(action);
+	}
+
+	string Shown { get { return _screen.ToString(); } }
+
+	// these lines were shown, in this order
+	void AssertShown(params string[] lines)
+	{
+		string[] shown = Shown.Split('\n');
+		int at = 0;
+		foreach (string line in lines)
+		{
+			at = Array.IndexOf(shown, line, at) + 1;
+			Assert.True(at > 0, "not shown in order: " + line + "\n" + Shown);
+		}
+	}
+
+	static void SaveProfile(string name, bool male)
+	{
+		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		profile.id = name;
+		profile.isMale = male;
+		profile.startResourceManager();
+		profile.credits = 7;
+		profile.rm.levels[2].unlocked = true;
+		profile.Save();
+	}
+
+	[Fact]
+	public void J1_NewPlayerBootsIntoRiderCreation()
+	{
+		Start("megaramp_installer", "wait 1", "wait 3");
+		AssertShown("text LoadingText: Please Wait", "level level_preload", "level megaramp_characterchoosing");
+	}
+
+	[Fact]
+	public void J1_ReturningPlayerBootsIntoTheRoom()
+	{
+		SaveProfile("Rider", true);
+		Start("megaramp_installer", "wait 1", "wait 3");
+		AssertShown("level level_preload", "level megaramp_quarto");
+		Assert.DoesNotContain("characterchoosing", Shown);
+	}
+
+	[Fact]
+	public void J1_WithoutNetworkTheInstallerSaysSoAndQuits()
+	{
+		Engine.Reachability = NetworkReachability.NotReachable;
+		Start("megaramp_installer", "wait 1", "wait 3");
+		AssertShown("text LoadingText: Unreachable Host,\\nplease check your Internet connection. Quiting now.", "level level_preload", "level megaramp_quit");
+	}
+
+	[Fact]
+	public void J2_TutorialScreenIsSkippedWithNextThenPlay()
+	{
+		GameprayData.RAMP_NAME = "megaramp_woodward_west";
+		Global.CHALLENGE_IDX = 1;
+		Start("level_preload", "list", "tap Next", "wait 5", "list");
+		AssertShown("text TrickName: Ollie", "tappable GUI Camera: Next", "tappable GUI Camera: Play");
+		Assert.DoesNotContain("level megaramp_woodward_west", Shown);
+		Player.Do("tap Play");
+		AssertShown("> tap Play", "level megaramp_woodward_west");
+	}
+
+	[Fact]
+	public void J2_EachTutorialEightHasItsSportsScreen()
+	{
+		GameprayData.RAMP_NAME = "megaramp_woodward_west";
+		Global.CHALLENGE_IDX = 18;
+		Start("level_preload");
+		AssertShown("text TrickName: 360");
+	}
+
+	[Fact]
+	public void J3_QuitEndsBillingAndAnalyticsBeforeTheExit()
+	{
+		GameprayData.RAMP_NAME = "megaramp_quit";
+		_verbose = true;
+		Start("level_preload", "wait 2.5");
+		AssertShown("level megaramp_quit", "log IABAndroid.stopBillingService", "log FlurryAndroid.onEndSession");
+		Player.Do("wait 4");
+		Assert.Null(GameObject.Find("IABAndroidManager"));
+	}
+
+	[Fact]
+	public void J4_NewRiderIsSavedAndGoesToTheRoom()
+	{
+		Start("megaramp_installer", "wait 4", "wait 3", "tap GenderButton", "swipe left", "tap OpenKeyboard",
+			"type Marta The Mega Rider", "tap ConfirmButton", "wait 1", "tap PopupNo", "wait 3");
+		AssertShown("text PlayerName: Marta The Mega ", "> tap PopupNo", "level level_preload", "level megaramp_quarto");
+		Engine.Reset();
+		Assert.Equal("Marta The Mega ", PlayerPrefs.GetString("name"));
+		Assert.Equal("asian", PlayerPrefs.GetString("charType"));
+		Assert.Equal(0, PlayerPrefs.GetInt("isMale"));
+		Assert.Equal(0, PlayerPrefs.GetInt("AllowFB", -1));
+	}
+
+	[Fact]
+	public void J5_SavedProfileComesBackAfterARestart()
+	{
+		SaveProfile("Rider", false);
+		Engine.Reset();
+		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		Assert.True(profile.Load());
+		Assert.Equal("Rider", profile.id);
+		Assert.False(profile.isMale);
+		Assert.Equal(7, profile.credits);
+		Assert.True(profile.rm.levels[2].unlocked);
+		Assert.False(profile.rm.levels[3].unlocked);
+	}
+
+	[Fact]
+	public void J5_LoadWithoutAProfileReturnsFalse()
+	{
+		Assert.False(ScriptableObject.CreateInstance<PlayerPreferencesRevamp>().Load());
+	}
+}
