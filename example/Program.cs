@@ -49,7 +49,7 @@ public static class Player
 			Engine.SceneBuilder = Scenes.Build;
 			Engine.PrefabBuilder = Prefabs.Build;
 			Engine.LevelLoaded += name => Show("level " + name);
-			Engine.SoundStarted += source => Show("sound " + (source.clip != null ? source.clip.name : source.name));
+			Engine.SoundStarted += (source, clip) => Show("sound " + clip.name);
 			Engine.Logged += Logged;
 		}
 		Engine.LoadLevel(level);

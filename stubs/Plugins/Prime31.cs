@@ -36,6 +36,12 @@ public class IABAndroidManager : MonoBehaviour
 	public static event Action<bool> billingSupportedEvent;
 	public static event Action<string> purchaseSucceededEvent;
 
+	// the store's answers reach the game in every scene: the manager lives until Quit destroys it
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+
 	internal static void BillingSupported(bool supported)
 	{
 		if (billingSupportedEvent != null)

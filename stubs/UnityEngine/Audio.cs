@@ -66,13 +66,13 @@ namespace UnityEngine
 			_paused = false;
 			_delay = delay / 44100f;
 			_playing = true;
-			Engine.Started(this);
+			Engine.Started(this, clip);
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			if (clip != null)
-				Engine.Started(this);
+				Engine.Started(this, clip);
 		}
 
 		public void Pause()

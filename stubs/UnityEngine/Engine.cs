@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static Func<string, GameObject> PrefabBuilder;
 
 		public static Vector3 Acceleration;
-		public static event Action<AudioSource> SoundStarted;
+		public static event Action<AudioSource, AudioClip> SoundStarted; // the source and the clip it began
 		public static event Action<LogType, string> Logged;
 		public static bool Quit;
 
@@ -44,6 +44,8 @@ namespace UnityEngine
 		static bool _inFrame;
 		static bool _loading;
 		static string _pendingLevel;
+		static string _asyncLevel;
+		static int _asyncFrame;
 		internal static readonly Dictionary<string, int> LevelIndices = new Dictionary<string, int>();
 		internal static string LevelName = "";
 		internal static bool BuildingAsset;
@@ -64,7 +66,12 @@ namespace UnityEngine
 		internal static void LoadLevel(string name, AsyncOperation operation)
 		{
 			if (operation != null)
+			{
+				// an asynchronous load takes the rest of this frame and the next, as on the phone
 				_loadOperations.Add(operation);
+				_asyncLevel = name;
+				return;
+			}
 			_pendingLevel = name;
 			if (!_inFrame && !_loading)
 				LoadPending();
@@ -173,6 +180,12 @@ namespace UnityEngine
 			{
 				_inFrame = false;
 			}
+			if (_asyncLevel != null && _asyncFrame++ > 0)
+			{
+				_pendingLevel = _asyncLevel;
+				_asyncLevel = null;
+				_asyncFrame = 0;
+			}
 			LoadPending();
 		}
 
@@ -195,6 +208,8 @@ namespace UnityEngine
 			Coroutines.Clear();
 			Invokes.Clear();
 			_pendingLevel = null;
+			_asyncLevel = null;
+			_asyncFrame = 0;
 			LevelName = "";
 			Time.Reset();
 			Input.Reset();
@@ -428,7 +443,7 @@ namespace UnityEngine
 
 		// ---- what happened
 
-		internal static void Started(AudioSource source) { SoundStarted?.Invoke(source); }
+		internal static void Started(AudioSource source, AudioClip clip) { SoundStarted?.Invoke(source, clip); }
 
 		// a physics contact: both sides get OnTriggerEnter(Collider) if either is a trigger, else OnCollisionEnter(Collision)
 		public static void Contact(Collider a, Collider b)
