@@ -1,6 +1,7 @@
 // The room's GUI (part of RoomScene): the menus behind the room objects, laid out in pixels from the screen centre.
 // Buttons are named after the MenuManager method that a tap on them calls (InputHandlerMenu.HandleInputEndGUI).
 using UnityEngine;
+using static Scenes;
 
 public static partial class RoomScene
 {

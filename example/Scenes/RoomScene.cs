@@ -3,8 +3,8 @@
 // Art is blank: renderers hold named placeholder materials. The room is seen by the main camera from its centre,
 // one menu object per side of each corner; the GUI lies on the plane z = GuiZ, far from the room, seen by an
 // orthographic camera at one unit per pixel (x, y: pixels from the screen centre). What can be tapped has a BoxCollider.
-using System.Collections.Generic;
 using UnityEngine;
+using static Scenes;
 
 public static partial class RoomScene
 {
@@ -23,15 +23,11 @@ public static partial class RoomScene
 		GameObject mainCamera = Obj("Main Camera", null, Center);
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>();
-		GameObject guiCamera = Obj("GUI Camera", null, new Vector3(0f, 0f, GuiZ - 100f));
-		Camera gui = guiCamera.AddComponent<Camera>();
-		gui.orthographic = true;
-		gui.orthographicSize = Screen.height / 2f;
-		gui.depth = 1f;
+		Camera gui = GuiCamera(new Vector3(0f, 0f, GuiZ));
 
 		Transform ui = Obj("GUI", null, new Vector3(0f, 0f, GuiZ)).transform;
 		ui.gameObject.layer = GuiLayer;
-		Text(Gui("FPSMeter", ui, -330f, -220f), "30 FPS");
+		Text(Gui("FPSMeter", ui, -330f, -220f), string.Empty);
 
 		GameObject menuObject = Obj("MenuManager", null, Vector3.zero);
 		menuObject.AddComponent<AudioSource>().loop = false;
@@ -164,7 +160,7 @@ public static partial class RoomScene
 		menu.trophyScale = new[] { Vector3.one * 0.6f, Vector3.one * 0.8f, Vector3.one };
 		menu.trophyOffset = new[] { new Vector3(0f, -0.2f, 0f), new Vector3(0f, -0.1f, 0f), Vector3.zero };
 		GameObject trophyCam = Obj("TrophyCam", room, input._menuPos[1].position);
-		trophyCam.AddComponent<Camera>().depth = 2f;
+		trophyCam.AddComponent<Camera>().depth = 0.5f;
 		trophyCam.active = false;
 		menu.trophyCam = trophyCam;
 
@@ -210,48 +206,16 @@ public static partial class RoomScene
 
 	// ---- building blocks
 
-	static GameObject Obj(string name, Transform parent, Vector3 position)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null)
-		{
-			go.transform.parent = parent;
-			go.layer = parent.gameObject.layer;
-		}
-		go.transform.position = position;
-		return go;
-	}
-
 	// a GUI object at (x, y) pixels from the screen centre, on the GUI plane or nearer the camera (dz < 0)
 	static GameObject Gui(string name, Transform parent, float x, float y, float dz = 0f)
 	{
 		return Obj(name, parent, new Vector3(x, y, GuiZ + dz));
 	}
 
-	static Material Mat(string name)
-	{
-		return new Material(new Shader()) { name = name };
-	}
-
-	static MeshRenderer Look(GameObject go)
-	{
-		MeshRenderer r = go.AddComponent<MeshRenderer>();
-		r.sharedMaterial = Mat(go.name);
-		return r;
-	}
-
 	static PackedSprite Sprite(GameObject go)
 	{
 		Look(go);
 		return go.AddComponent<PackedSprite>();
-	}
-
-	static TextMesh Text(GameObject go, string text)
-	{
-		Look(go);
-		TextMesh t = go.AddComponent<TextMesh>();
-		t.text = text;
-		return t;
 	}
 
 	static GameObject Box(MeshRenderer r, float width, float height, float depth = 2f)
