@@ -1,5 +1,6 @@
 // The room's GUI (part of RoomScene): the menus behind the room objects, laid out in pixels from the screen centre.
 // Buttons are named after the MenuManager method that a tap on them calls (InputHandlerMenu.HandleInputEndGUI).
+using System.Collections.Generic;
 using UnityEngine;
 using static Scenes;
 
@@ -160,7 +161,7 @@ public static partial class RoomScene
 	}
 
 	// takeoff tricks: flips, ollies and shove-its; the others are done in the air
-	static GameObject TrickList(string name, MenuManager menu, System.Collections.Generic.List<ResourceTrick> tricks, bool takeoff)
+	static GameObject TrickList(string name, MenuManager menu, List<ResourceTrick> tricks, bool takeoff)
 	{
 		GameObject list = Gui(name, menu.trickologyMenu, 0f, 0f);
 		int row = 0;

@@ -17,6 +17,7 @@ public static partial class RoomScene
 
 	public static void Build()
 	{
+		// the catalogue's ids name the photos, trophies, achievements and tricks (the profile's Load sets its Global counts again)
 		ResourceManager catalogue = ScriptableObject.CreateInstance<ResourceManager>();
 		catalogue.StartMale();
 
@@ -29,8 +30,9 @@ public static partial class RoomScene
 		ui.gameObject.layer = GuiLayer;
 		Text(Gui("FPSMeter", ui, -330f, -220f), string.Empty);
 
+		// the rider stands where the menu manager is; its two sources: music, then sound effects
 		GameObject menuObject = Obj("MenuManager", null, Vector3.zero);
-		menuObject.AddComponent<AudioSource>().loop = false;
+		menuObject.AddComponent<AudioSource>();
 		menuObject.AddComponent<AudioSource>();
 		MenuManager menu = menuObject.AddComponent<MenuManager>();
 		InputHandlerMenu input = Obj("InputHandler", null, Vector3.zero).AddComponent<InputHandlerMenu>();
