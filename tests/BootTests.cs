@@ -5,56 +5,11 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class BootTests : IDisposable
+public class BootTests : GameTest
 {
-	readonly string _prefs = Path.Combine(Path.GetTempPath(), "megaramp-tests-" + Guid.NewGuid().ToString("N"));
-	readonly StringWriter _screen = new StringWriter();
-	bool _verbose;
-
-	public BootTests()
+	static void SaveRichProfile(string name, bool male)
 	{
-		Engine.PrefsFolder = _prefs;
-		Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Engine.Reset();
-		Global.playerPrefsRevamp = null;
-		Global.CHALLENGE_IDX = 0;
-		GameprayData.RAMP_NAME = string.Empty;
-	}
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		if (Directory.Exists(_prefs))
-			Directory.Delete(_prefs, true);
-	}
-
-	void Start(string level, params string[] actions)
-	{
-		Player.Start(_screen, _verbose, level);
-		foreach (string action in actions)
-			Player.Do(action);
-	}
-
-	string Shown { get { return _screen.ToString(); } }
-
-	// these lines were shown, in this order
-	void AssertShown(params string[] lines)
-	{
-		string[] shown = Shown.Split('\n');
-		int at = 0;
-		foreach (string line in lines)
-		{
-			at = Array.IndexOf(shown, line, at) + 1;
-			Assert.True(at > 0, "not shown in order: " + line + "\n" + Shown);
-		}
-	}
-
-	static void SaveProfile(string name, bool male)
-	{
-		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		profile.id = name;
-		profile.isMale = male;
-		profile.startResourceManager();
+		PlayerPreferencesRevamp profile = SaveProfile(name, male);
 		profile.credits = 7;
 		profile.rm.levels[2].unlocked = true;
 		profile.Save();
@@ -70,7 +25,7 @@ public class BootTests : IDisposable
 	[Fact]
 	public void J1_ReturningPlayerBootsIntoTheRoom()
 	{
-		SaveProfile("Rider", true);
+		SaveRichProfile("Rider", true);
 		Start("megaramp_installer", "wait 1", "wait 3");
 		AssertShown("level level_preload", "level megaramp_quarto");
 		Assert.DoesNotContain("characterchoosing", Shown);
@@ -132,7 +87,7 @@ public class BootTests : IDisposable
 	[Fact]
 	public void J5_SavedProfileComesBackAfterARestart()
 	{
-		SaveProfile("Rider", false);
+		SaveRichProfile("Rider", false);
 		Engine.Reset();
 		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 		Assert.True(profile.Load());
