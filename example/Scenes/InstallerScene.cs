@@ -14,7 +14,6 @@ public static class InstallerScene
 		installer.playerPreferences = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 
 		Scenes.Obj("IABAndroidManager", null, Vector3.zero).AddComponent<IABAndroidManager>();
-		// the purchase listener's component is added where it is written
-		Scenes.Obj("IABEventListener", null, Vector3.zero);
+		Scenes.Obj("IABEventListener", null, Vector3.zero).AddComponent<IABEventListener>();
 	}
 }

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+// The purchase listener the scenes hold (GameObject "IABEventListener", destroyed by Quit with the billing manager):
+// a paid product reaches the profile in use, which keeps it.
+public class IABEventListener : MonoBehaviour
+{
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+		IABAndroidManager.purchaseSucceededEvent += purchaseSucceededEvent;
+	}
+
+	void purchaseSucceededEvent(string productId)
+	{
+		// a listener that was destroyed hears no more
+		if (this == null)
+		{
+			IABAndroidManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+			return;
+		}
+		Global.playerPrefsRevamp.ManagePurchase(productId);
+		Global.playerPrefsRevamp.Save();
+	}
+}
