@@ -49,7 +49,7 @@ public class MenuManager : MonoBehaviour
 	
 	public enum ETrickType { Takeoff = 0, Air = 1, Tweak = 3 };
 	
-	public enum EPro {adam, danny, plg, kevin, morgan, vince};
+	public enum EPro {alex, bruno, carl, derek, eric, frank};
 	
 	public enum ENewStuff {HelmetS = 0, HelmetB = 1, Shirt, Pants, Pads, Shoes, BMXT, BMXM, BMXB, SkateT, SkateM, SkateB, RampS, RampB, TrophyS, TrophyB, Achiev};
 	private List<int> _messageIdx = new List<int>();
