@@ -3084,6 +3084,7 @@ public class MenuManager : MonoBehaviour
 			}
 		}
 		yield return new WaitForSeconds(0.2f);
+		proBut.active = true;
 	}
 	
 	#region Animation
