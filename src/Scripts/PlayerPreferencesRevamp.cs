@@ -676,6 +676,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
     public bool Load()
     {
     	_medals = new int[6];
+    	_numAchievs = 0;
 		_rm = ScriptableObject.CreateInstance<ResourceManager>() as ResourceManager;
 		int gen = PlayerPrefs.GetInt("Gen",0);
 		if(gen == 0) {
@@ -699,6 +700,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		int tBMXRot = PlayerPrefs.GetInt("TBMXRot",0);
 		
 		_lang = (ManagerLanguage.ELANG)PlayerPrefs.GetInt("Language",0);
+		Global.GAME_DIFFICULTY = PlayerPrefs.GetInt("Difficulty") == 1 ? Global.E_GAME_DIFFICULTY.HARDCORE : Global.E_GAME_DIFFICULTY.NORMAL;
 		_soundFXToggle = PlayerPrefs.GetInt("SoundFXToggle", 1);
 		_soundFXVol = PlayerPrefs.GetFloat("SoundFXVol", 1);
 		_musicToggle = PlayerPrefs.GetInt("MusicToggle",1);
@@ -842,10 +844,10 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			idx++; 
 			
 		}
-		LoadChallenge("woodward_east_skate",1,10);
-		LoadChallenge("woodward_east_bmx",11,20);
-		LoadChallenge("woodward_west_skate",21,30);
-		LoadChallenge("woodward_west_bmx",31,40);
+		LoadChallenge("woodward_west_skate",1,10);
+		LoadChallenge("woodward_west_bmx",11,20);
+		LoadChallenge("woodward_east_skate",21,30);
+		LoadChallenge("woodward_east_bmx",31,40);
 		
 		LoadChallenge("times_square_skate",41,50);
 		LoadChallenge("times_square_bmx",51,60);
@@ -861,8 +863,8 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		LoadChallenge("santiago_skate",121,130);
 		LoadChallenge("santiago_bmx",131,140);
 		
-		LoadChallenge("la_stadium_skate",141,150);
-		LoadChallenge("la_stadium_bmx",151,160);
+		LoadChallenge("staples_center_skate",141,150);
+		LoadChallenge("staples_center_bmx",151,160);
 		
 		LoadChallenge("eco_cup_skate",161,170);
 		LoadChallenge("eco_cup_bmx",171,180);
@@ -887,7 +889,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		idx++;
 		for(int i = init;i<end;i++){
 			_rm.challenges[i].unlocked =((c>>idx)&1) == 1 ;
-			j=(i+1)%10;
+			j=i%10;
 			_rm.challenges[i].highScore = PlayerPrefs.GetInt(name+"_0"+j+"_score");
 			if(((chG>>idx)&1) == 1){
 				_rm.challenges[i].medal=GameprayData.E_MEDAR_TYPE.GOLD;
@@ -930,7 +932,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				chG |= (int)Math.Pow(2,idx);
 			}
 			idx++;
-			j=(i+1)%10;
+			j=i%10;
 			PlayerPrefs.SetInt(name+"_0"+j+"_score",_rm.challenges[i].highScore);
 		}
 		PlayerPrefs.SetInt("Chall_"+name,c);
@@ -987,7 +989,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		int idx = (ramp)*Global.NUMCHALLRAMP*2 + (int)base1 + 1;
 		int success = 0;
 
-		for( int i = idx;i< (idx + Global.NUMCHALLRAMP);i++ ){
+		for( int i = idx;i< (idx + Global.NUMCHALLRAMP - 1);i++ ){
 			if(rm.challenges[i].medal > GameprayData.E_MEDAR_TYPE.NONE){
 				success++;
 			}
@@ -1028,23 +1030,23 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			if(type == EType.Skate){
 				FlurryAndroid.logEvent("LEVEL_COMPLETED_SKATE_"+rm.levels[ramp].id);
 				
-				rm.trophies[Global.NUMRAMP + ramp + Global.NUMADDTROPHIES].unlocked = true;
+				GetTrophy("mount_skate_" + rm.levels[ramp].id).unlocked = true;
 				newStuff[14]=true;
-				if(ChallClearedSkate == (Global.NUMRAMP*Global.NUMCHALLRAMP) - 1){
-					rm.trophies[ChallClearedSkate + Global.NUMADDTROPHIES].unlocked = true;
+				if(ChallClearedSkate == Global.NUMRAMP*(Global.NUMCHALLRAMP - 1)){
+					GetTrophy("mount_skate_all_challenges").unlocked = true;
 				}
 			}else{
 				FlurryAndroid.logEvent("LEVEL_COMPLETED_BMX_"+rm.levels[ramp].id);
 				
-				rm.trophies[ramp].unlocked = true;
+				GetTrophy("mount_bmx_" + rm.levels[ramp].id).unlocked = true;
 				newStuff[15]=true;
-				if(ChallClearedBMX == (Global.NUMRAMP*Global.NUMCHALLRAMP) - 1){
-					rm.trophies[ChallClearedBMX + Global.NUMADDTROPHIES].unlocked = true;
+				if(ChallClearedBMX == Global.NUMRAMP*(Global.NUMCHALLRAMP - 1)){
+					GetTrophy("mount_bmx_all_challenges").unlocked = true;
 				}
 			}
 			
-			if(ChallClearedSkate + ChallClearedBMX == ( (Global.NUMCHALLRAMP*Global.NUMRAMP*2)-2)){
-					rm.trophies[ (Global.NUMCHALLRAMP*Global.NUMRAMP*2) + 2 * Global.NUMADDTROPHIES].unlocked = true;
+			if(ChallClearedSkate + ChallClearedBMX == Global.NUMRAMP*(Global.NUMCHALLRAMP - 1)*2){
+					GetTrophy("mount_all_challenges").unlocked = true;
 			}
 		}
 		
@@ -1293,10 +1295,10 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		PlayerPrefs.SetInt("TBMX",tBMX);
 		PlayerPrefs.SetInt("TBMXRot",tBMXRot);
 		PlayerPrefs.SetInt("TBMXTweaks",tBMXTweaks);
-		SaveChallenge("woodward_east_skate",1,10);
-		SaveChallenge("woodward_east_bmx",11,20);
-		SaveChallenge("woodward_west_skate",21,30);
-		SaveChallenge("woodward_west_bmx",31,40);
+		SaveChallenge("woodward_west_skate",1,10);
+		SaveChallenge("woodward_west_bmx",11,20);
+		SaveChallenge("woodward_east_skate",21,30);
+		SaveChallenge("woodward_east_bmx",31,40);
 		
 		SaveChallenge("times_square_skate",41,50);
 		SaveChallenge("times_square_bmx",51,60);
@@ -1312,8 +1314,8 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		SaveChallenge("santiago_skate",121,130);
 		SaveChallenge("santiago_bmx",131,140);
 		
-		SaveChallenge("la_stadium_skate",141,150);
-		SaveChallenge("la_stadium_bmx",151,160);
+		SaveChallenge("staples_center_skate",141,150);
+		SaveChallenge("staples_center_bmx",151,160);
 		
 		SaveChallenge("eco_cup_skate",161,170);
 		SaveChallenge("eco_cup_bmx",171,180);
