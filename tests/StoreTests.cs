@@ -1,0 +1,87 @@
+// J9, J16 and J17 from the start: credits spent in the room, pro riders and the store. The billing stand-in answers
+// unpaid; only the store's own message (purchaseSucceeded on the "IABAndroidManager" object) pays a product.
+using UnityEngine;
+using Xunit;
+
+public class StoreTests : RiderTest
+{
+	// what the store's native side sends when a purchase is paid
+	static void StorePays(string productId)
+	{
+		GameObject.Find("IABAndroidManager").SendMessage("purchaseSucceeded", productId);
+	}
+
+	[Fact]
+	public void J9_CreditsUnlockALockedRampAndSkipAChallenge()
+	{
+		SaveRider(10);
+		Start("megaramp_installer", "wait 1", "wait 3", "tap play", "wait 2", "swipe left", "wait 1", "tap UnlockRamp", "wait 1", "tap PopupYes",
+			"wait 1", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1", "tap UnlockSkip", "wait 1", "tap PopupYes", "wait 1");
+		AssertShown("text Price: x 6", "text Text: Unlock the WOODWARD EAST ramp (Skate)?\\nYou will have 4 credits left.", "text CreditsDisplay: 4",
+			"text ChallTitle: WOODWARD EAST ", "text Text: Skip this Skate challenge?\\nYou will have 3 credits left.", "text CreditsDisplay: 3");
+		PlayerPreferencesRevamp profile = Reloaded();
+		Assert.Equal(3, profile.credits);
+		Assert.True(profile.rm.levels[1].unlocked);
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.BRONZE, profile.rm.challenges[6].medal);
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.BRONZE, profile.rm.challenges[21].medal);
+		Assert.Equal(7, profile.ChallClearedSkate);
+	}
+
+	[Fact]
+	public void TooFewCreditsOpenTheStoreAndSpendNothing()
+	{
+		SaveRider(0);
+		Start("megaramp_installer", "wait 1", "wait 3", "tap play", "wait 2", "swipe left", "wait 1", "tap UnlockRamp", "wait 1", "tap PopupYes", "wait 1");
+		AssertShown("text Text: You don't have enough credits.\\nDo you want to buy more?", "text Title: STORE");
+		Do("tap ShoppingCart", "swipe right 500 250", "wait 1", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1", "tap UnlockSkip", "wait 1", "tap PopupYes", "wait 1");
+		AssertShown("> tap chall_01", "text Text: You don't have enough credits.\\nDo you want to buy more?", "text Title: STORE");
+		PlayerPreferencesRevamp profile = Reloaded();
+		Assert.Equal(0, profile.credits);
+		Assert.False(profile.rm.levels[1].unlocked);
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.NONE, profile.rm.challenges[1].medal);
+	}
+
+	[Fact]
+	public void J17_BoughtCreditsComeOnlyWithTheStoresAnswer()
+	{
+		SaveRider(0);
+		_verbose = true;
+		Start("megaramp_installer", "wait 1", "wait 3", "tap ShoppingCart", "wait 1", "tap SwitchTakeoff", "wait 1", "tap BuyC10", "wait 1", "tap PopupYes", "wait 1");
+		AssertShown("text Amount: 10", "text Text: This feature uses Data.\\nDo you wish to procceed?", "log IABAndroid.purchaseProduct com.allelor.mra.c10: no store here, unpaid, nothing is bought");
+		Assert.DoesNotContain("text CreditsDisplay: 10", Shown);
+		Assert.Equal(0, PlayerPrefs.GetInt("Credits"));
+		StorePays("com.allelor.mra.c10");
+		Do("wait 0.1");
+		AssertShown("text CreditsDisplay: 10");
+		Assert.Equal(10, Reloaded().credits);
+	}
+
+	[Fact]
+	public void EachCreditPackAddsItsAmountAndIsKept()
+	{
+		SaveRider(5);
+		Start("megaramp_installer", "wait 1", "wait 3");
+		StorePays("com.allelor.mra.c30");
+		StorePays("com.allelor.mra.c100");
+		Do("wait 0.1");
+		AssertShown("text CreditsDisplay: 135");
+		Assert.Equal(135, Reloaded().credits);
+	}
+
+	[Fact]
+	public void J16_AnUnownedProGoesToThePurchaseAndAnOwnedOneIsUsed()
+	{
+		SaveRider(0);
+		Start("megaramp_installer", "wait 1", "wait 3", "swipe right", "wait 1", "tap customize", "wait 2", "tap ChangePro", "wait 1", "tap BuyChar2", "wait 1", "tap PopupYes", "wait 1");
+		AssertShown("text Name: Rider", "text Name: BRUNO K.", "text Text: This feature uses Data.\\nDo you wish to procceed?");
+		Assert.Equal(0, PlayerPrefs.GetInt("Pros"));
+		StorePays("com.allelor.mra.probruno");
+		Assert.Equal(2, PlayerPrefs.GetInt("Pros"));
+		Assert.Equal(1, PlayerPrefs.GetInt("isPro"));
+		Do("tap ShoppingCart", "tap Back", "tap Back", "wait 1.5", "tap customize", "wait 2", "tap ChangePro", "wait 1", "tap OwnAvatar", "wait 1");
+		Assert.Equal(0, PlayerPrefs.GetInt("isPro"));
+		Do("tap ChangePro", "wait 1", "tap BuyChar2", "wait 1");
+		Assert.Equal(1, PlayerPrefs.GetInt("isPro"));
+		Assert.NotNull(GameObject.Find("RiderTwo(Clone)"));
+	}
+}
