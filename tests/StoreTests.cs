@@ -19,8 +19,12 @@ public class StoreTests : RiderTest
 			"wait 1", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1", "tap UnlockSkip", "wait 1", "tap PopupYes", "wait 1");
 		AssertShown("text Price: x 6", "text Text: Unlock the WOODWARD EAST ramp (Skate)?\\nYou will have 4 credits left.", "text CreditsDisplay: 4",
 			"text ChallTitle: WOODWARD EAST ", "text Text: Skip this Skate challenge?\\nYou will have 3 credits left.", "text CreditsDisplay: 3");
+		// the room is still the room: bought credits are shown
+		StorePays("com.allelor.mra.c10");
+		Do("wait 0.1");
+		AssertShown("text CreditsDisplay: 13");
 		PlayerPreferencesRevamp profile = Reloaded();
-		Assert.Equal(3, profile.credits);
+		Assert.Equal(13, profile.credits);
 		Assert.True(profile.rm.levels[1].unlocked);
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.BRONZE, profile.rm.challenges[6].medal);
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.BRONZE, profile.rm.challenges[21].medal);

@@ -624,6 +624,7 @@ public class MenuManager : MonoBehaviour
 		Global.playerPrefsRevamp.extraCredit = 1;
 		
 		ManageRun(ramp, challIdx, true);
+		GameprayData.RAMP_NAME = "megaramp_quarto";
 		
 		acs = new List<int>();
 		if(acs.Count > 0) {
