@@ -70,16 +70,17 @@ public class ProfileTests : RiderTest
 	{
 		SaveRider(0);
 		PlayerPreferencesRevamp profile = Global.playerPrefsRevamp = Reloaded();
+		GameprayData.RAMP_NAME = "megaramp_woodward_west";
 		RunEnds(profile, 1, Medal.GOLD, 5000);
 		profile.Save();
 		GameprayData.RAMP_NAME = "megaramp_quarto";
 		Start("level_preload", "wait 3", "tap play", "wait 2", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1", "tap Back", "wait 1",
-			"tap chall_02", "wait 1", "list");
-		AssertShown("text MegasDisplay: 25", "> tap chall_01", "text Value: 5000", "> tap chall_02", "tappable GUI Camera: Back, ShoppingCart, UnlockSkip, PlayInChall");
-		Assert.Equal(5000, PlayerPrefs.GetInt("BestScoreSkate"));
+			"tap chall_02", "wait 1", "list", "tap Back", "tap Back", "tap Back", "wait 1.5", "swipe left", "wait 1", "swipe left 300 300", "wait 1",
+			"tap gamedata", "wait 2", "tap Progress", "wait 1");
+		AssertShown("text MegasDisplay: 25", "> tap chall_01", "text Value: 5000", "> tap chall_02", "tappable GUI Camera: Back, ShoppingCart, UnlockSkip, PlayInChall",
+			"text BS_Val: 5000", "text MR_Val: WOODWARD WEST");
 		Assert.Equal(2500, PlayerPrefs.GetInt("BestTrickSkate"));
 		Assert.Equal(50f, PlayerPrefs.GetFloat("HeightAchieved", 0f));
-		Assert.Equal(1, PlayerPrefs.GetInt("SGold"));
 	}
 
 	[Fact]

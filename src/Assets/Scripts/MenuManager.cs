@@ -2534,6 +2534,7 @@ public class MenuManager : MonoBehaviour
 		if(mr == null || mr == string.Empty) {
 			return string.Empty;
 		}
+		mr = mr.Replace("megaramp_", string.Empty);
 		if(photos.transform.FindChild("Foto_"+mr+"_mount")) {
 			return photos.transform.FindChild("Foto_"+mr+"_mount").GetChild(0).GetChild(0).FindChild("name").GetComponent<TextMesh>().text;
 		}
