@@ -213,9 +213,11 @@ public class ProfileTests : RiderTest
 		PlayerPreferencesRevamp profile = SaveRider(0);
 		profile.megasBMX = 300;
 		profile.rm.levels[1].unlockedBMX = true;
+		profile.GetTrophy("mount_bmx_woodward_west").unlocked = true;
 		profile.Save();
-		Start("megaramp_installer", "wait 1", "wait 3", "tap SwitchSkate", "wait 1", "tap play", "wait 2", "swipe left", "wait 1", "tap ColliderForDrag", "wait 1");
-		AssertShown("text MegasDisplay: 300", "text ChallTitle: WOODWARD EAST ");
+		Start("megaramp_installer", "wait 1", "wait 3", "tap SwitchSkate", "wait 1", "tap play", "wait 2", "swipe left", "wait 1", "tap ColliderForDrag", "wait 1",
+			"tap Back", "tap Back", "wait 1.5", "tap trophies", "wait 2", "tap TrophiesTrophies", "wait 1");
+		AssertShown("text MegasDisplay: 300", "text ChallTitle: WOODWARD EAST ", "text TrophyText: COMPLETED ALL THE WOODWARD WEST\\nBMX CHALLENGES");
 		Assert.DoesNotContain("Price", Shown);
 	}
 }
