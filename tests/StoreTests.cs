@@ -78,6 +78,7 @@ public class StoreTests : RiderTest
 		SaveRider(0);
 		Start("megaramp_installer", "wait 1", "wait 3", "swipe right", "wait 1", "tap customize", "wait 2", "tap ChangePro", "wait 1", "tap BuyChar2", "wait 1", "tap PopupYes", "wait 1");
 		AssertShown("text Name: Rider", "text Name: BRUNO K.", "text Text: This feature uses Data.\\nDo you wish to procceed?");
+		Assert.DoesNotContain("text Name: INDY", Shown);
 		Assert.Equal(0, PlayerPrefs.GetInt("Pros"));
 		StorePays("com.allelor.mra.probruno");
 		Assert.Equal(2, PlayerPrefs.GetInt("Pros"));

@@ -1901,7 +1901,7 @@ public class MenuManager : MonoBehaviour
 	void SwitchAir() {
 		int animIdx = 0;
 		_trickType = ETrickType.Air;
-		if(IHM.menu == InputHandlerMenu.EMENU.store) {
+		if(IHM.menu == InputHandlerMenu.EMENU.store || IHM.menu == InputHandlerMenu.EMENU.buying) {
 			animIdx = 2;
 			SwitchAirStore();
 		}
@@ -1925,7 +1925,7 @@ public class MenuManager : MonoBehaviour
 	
 	void SwitchTakeoff() {
 		int animIdx = 0;
-		if(IHM.menu == InputHandlerMenu.EMENU.store) {
+		if(IHM.menu == InputHandlerMenu.EMENU.store || IHM.menu == InputHandlerMenu.EMENU.buying) {
 			animIdx = 2;
 			SwitchTakeoffStore();
 		}
