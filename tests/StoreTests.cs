@@ -89,4 +89,15 @@ public class StoreTests : RiderTest
 		Assert.Equal(1, PlayerPrefs.GetInt("isPro"));
 		Assert.NotNull(GameObject.Find("RiderTwo(Clone)"));
 	}
+
+	[Fact]
+	public void APlayerWhoUsesAProStartsInTheRoom()
+	{
+		SaveRider(0);
+		PlayerPrefs.SetInt("Pros", 2);
+		PlayerPrefs.SetInt("isPro", 1);
+		Start("megaramp_installer", "wait 1", "wait 3", "swipe right", "wait 1", "list");
+		AssertShown("tappable Main Camera: customize, workshop");
+		Assert.NotNull(GameObject.Find("RiderTwo(Clone)"));
+	}
 }

@@ -244,6 +244,7 @@ public class MenuManager : MonoBehaviour
 			}
 			
 			ActivatePro(i);
+			IHM.menu = InputHandlerMenu.EMENU.menu;
 		}
 		else {
 			if(_cs.isMale) {
