@@ -1349,7 +1349,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		PlayerPrefs.SetInt("Gen",gen);
 		for(int i=0;i<Global.NUMSPEC;i++){
 			if(_rm.resources[Global.NUMGEN+i].unlocked){
-				spec |= (int)Math.Pow(2,i);
+				spec |= 1 << i;
 			}
 		}
 		PlayerPrefs.SetInt("Spec",spec);
