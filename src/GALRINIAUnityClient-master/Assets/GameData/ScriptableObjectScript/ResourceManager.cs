@@ -28,7 +28,7 @@ public class ResourceManager : ScriptableObject {
     void StartGeneric(){ 
         resources = new List<ResourceClothing>();
         //Shoes
-        resources.Add(new ResourceClothing("shoes_01", "shoes_01A", false, false, 7200));    //0
+        resources.Add(new ResourceClothing("shoes_01", "shoes_01A", false, true, 7200));    //0
         resources.Add(new ResourceClothing("shoes_01", "shoes_01B", false, false, 4800));
         resources.Add(new ResourceClothing("shoes_01", "shoes_01C", false, false, 2400));
         resources.Add(new ResourceClothing("shoes_01", "shoes_01D", true, false, 0));
@@ -57,7 +57,7 @@ public class ResourceManager : ScriptableObject {
         parts = new List<ResourceClothing>();
         //FRAME
         parts.Add(new ResourceClothing("BMX_frame", "bike_texture_sony", true, false, 0));
-        parts.Add(new ResourceClothing("BMX_frame", "bike_texture_a", false , false, 3950));
+        parts.Add(new ResourceClothing("BMX_frame", "bike_texture_a", false , true, 3950));
         parts.Add(new ResourceClothing("BMX_frame", "bike_texture_b", true, false));
         parts.Add(new ResourceClothing("BMX_frame", "bike_texture_c", false, false, 2700));
         parts.Add(new ResourceClothing("BMX_frame", "bike_texture_d", false, false, 3300));
@@ -65,7 +65,7 @@ public class ResourceManager : ScriptableObject {
         parts.Add(new ResourceClothing("BMX_frame", "bike_texture_f", false, false, 2000));
         //HUB
         parts.Add(new ResourceClothing("BMX_hubs", "bike_texture_sony", true, false, 0));
-        parts.Add(new ResourceClothing("BMX_hubs", "bike_texture_a", false, false, 3750));
+        parts.Add(new ResourceClothing("BMX_hubs", "bike_texture_a", false, true, 3750));
         parts.Add(new ResourceClothing("BMX_hubs", "bike_texture_b", true, false));
         parts.Add(new ResourceClothing("BMX_hubs", "bike_texture_c", false, false, 2500));
         parts.Add(new ResourceClothing("BMX_hubs", "bike_texture_d", false, false, 3100));
@@ -92,12 +92,12 @@ public class ResourceManager : ScriptableObject {
         parts.Add(new ResourceClothing("Skate_board", "skateboard_a", false, false, 2000));
         parts.Add(new ResourceClothing("Skate_board", "skateboard_b", false, false, 2700));
         parts.Add(new ResourceClothing("Skate_board", "skateboard_c", false, false, 3300));
-        parts.Add(new ResourceClothing("Skate_board", "skateboard_d", false, false, 3950));
+        parts.Add(new ResourceClothing("Skate_board", "skateboard_d", false, true, 3950));
         parts.Add(new ResourceClothing("Skate_board", "skateboard_e", true, false));
         parts.Add(new ResourceClothing("Skate_board", "skateboard_f", false, false, 850));
         //SKATE wheels
         parts.Add(new ResourceClothing("Skate_wheels", "skateboard_sony", true, false, 0));
-        parts.Add(new ResourceClothing("Skate_wheels", "skateboard_a", false, false, 3750));
+        parts.Add(new ResourceClothing("Skate_wheels", "skateboard_a", false, true, 3750));
         parts.Add(new ResourceClothing("Skate_wheels", "skateboard_b", false, false, 3100));
         parts.Add(new ResourceClothing("Skate_wheels", "skateboard_c", false, false, 2500));
         parts.Add(new ResourceClothing("Skate_wheels", "skateboard_d", false, false, 1800));
