@@ -2076,6 +2076,11 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	void PopupYescustomize() {
+		if(_clothesToBuy.price > _cs.credits) {
+			Popup.SetActiveRecursively(false);
+			ShoppingCart();
+			return;
+		}
 		PurchaseClothes();
 		Popup.SetActiveRecursively(false);
 	}
@@ -2110,6 +2115,11 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	void PopupYesworkshop() {
+		if(_clothesToBuy.price > _cs.credits) {
+			Popup.SetActiveRecursively(false);
+			ShoppingCart();
+			return;
+		}
 		PurchaseParts();
 		Popup.SetActiveRecursively(false);
 	}
