@@ -198,13 +198,15 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J20_PortugueseHintsTrophiesAchievementsAndStore()
+	public void J20_PortugueseHintsTrophiesAchievementsStoreAndProgress()
 	{
 		Room(p => p.language = ManagerLanguage.ELANG.PT, "tap trophies", "wait 3", "tap TrophiesTrophies", "wait 1", "tap Back", "wait 2",
-			"tap TrophiesAchievs", "wait 1", "tap Back", "wait 1", "tap Back", "wait 1", "tap ShoppingCart", "wait 1", "tap SwitchTakeoff", "wait 1");
+			"tap TrophiesAchievs", "wait 1", "tap Back", "wait 1", "tap Back", "wait 1", "tap ShoppingCart", "wait 1", "tap SwitchTakeoff", "wait 1",
+			"tap ShoppingCart", "wait 1", "swipe left", "wait 1", "swipe left 400 300", "wait 1", "tap gamedata", "wait 2", "tap Progress", "wait 1",
+			"tap Back", "wait 1", "tap Back", "wait 1", "tap Back");
 		AssertShown("text Message: Desliza para virar para o canto\\nseguinte do quarto", "> tap TrophiesTrophies",
 			"text TrophyText: ORGULHOSO DONO DE UM SONY XPERIA", "> tap TrophiesAchievs", "text Description: Ganha 5 medalhas de bronze em desafios de Skate",
-			"> tap SwitchTakeoff", "text Title: COMPRAR CRÉDITOS");
+			"> tap SwitchTakeoff", "text Title: COMPRAR CRÉDITOS", "> tap Progress", "text GP: PROGRESSO DO JOGO", "text Text: Queres mesmo sair?");
 	}
 
 	// every reader takes as many lines as it needs, in both languages
