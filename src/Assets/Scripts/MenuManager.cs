@@ -2078,6 +2078,11 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	void PopupYescustomize() {
+		if(_clothesToBuy.price > _cs.credits) {
+			Popup.SetActiveRecursively(false);
+			ShoppingCart();
+			return;
+		}
 		PurchaseClothes();
 		Popup.SetActiveRecursively(false);
 	}
@@ -2112,6 +2117,11 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	void PopupYesworkshop() {
+		if(_clothesToBuy.price > _cs.credits) {
+			Popup.SetActiveRecursively(false);
+			ShoppingCart();
+			return;
+		}
 		PurchaseParts();
 		Popup.SetActiveRecursively(false);
 	}
