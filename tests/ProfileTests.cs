@@ -154,21 +154,23 @@ public class ProfileTests : RiderTest
 	}
 
 	[Fact]
-	public void MegasUnlockClothesPartsAndTricks()
+	public void MegasUnlockClothesPartsAndTricksAndTheyAreKept()
 	{
 		PlayerPreferencesRevamp profile = SaveRider(0);
-		profile.megasSkate = 50;
-		profile.megasBMX = 1990;
+		profile.megasSkate = 1460;
+		profile.megasBMX = 600;
 		profile.Save();
 		profile = Reloaded();
 		RunEnds(profile, 1, Medal.GOLD, 100);
+		profile.Save();
+		profile = Reloaded();
 		ResourceClothing Item(System.Collections.Generic.List<ResourceClothing> list, string type, string id) => list.Find(r => r.type == type && r.id == id);
 		Assert.True(Item(profile.rm.resources, "torso02", "Shirt_02C").unlocked);
 		Assert.False(Item(profile.rm.resources, "helmet_01", "helmet_01C").unlocked);
-		Assert.True(Item(profile.rm.parts, "Skate_grip", "skateboard_e").unlocked);
-		Assert.False(Item(profile.rm.parts, "Skate_grip", "skateboard_d").unlocked);
-		Assert.Equal(profile.rm.tricksSkate.FindAll(t => t.price <= 75).Count, profile.GetUnlockedTricks().Count);
-		Assert.Equal(180, profile.maxRotationSkate);
+		Assert.True(Item(profile.rm.parts, "Skate_grip", "skateboard_d").unlocked);
+		Assert.False(Item(profile.rm.parts, "Skate_board", "skateboard_a").unlocked);
+		Assert.Equal(profile.rm.tricksSkate.FindAll(t => t.price <= 1485).Count, profile.rm.tricksSkate.FindAll(t => t.unlocked).Count);
+		Assert.Equal(720, profile.maxRotationSkate);
 	}
 
 	[Fact]

@@ -774,7 +774,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		_numTSkate = PlayerPrefs.GetInt("NumTSkate",0);
 		_numTBMX = PlayerPrefs.GetInt("NumTBMX",0);
 		for(int i=0;i<rm.tricksSkate.Count;i++){
-			_rm.tricksSkate[i].unlocked=((tSkate>>i) &1)==1;
+			_rm.tricksSkate[i].unlocked=_rm.tricksSkate[i].price <= _megasSkate;
 		}
 		for(int i=0;i<_rm.rotationSkate.Count;i++){
 			_rm.rotationSkate[i].unlocked=((tSKateRot>>i) &1)==1;
