@@ -384,7 +384,11 @@ namespace UnityEngine
 				c.gameObject.ComponentList.Remove(c);
 				_components.Remove(c);
 				if (c is MonoBehaviour b)
+				{
+					if (b._awoken)
+						Call(b, "OnDestroy");
 					Coroutines.Stop(b, null);
+				}
 			}
 			o._destroyed = true;
 		}

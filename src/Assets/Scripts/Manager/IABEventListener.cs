@@ -10,14 +10,13 @@ public class IABEventListener : MonoBehaviour
 		IABAndroidManager.purchaseSucceededEvent += purchaseSucceededEvent;
 	}
 
+	void OnDestroy()
+	{
+		IABAndroidManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+	}
+
 	void purchaseSucceededEvent(string productId)
 	{
-		// a listener that was destroyed hears no more
-		if (this == null)
-		{
-			IABAndroidManager.purchaseSucceededEvent -= purchaseSucceededEvent;
-			return;
-		}
 		Global.playerPrefsRevamp.ManagePurchase(productId);
 		Global.playerPrefsRevamp.Save();
 	}
