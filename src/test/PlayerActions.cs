@@ -23,9 +23,11 @@ public class PlayerActions : MonoBehaviour {
 				
 				if (Global.GAME_DIFFICULTY != E_GAME_DIFFICULTY.EASY) DisplayTricksManager.instance.ShowHoldMessage();
 
-				float height = Mathf.Abs(transform.position.y - GamePlayManager.instance.GetCurrentJump().baseHeight)*3.5f;
+				float height = Mathf.Abs(transform.position.y - GamePlayManager.instance.GetPreviousJump().baseHeight)*3.5f;
 				float heightInM = height*0.3048f; // 1 m = 3.28 feet
 				Debug.Log("Jump height: " + height + " ft / " + heightInM + " meters");
+				if (height > GameprayData.MAXIMUM_ACHIEVED_HEIGHTO) GameprayData.MAXIMUM_ACHIEVED_HEIGHTO = height;
+				GameprayData.ACHIEVED_HEIGHT = (int)GameprayData.MAXIMUM_ACHIEVED_HEIGHTO;
 
 				if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.QUARTER) {
 					float scorePerUnit = GamePlayManager.instance.TrickManager.GetScoreForTakeoffTrickWithRotation(GamePlayManager.instance.nameOfTakeOffTrickPerformed, GameInputManager.instance.PlayerRotation);
@@ -121,6 +123,7 @@ public class PlayerActions : MonoBehaviour {
 			MyDebug.Log("Bailing at the end of the " + GamePlayManager.instance.GamePhase + " status: " + GamePlayManager.instance.PerformingAirTrick + " " + !result);
 			Bail();
 		} else if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.GAP || GamePlayManager.instance.GamePhase == E_GAME_PHASE.LANDING) {
+			RecordCombo();
 			if (!GamePlayManager.instance.PlayingWithBike) {
 				AnimationManager.instance.CrossFadeAnimationQueued("Up_edited", 0.1f, QueueMode.PlayNow, GamePlayManager.instance.MirrorAnimations);
 				GamePlayManager.instance.GoToGamePhase(GamePlayManager.instance.phasesAfterLanding[_phaseCounter++]);
@@ -130,6 +133,7 @@ public class PlayerActions : MonoBehaviour {
 			AfterLandingSpeedBoost();
 		} else if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.QUARTER ||
 								GamePlayManager.instance.GamePhase == E_GAME_PHASE.END) {
+			RecordCombo();
 			if (!GamePlayManager.instance.PlayingWithBike) {
 				AnimationManager.instance.CrossFadeAnimationQueued("Up_edited", 0.1f, QueueMode.PlayNow, GamePlayManager.instance.MirrorAnimations);
 			}	else {
@@ -143,6 +147,14 @@ public class PlayerActions : MonoBehaviour {
 		}
 		
 		GamePlayManager.instance.challengeManager.OnLanding(phase);	
+	}
+	
+	// the jump's points and tricks, if the best of the run
+	void RecordCombo() {
+		if (ScoreDisplayManager.instance.ScoreBuffer <= GameprayData.BEST_COMBO) return;
+		GameprayData.BEST_COMBO = ScoreDisplayManager.instance.ScoreBuffer;
+		string grab = DisplayTricksManager.instance.GetTrickRealName(GamePlayManager.instance.Grab ?? string.Empty);
+		GameprayData.BEST_COMBO_NAME = (DisplayTricksManager.instance.GetTrickRealName(GamePlayManager.instance.nameOfTakeOffTrickPerformed) + " " + grab).Trim();
 	}
 	
 	public void AfterLandingSpeedBoost() {

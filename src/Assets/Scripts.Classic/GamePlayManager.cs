@@ -356,6 +356,7 @@ public class GamePlayManager : MonoBehaviour
 		
 		_alreadyGrabbed = true;
 		canPerformGrab = false;
+		GameprayData.NUMBARO_GURABUSU++;
 		
 		if (GamePhase == E_GAME_PHASE.GAP)
 			challengeManager.OnGrabOnGap(trickName, GameInputManager.instance.PlayerRotation);
@@ -429,6 +430,8 @@ public class GamePlayManager : MonoBehaviour
 		nameOfTakeOffTrickPerformed = trickName;
 		PlayerLanded = false;
 		takeoffPerformed = true;
+		GameprayData.NUMBARO_TAKEOFFSO++;
+		GameprayData.TOTAR_ROTATION += (int)Mathf.Abs(rotation);
 		
 		instance.ExtendCurrentJumpTime();
 		
@@ -452,6 +455,7 @@ public class GamePlayManager : MonoBehaviour
 		}
 		
 		_tweakAlreadyPerformed = true;
+		GameprayData.NUMBARO_TWEAKSO++;
 		
 		MyDebug.Log("Performed tweak: " + tweak);
 		

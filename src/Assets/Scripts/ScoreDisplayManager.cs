@@ -116,7 +116,13 @@ public class ScoreDisplayManager : MonoBehaviour {
 		_scoreBuffer = 0;
 	}
 	
+	public int ScoreBuffer
+	{
+		get { return _scoreBuffer; }
+	}
+	
 	public void RemoveLastEarnedScore() {
+		GameprayData.ROST_BAIR_SCOLE += _scoreBuffer;
 		StartCoroutine(StepScoreTo(_targetScore - _scoreBuffer));
 	}
 	
