@@ -11,7 +11,7 @@ using UnityEngine;
 public static class Prefabs
 {
 	static readonly string[] Pros = { "RiderOne", "RiderTwo", "RiderThree", "RiderFour", "RiderFive", "RiderSix" };
-	// child = its cloth material (ResourceManager's types and ids); legs and torsos also carry "body" and "pads"
+	// child = its cloth material (ResourceManager's types and ids); legs and torsos also carry "body" and "pads_01"
 	const string Common = "helmet_01=helmet_01 helmet_02=helmet_02 shoes_01=shoes";
 	const string MaleAttire = "legs_01=pants_01 legs02=pants_02 legs03=pants_02 torso01=Shirt_01 torso02=Shirt_02 torso03=Shirt_02 torso04=Shirt_03 torso05=Shirt_03";
 	const string FemaleAttire = "legs01=girlpants_01 legs02=girlpants_02 legs03=girlpants_02 torso01=girlshirt_01 torso02=girlshirt_02 torso03=girlshirt_02 torso04=girlshirt_03";
@@ -58,7 +58,7 @@ public static class Prefabs
 			GameObject attire = Scenes.Obj(pair[0], rider.transform, Vector3.zero);
 			SkinnedMeshRenderer skin = attire.AddComponent<SkinnedMeshRenderer>();
 			skin.sharedMaterials = pair[0].StartsWith("legs") || pair[0].StartsWith("torso")
-				? new[] { Scenes.Mat(pair[1]), Scenes.Mat("body"), Scenes.Mat("pads") }
+				? new[] { Scenes.Mat(pair[1]), Scenes.Mat("body"), Scenes.Mat("pads_01") }
 				: new[] { Scenes.Mat(pair[1]) };
 		}
 		foreach (string piece in Words(Heads))

@@ -120,18 +120,7 @@ public static partial class RampScene
 		manager.retryButton = Button("RetryButton", manager.transform, 230f, 130f, 80f, 60f);
 		manager.trickology = BuildTrickology(hud, gui);
 
-		ChallengeManager challenges = Obj("ChallengeManager", hud, -250f, 170f).AddComponent<ChallengeManager>();
-		game.challengeManager = challenges;
-		Shown("Run Icon", challenges.transform, -370f, 200f);
-		challenges.switchArrow = Shown("SwitchArrow", challenges.transform, -330f, 120f);
-		challenges.challengeName = Text("ChallengeName", challenges.transform, -250f, 200f);
-		challenges.challengeShadow = Text("ChallengeShadow", challenges.transform, -249f, 199f);
-		challenges.challengeStepPrefab = Obj("ChallengeStep", challenges.transform, -250f, 170f, -1f);
-		Shown("Image", challenges.challengeStepPrefab.transform, -250f, 170f);
-		Text("Text", challenges.challengeStepPrefab.transform, -250f, 170f);
-		challenges.challengeCompletedColor = Color.green;
-		challenges.stepDescriptions = new string[0];
-
+		// the pro rider's Start lets the drop go before the challenge's Start may hold it (tutorial 2 waits for the switch)
 		ProRidersManager pros = Obj("ProRiders", hud, 0f, 0f, -20f).AddComponent<ProRidersManager>();
 		pros.guiCamera = gui;
 		pros.topMask = Shown("TopMask", pros.transform, 0f, 220f);
@@ -148,6 +137,18 @@ public static partial class RampScene
 		pros.proPosition = new Vector3(-250f, -150f, -50f);
 		foreach (Transform t in pros.GetComponentsInChildren<Transform>())
 			t.position += new Vector3(0f, 0f, -20f);
+
+		ChallengeManager challenges = Obj("ChallengeManager", hud, -250f, 170f).AddComponent<ChallengeManager>();
+		game.challengeManager = challenges;
+		Shown("Run Icon", challenges.transform, -370f, 200f);
+		challenges.switchArrow = Shown("SwitchArrow", challenges.transform, -330f, 120f);
+		challenges.challengeName = Text("ChallengeName", challenges.transform, -250f, 200f);
+		challenges.challengeShadow = Text("ChallengeShadow", challenges.transform, -249f, 199f);
+		challenges.challengeStepPrefab = Obj("ChallengeStep", challenges.transform, -250f, 170f, -1f);
+		Shown("Image", challenges.challengeStepPrefab.transform, -250f, 170f);
+		Text("Text", challenges.challengeStepPrefab.transform, -250f, 170f);
+		challenges.challengeCompletedColor = Color.green;
+		challenges.stepDescriptions = new string[0];
 	}
 
 	static TrickologyGameplay BuildTrickology(Transform hud, Camera gui)

@@ -71,10 +71,10 @@ public class RampRide : MonoBehaviour
 	void Update()
 	{
 		GameObject rider = PhysicsManager.instance.character;
-		if (!_idleStarted && rider != null && rider.animation != null && rider.animation.clip != null)
+		if (!_idleStarted && rider != null)
 		{
 			_idleStarted = true;
-			rider.animation.Play(rider.animation.clip.name);
+			Mount(rider);
 		}
 	}
 
@@ -205,7 +205,7 @@ public class RampRide : MonoBehaviour
 	const string Single = "End_skate End_skate_mirror End_bike Down_To_Up_Bike Fail_01_Bike Air_Idle_Bike Landing_Bike frontside_360_end backside_360_end Roll_in_Bike_edited";
 
 	// "Character Male" and "Character Female": the clips and events of a run, the idle as the default clip, the
-	// clips' receiver on the Animation's object, and the Root that follows the physics body and falls as a body
+	// clips' receiver on the Animation's object, and a body for the Root, that falls when the rider bails
 	public static void PrepareRider(GameObject rider)
 	{
 		if (rider == null || rider.GetComponent<PlayerActions>() != null)
@@ -255,12 +255,18 @@ public class RampRide : MonoBehaviour
 		GameObject root = rider.transform.FindChild("Root").gameObject;
 		if (root.GetComponent<Rigidbody>() == null)
 			root.AddComponent<Rigidbody>().isKinematic = true;
-		MySmoothFollow follow = root.GetComponent<MySmoothFollow>();
+	}
+
+	// the rider made on the ramp: its Root follows the physics body and its idle plays (the room's rider stays put)
+	static void Mount(GameObject rider)
+	{
+		MySmoothFollow follow = rider.transform.FindChild("Root").GetComponent<MySmoothFollow>();
 		follow.shouldFollowPosition = follow.shouldFollowRotation = true;
 		follow.followRotX = follow.followRotY = follow.followRotZ = true;
 		follow.positionDamp = 30f;
 		follow.rotationDamp = 8f;
 		follow.rotationOffset = Vector3.one;
+		rider.animation.Play(rider.animation.clip.name);
 	}
 
 	// the clip (and its "_mirror") of that name, made if the prefab lacks it

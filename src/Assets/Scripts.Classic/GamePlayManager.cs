@@ -270,6 +270,8 @@ public class GamePlayManager : MonoBehaviour
 			GoToGamePhase(E_GAME_PHASE.CINEMATIC);
 		else if (!ProRidersManager.instance.ProRiderTalkInProgress)
 			GoToGamePhase(E_GAME_PHASE.DROP);
+		else
+			ProRidersManager.instance.ShowProRiderTalk();
 	}
 	
 	private IEnumerator LerpMotionBlurTo(float motionBlurValue, bool disableMotionBlurOnEnd)

@@ -49,7 +49,10 @@ public class ChallengeManager : MonoBehaviour
 			(GameprayData.CHARENJO.Length > 0 ? GameprayData.CHARENJO :
 			(GamePlayManager.instance.PlayingWithBike ? rampNameWithoutMega + "_bmx_01" : rampNameWithoutMega + "_skate_01"));
 		
+		IMegarampChallenge previousRuns = _currentChallenge;
 		LoadChallenge (challengeNameToLoad);
+		if (Global.CURRENT_NUMBER_OF_RUNS > 1 && previousRuns != null && previousRuns.GetChallengeName().Equals(_currentChallenge.GetChallengeName()))
+			_currentChallenge = previousRuns;
 		
 		if (GameprayData.RAMP_NAME.Equals("megaramp_quarto"))
 		{}

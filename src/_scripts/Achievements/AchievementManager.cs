@@ -127,7 +127,7 @@ public class AchievementManager : MonoBehaviour {
 		ShowPopUp(_completedAchievements[_currentAchievement]);
 
 		
-		bool ret = (_currentAchievement+1 < _completedAchievements.Count-1);
+		bool ret = (_currentAchievement+1 < _completedAchievements.Count);
 		
 		if(ret)
 		{
@@ -140,7 +140,7 @@ public class AchievementManager : MonoBehaviour {
 	
 	public bool ThereAreAnyMoreAchievements()
 	{
-		return (_completedAchievements != null && _currentAchievement+1 < _completedAchievements.Count-1);
+		return (_completedAchievements != null && _currentAchievement+1 < _completedAchievements.Count);
 	}
 	
 	public void ShowPopUp(Achievement achievement)

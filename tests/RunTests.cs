@@ -1,0 +1,303 @@
+// J21-J29 from the start: a ramp scene built by RampScene as the start builds it, entered the way the room's
+// PlayInChall enters it (GameprayData.RAMP_NAME and CHARENJO, Global.CHALLENGE_IDX, then level_preload), played with
+// the player's actions through the example's Player; what the screen shows, the game's state and what the profile
+// keeps. Each test has its own PlayerPrefs folder.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RunTests : IDisposable
+{
+	readonly string _prefs = Path.Combine(Path.GetTempPath(), "megaramp-run-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter _screen = new StringWriter();
+
+	// the player's moves on a ramp: a tap skips the cinematic, two fingers drop in, letting go 3.4 s later is PERFECT
+	static readonly string[] DropIn = { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 3.4", "up", "release" };
+	// a swipe up picks the Ollie, a half circle adds a frontside 180
+	static readonly string[] Ollie180 = { "swipe up", "down 400 100", "move 600 240", "move 350 380", "up" };
+	// two fingers held until the rider is down on the landing; letting go picks the quarter's takeoff
+	static readonly string[] LandGap = { "wait 4", "down 200 240", "hold 600 240", "wait 3.2", "up", "release" };
+	static readonly string[] LandQuarter = { "wait 4", "down 200 240", "hold 600 240", "wait 4", "up", "release", "wait 3" };
+
+	public RunTests()
+	{
+		Engine.PrefsFolder = _prefs;
+		Engine.Reset();
+		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
+		Global.SHOULD_PLAY_CINEMATIC = false;
+		Global.playerPrefsRevamp = null;
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		if (Directory.Exists(_prefs))
+			Directory.Delete(_prefs, true);
+	}
+
+	// a rider as the character screen makes one, with these megas, the challenge unlocked
+	internal static PlayerPreferencesRevamp Profile(int challenge, int megas = 0, bool bmx = false)
+	{
+		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		profile.id = "Rider";
+		profile.isMale = true;
+		profile.startResourceManager();
+		profile.charType = "caucasian";
+		profile.face = "face01";
+		profile.eyes = "eyes01";
+		profile.hair = "hair01";
+		profile.hairHelmet = "Hair01Helmet01";
+		profile.helmet = "helmet_01";
+		profile.torso = "torso01";
+		profile.pants = "legs_01";
+		profile.shoes = "shoes_01";
+		profile.megasSkate = profile.megasBMX = megas;
+		profile.type = bmx ? PlayerPreferencesRevamp.EType.BMX : PlayerPreferencesRevamp.EType.Skate;
+		profile.rm.challenges[challenge].unlocked = true;
+		return profile;
+	}
+
+	// what MenuManager.PlayInChall hands on, then the loading screen until the ramp is loaded
+	void Play(PlayerPreferencesRevamp profile, string challenge, int index, params string[][] actions)
+	{
+		profile.Save();
+		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		Global.playerPrefsRevamp.Load();
+		Global.CURRENT_NUMBER_OF_RUNS = 0;
+		Global.CURRENT_SCORE = 0;
+		Global.completedChallengeSteps.Clear();
+		Global.SHOULD_PLAY_CINEMATIC = true;
+		Global.CHALLENGE_IDX = index;
+		GameprayData.CHARENJO = challenge;
+		GameprayData.RAMP_NAME = "megaramp_" + challenge.Substring(0, challenge.LastIndexOf(challenge.Contains("_bmx_") ? "_bmx_" : "_skate_"));
+		Player.Start(_screen, false, "level_preload");
+		for (int i = 0; i < 40 && !Shown.Contains("level " + GameprayData.RAMP_NAME); i++)
+			Player.Do(GameObject.Find("Play") != null ? "tap Play" : GameObject.Find("Next") != null ? "tap Next" : "wait 0.5");
+		Do(actions);
+	}
+
+	static void Do(params string[][] actions)
+	{
+		foreach (string[] part in actions)
+			foreach (string action in part)
+				Player.Do(action);
+	}
+
+	string Shown { get { return _screen.ToString(); } }
+
+	// these lines were shown, in this order, after what was shown before the mark ("...*": a line that begins so)
+	void AssertShown(int mark, params string[] lines)
+	{
+		string[] shown = Shown.Substring(mark).Split('\n');
+		int at = 0;
+		foreach (string line in lines)
+		{
+			at = Array.FindIndex(shown, at, l => l == line || line.EndsWith("*") && l.StartsWith(line.TrimEnd('*'))) + 1;
+			Assert.True(at > 0, "not shown in order: " + line + "\n" + Shown.Substring(mark));
+		}
+	}
+
+	void AssertShown(params string[] lines) { AssertShown(0, lines); }
+
+	static GamePlayManager Game { get { return GamePlayManager.instance; } }
+	static Transform Rider { get { return PhysicsManager.instance.characterPhysics.transform; } }
+
+	static ResourceChallenge Saved(int challenge)
+	{
+		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		Assert.True(profile.Load());
+		return profile.rm.challenges[challenge];
+	}
+
+	[Fact]
+	public void J21_ATouchSkipsTheCinematicTheArrowsChangeLaneAndTwoFingersDropIn()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1" });
+		Assert.Equal(E_GAME_PHASE.CINEMATIC, Game.GamePhase);
+		Do(new[] { "tap 400 240", "tap RightArrow" });
+		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
+		Assert.Equal(6f, Rider.position.x);
+		Do(new[] { "tap LeftArrow", "down 200 240", "hold 600 240", "wait 1" });
+		AssertShown("text ChallengeName: Tutorial 1", "text Text: Drop in", "sound Drop-in Skate1");
+		Assert.Equal(0f, Rider.position.x);
+		Assert.True(Rider.position.z > 0f && Rider.position.y < RampRide.DeckHeight, "the rider rolls down the ramp");
+	}
+
+	[Fact]
+	public void J21_AProRiderTalksBeforeHisChallengeUntilPlay()
+	{
+		Play(Profile(21), "woodward_east_skate_01", 21, new[] { "wait 5", "tap 400 240", "wait 4" });
+		AssertShown("text BioName: RIDER ONE\\nMega Ramp Skateboard pro");
+		Do(new[] { "tap Next", "tap Next", "tap Back" });
+		AssertShown("text Speech: Welcome to Woodward East!\\nLet me show you the basics.", "text Speech: Hold two fingers on the screen\\nto drop in.",
+			"text Speech: Welcome to Woodward East!\\nLet me show you the basics.");
+		Assert.Equal(E_GAME_PHASE.CINEMATIC, Game.GamePhase);
+		Do(new[] { "tap Play", "down 200 240", "hold 600 240", "wait 1" });
+		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
+		Assert.True(Game.AlreadyDropped);
+	}
+
+	[Fact]
+	public void J22_LettingGoOnTimeIsPerfectGivesTheOptimalSpeedAndAMultiplier()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, new[] { "wait 2" });
+		AssertShown("text MessageText: RELEASE", "text Multiplier: x2", "text SpeedBarFeedback: PERFECT");
+		Assert.Equal(E_GAME_PHASE.TAKE_OFF, Game.GamePhase);
+		Assert.False(Game.playerShouldBail);
+		Assert.InRange(PhysicsManager.instance.characterPhysics.rigidbody.velocity.z, 19f, 22f);
+	}
+
+	[Fact]
+	public void J23_ASwipeAndACircleMakeAFrontside180OllieScoredInSlowMotion()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5" });
+		AssertShown("text TrickName: Ollie", "text TrickDirection: FS", "text TrickRotation:  180", "text Score: 4000", "text Multiplier: x3");
+		Assert.Equal(E_GAME_PHASE.GAP, Game.GamePhase);
+		Assert.Equal(0.5f, Time.timeScale);
+		Assert.Equal("Ollie_edited", Game.nameOfTakeOffTrickPerformed);
+		Assert.Equal(1, GameprayData.NUMBARO_TAKEOFFSO);
+		Assert.Equal(180, GameprayData.TOTAR_ROTATION);
+	}
+
+	[Fact]
+	public void J24_GrabTweakLandOnTwoFingersAndDoItAgainOnTheQuarter()
+	{
+		string[] grabAndTweak = { "down 400 240", "move 200 240", "up", "down 400 240", "move 400 420", "up" };
+		Play(Profile(6, 300), "woodward_west_skate_06", 6, DropIn, new[] { "swipe up", "wait 3.5" }, grabAndTweak,
+			new[] { "wait 1", "down 200 240", "hold 600 240", "wait 3.5", "up", "release" });
+		AssertShown("text TrickName: Indy", "text TrickName: Indy Nosebone");
+		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
+		Do(new[] { "wait 5", "down 400 240", "move 200 240", "up", "down 400 240", "move 400 60", "up" },
+			new[] { "down 200 240", "hold 600 240", "wait 4", "up", "release", "wait 3" });
+		AssertShown("text TrickName: Indy", "text TrickName: Indy Nosebone", "text TrickName: Ollie", "text TrickName: Indy",
+			"text TrickName: Indy Tuck Knee", "sound OBJECTIVE COMPLETE", "text Medal: GOLD");
+		Assert.False(Game.Bailed);
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.GOLD, Saved(6).medal);
+	}
+
+	[Fact]
+	public void J24_TheBmxTakesOffASecondTimeWhereTheQuarterBegins()
+	{
+		Play(Profile(11, 300, true), "woodward_west_bmx_01", 11, DropIn, new[] { "swipe up", "wait 3.5", "down 400 240", "move 400 420", "up" },
+			new[] { "wait 1", "down 200 240", "hold 600 240", "wait 3.5", "up", "release", "wait 2" });
+		AssertShown("text TrickName: X-Up");
+		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
+		Assert.Equal(180f, GameInputManager.instance.PlayerRotation);
+		Do(new[] { "wait 3" });
+		Assert.Equal(E_GAME_PHASE.QUARTER, Game.GamePhase);
+		Assert.Equal("Takeoff_Bike_edited", Game.nameOfTakeOffTrickPerformed);
+		Do(new[] { "down 200 240", "hold 600 240", "wait 4", "up", "release", "wait 3" });
+		AssertShown("sound OBJECTIVE COMPLETE", "text Medal: GOLD");
+	}
+
+	[Fact]
+	public void J25_ALandingWithoutTwoFingersBailsTakesTheJumpsPointsAndEndsTheRun()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 7.5" });
+		Assert.True(Game.Bailed);
+		Assert.True(AnimationManager.instance.AnimationIsPlaying("Fail01"));
+		Assert.Equal(E_GAME_PHASE.END, Game.GamePhase);
+		Do(new[] { "wait 3" });
+		AssertShown("text Score: 4000", "sound Body Tumble*", "text Score: 0", "sound OBJECTIVE FAILED", "text Medal: NO MEDAL", "text EndScore: 0");
+		Assert.Equal(4000, Global.playerPrefsRevamp.bailScore);
+	}
+
+	[Fact]
+	public void J26_TheEndOfTheRunShowsTheMedalSavesTheRunAndLeadsBackToTheRoom()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
+		AssertShown("sound OBJECTIVE COMPLETE", "text Medal: GOLD", "text EndMegas: 25");
+		int score = ScoreDisplayManager.instance.TargetScore;
+		AssertShown("text EndScore: " + score);
+		PlayerPreferencesRevamp saved = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		saved.Load();
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.GOLD, saved.rm.challenges[1].medal);
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.NONE, saved.rm.challenges[2].medal);
+		Assert.Equal(25, saved.megasSkate);
+		Assert.Equal(score, saved.rm.challenges[1].highScore);
+		Assert.Equal(2, saved.SkateTOTricks);
+		Assert.Equal(360, Global.playerPrefsRevamp.rotation);
+		Assert.True(saved.height > 0f);
+		Assert.Equal(0, GameprayData.NUMBARO_TAKEOFFSO);
+		Do(new[] { "tap Continue", "wait 3" });
+		AssertShown("level megaramp_quarto");
+	}
+
+	[Fact]
+	public void J26_TheNextRunFollowsWhileTheChallengeHasRunsLeft()
+	{
+		Play(Profile(7), "woodward_west_skate_07", 7, DropIn, new[] { "swipe up" }, LandGap, LandQuarter);
+		int mark = Shown.Length;
+		for (int i = 0; i < 20 && !Shown.Substring(mark).Contains("level megaramp_woodward_west"); i++)
+			Player.Do("wait 0.5");
+		Assert.Equal(2, Global.CURRENT_NUMBER_OF_RUNS);
+		Assert.DoesNotContain("Medal:", Shown);
+		Do(new[] { "wait 1" });
+		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
+		Do(new[] { "down 200 240", "hold 600 240", "wait 3.4", "up", "release", "swipe up" }, LandGap, LandQuarter);
+		AssertShown(mark, "text Medal: NO MEDAL");
+	}
+
+	[Fact]
+	public void J27_TheTutorialListsItsStepsHintsEachMoveAndTicksTheStepsDone()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240" });
+		AssertShown("text Text: Drop in", "text Text: Ollie", "text Text: Landing after Gap", "text Text: Ollie", "text Text: Landing after Quarter");
+		Do(new[] { "down 200 240", "hold 600 240", "wait 3.4", "up", "release" });
+		AssertShown("text MessageText: HOLD", "text MessageText: RELEASE");
+		Assert.True(DisplayTricksManager.instance.oneFinger.renderer.enabled, "the swipe up is shown");
+		ChallengeStep[] steps = Game.challengeManager.challengeSteps;
+		Assert.Equal(new[] { true, false, false, false, false }, steps.Select(s => s.completed));
+		Do(Ollie180, LandGap);
+		Assert.Equal(new[] { true, true, true, false, false }, steps.Select(s => s.completed));
+		Do(LandQuarter);
+		Assert.All(steps, s => Assert.Equal(0.8f, s.challengeStepBackground.renderer.material.color.a));
+		AssertShown("text Medal: GOLD");
+	}
+
+	[Fact]
+	public void J28_AchievementsAreCheckedAfterTheRunAwardedAndShownOneAfterAnother()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 0.1" });
+		Global.playerPrefsRevamp.SkateAirTricks = 10;
+		Global.playerPrefsRevamp.SkateTweakTricks = 10;
+		Do(DropIn, Ollie180, new[] { "wait 7.5", "wait 5" });
+		AssertShown("text AchievementTitle: Hands On", "text AchievementDescription: Do enough Skate grabs");
+		Do(new[] { "wait 3" });
+		AssertShown("text AchievementTitle: Hands On", "text AchievementTitle: Tweaked");
+		PlayerPreferencesRevamp saved = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		saved.Load();
+		Assert.True(saved.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.HANDS_ON));
+		Assert.True(saved.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.TWEAKED));
+		Assert.True(saved.rm.achievements[(int)Achievement.E_ACHIEV_IDX.TWEAKED].unlocked);
+	}
+
+	[Fact]
+	public void J29_TheHudShowsItsBarsAndButtonsPausesOnTheTrickListAndRetries()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "list" });
+		GUIManager hud = Game.guiManager;
+		float shownX = 360f;
+		AssertShown("tappable GUI Camera: RightArrow, Touch Area, SwitchButton, PauseButton");
+		Assert.Equal(shownX + 100f, hud.speedBar.transform.position.x);
+		Do(new[] { "tap PauseButton" });
+		AssertShown("text TakeoffSkate: Ollie\\nNollie\\nKickflip\\nHeelflip\\nPop Shove It\\nFS Pop Shove It\\nNollie Kickflip\\nNollie Heelflip\\n"
+			+ "Nollie Pop Shove It\\nNollie FS Pop Shove It\\nTre Flip\\nKickflip Varial\\nHeelflip Varial\\nNollie Kickflip Varial\\n"
+			+ "Nollie Heelflip Varial\\nBackflip\\nFrontflip");
+		Assert.Equal(0f, Time.timeScale);
+		Do(new[] { "tap AirTab", "tap TrickologyBack", "down 200 240", "hold 600 240", "wait 1" });
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(shownX, hud.speedBar.transform.position.x);
+		Assert.True(hud.retryButton.active && !hud.switchButton.active && !hud.pauseButton.active);
+		Do(new[] { "wait 2.4", "up", "release", "swipe up" });
+		Assert.True(hud.rotationBar.active);
+		Assert.Equal(shownX + 100f, hud.speedBar.transform.position.x);
+		int mark = Shown.Length;
+		Do(new[] { "tap RetryButton", "tap Next", "tap Play", "wait 1" });
+		AssertShown(mark, "level level_preload", "level megaramp_woodward_west");
+		Assert.Equal(1, Global.CURRENT_NUMBER_OF_RUNS);
+		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
+	}
+}
