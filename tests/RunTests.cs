@@ -28,6 +28,10 @@ public class RunTests : IDisposable
 		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
 		Global.SHOULD_PLAY_CINEMATIC = false;
 		Global.playerPrefsRevamp = null;
+		// what a run abandoned by an earlier test counted
+		GameprayData.NUMBARO_TAKEOFFSO = GameprayData.NUMBARO_GURABUSU = GameprayData.NUMBARO_TWEAKSO = 0;
+		GameprayData.TOTAR_ROTATION = GameprayData.ROST_BAIR_SCOLE = GameprayData.BEST_COMBO = GameprayData.ACHIEVED_HEIGHT = 0;
+		GameprayData.MAXIMUM_ACHIEVED_HEIGHTO = 0f;
 	}
 
 	public void Dispose()
@@ -140,6 +144,15 @@ public class RunTests : IDisposable
 	}
 
 	[Fact]
+	public void J21_ARetriedProChallengeTalksAgain()
+	{
+		Play(Profile(21), "woodward_east_skate_01", 21, new[] { "wait 9", "tap Play", "down 200 240", "hold 600 240", "wait 1", "up", "release" });
+		int mark = Shown.Length;
+		Do(new[] { "tap RetryButton", "wait 5", "list" });
+		AssertShown(mark, "level megaramp_woodward_east", "text BioName: RIDER ONE\\nMega Ramp Skateboard pro", "tappable GUI Camera: Touch Area, Play, Next");
+	}
+
+	[Fact]
 	public void J22_LettingGoOnTimeIsPerfectGivesTheOptimalSpeedAndAMultiplier()
 	{
 		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, new[] { "wait 2" });
@@ -147,6 +160,22 @@ public class RunTests : IDisposable
 		Assert.Equal(E_GAME_PHASE.TAKE_OFF, Game.GamePhase);
 		Assert.False(Game.playerShouldBail);
 		Assert.InRange(PhysicsManager.instance.characterPhysics.rigidbody.velocity.z, 19f, 22f);
+	}
+
+	// too soon or too late, the rider bails at the kicker, screaming and crunching; OK goes on
+	[Theory]
+	[InlineData("1.6", "TOO SOON", true)]
+	[InlineData("2.4", "OK", false)]
+	[InlineData("4.2", "TOO LATE", true)]
+	public void J22_TheSpeedBarJudgesTheReleaseAndOffTimeBailsAtTheKicker(string holdFor, string feedback, bool bails)
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait " + holdFor, "up", "release", "wait 5" });
+		AssertShown("text SpeedBarFeedback: " + feedback);
+		Assert.Equal(bails, Game.Bailed);
+		if (bails)
+			AssertShown("sound Homem_0*", "sound Bone Crunch*", "sound Body Tumble*");
+		else
+			Assert.Equal(E_GAME_PHASE.GAP, Game.GamePhase);
 	}
 
 	[Fact]
@@ -204,6 +233,19 @@ public class RunTests : IDisposable
 		Assert.Equal(4000, Global.playerPrefsRevamp.bailScore);
 	}
 
+	// a rider coming in slow drops into the gap and hits its floor
+	[Fact]
+	public void J25_AShortJumpHitsTheGapsFloorAndBails()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, new[] { "swipe up", "wait 0.8" });
+		Rigidbody body = PhysicsManager.instance.characterPhysics.rigidbody;
+		body.velocity = new Vector3(0f, 0f, 9f);
+		PhysicsManager.instance.ActivateGradualSpeedUp(false);
+		Do(new[] { "wait 6" });
+		Assert.True(Game.Bailed);
+		AssertShown("sound Takeoff Skate*", "text TrickName: Ollie", "sound Homem_0*", "sound Bone Crunch*", "text Score: 0");
+	}
+
 	[Fact]
 	public void J26_TheEndOfTheRunShowsTheMedalSavesTheRunAndLeadsBackToTheRoom()
 	{
@@ -219,16 +261,19 @@ public class RunTests : IDisposable
 		Assert.Equal(score, saved.rm.challenges[1].highScore);
 		Assert.Equal(2, saved.SkateTOTricks);
 		Assert.Equal(360, Global.playerPrefsRevamp.rotation);
-		Assert.True(saved.height > 0f);
+		Assert.InRange(saved.height, 15f, 25f);
 		Assert.Equal(0, GameprayData.NUMBARO_TAKEOFFSO);
 		Do(new[] { "tap Continue", "wait 3" });
 		AssertShown("level megaramp_quarto");
 	}
 
+	// Tutorial 7 over its two runs: a switch Ollie and a Fakie (switch Nollie) on the first, an Ollie and a Nollie on the
+	// second; the challenge counts both runs, done on the second it is silver
 	[Fact]
 	public void J26_TheNextRunFollowsWhileTheChallengeHasRunsLeft()
 	{
-		Play(Profile(7), "woodward_west_skate_07", 7, DropIn, new[] { "swipe up" }, LandGap, LandQuarter);
+		string[] drop = { "down 200 240", "hold 600 240", "wait 3.4", "up", "release", "swipe down" };
+		Play(Profile(7, 250), "woodward_west_skate_07", 7, new[] { "wait 1", "tap 400 240", "tap SwitchButton" }, drop, LandGap, LandQuarter);
 		int mark = Shown.Length;
 		for (int i = 0; i < 20 && !Shown.Substring(mark).Contains("level megaramp_woodward_west"); i++)
 			Player.Do("wait 0.5");
@@ -236,8 +281,9 @@ public class RunTests : IDisposable
 		Assert.DoesNotContain("Medal:", Shown);
 		Do(new[] { "wait 1" });
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
-		Do(new[] { "down 200 240", "hold 600 240", "wait 3.4", "up", "release", "swipe up" }, LandGap, LandQuarter);
-		AssertShown(mark, "text Medal: NO MEDAL");
+		Do(drop, LandGap, LandQuarter);
+		AssertShown(mark, "text TrickName: Nollie", "sound OBJECTIVE COMPLETE", "text Medal: SILVER");
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.SILVER, Saved(7).medal);
 	}
 
 	[Fact]

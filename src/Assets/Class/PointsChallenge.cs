@@ -74,7 +74,7 @@ public class PointsChallenge : IMegarampChallenge
 		int totalScoreOnThisRun = ScoreDisplayManager.instance.TargetScore;
 		if (_bestScoreOnARun < totalScoreOnThisRun - _currentTotalScore)
 				_bestScoreOnARun = totalScoreOnThisRun - _currentTotalScore;
-		_currentTotalScore += totalScoreOnThisRun;
+		_currentTotalScore = totalScoreOnThisRun;
         return _bestScoreOnARun >= _targetScoreOnARun && _currentTotalScore >= _targetOverallScore;
 	}
 

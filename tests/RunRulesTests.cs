@@ -1,0 +1,187 @@
+// The rules the run's jobs rest on, through the game's classes in a ramp scene built by RampScene: the trick tables
+// and what megas buy, rotation caps, takeoff scores and the multiplier, challenge steps matched by phase and stance,
+// points challenges over their runs, the medal a completion earns, and the branches the run's mends opened.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RunRulesTests : IDisposable
+{
+	readonly string _prefs = Path.Combine(Path.GetTempPath(), "megaramp-rules-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter _screen = new StringWriter();
+	static readonly string[] Directions = { "N", "NE", "E", "SE", "S", "SW", "W", "NW", "NONE" };
+
+	public RunRulesTests()
+	{
+		Engine.PrefsFolder = _prefs;
+		Engine.Reset();
+		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
+		Global.SHOULD_PLAY_CINEMATIC = false;
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
+		if (Directory.Exists(_prefs))
+			Directory.Delete(_prefs, true);
+	}
+
+	// the ramp of that challenge, entered with this profile
+	void Ramp(string challenge, int index, int megas = 0, bool bmx = false)
+	{
+		RunTests.Profile(index, megas, bmx).Save();
+		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		Global.playerPrefsRevamp.Load();
+		Global.CURRENT_NUMBER_OF_RUNS = 0;
+		Global.CURRENT_SCORE = 0;
+		Global.completedChallengeSteps.Clear();
+		Global.CHALLENGE_IDX = index;
+		GameprayData.CHARENJO = challenge;
+		GameprayData.RAMP_NAME = "megaramp_woodward_" + (challenge.Contains("east") ? "east" : "west");
+		Player.Start(_screen, false, GameprayData.RAMP_NAME);
+		Player.Do("wait 0.5");
+	}
+
+	static HashSet<string> Swipes(Func<string, string> table, bool twoFingers)
+	{
+		var tricks = new HashSet<string>();
+		foreach (string first in Directions)
+			foreach (string second in twoFingers ? Directions : new[] { string.Empty })
+				tricks.Add(table(twoFingers ? first + " " + second : first));
+		tricks.Remove(string.Empty);
+		return tricks;
+	}
+
+	[Fact]
+	public void TricksFollowTheSwipeOnceTheirMegasAreEarned()
+	{
+		Ramp("woodward_west_skate_00", 0, 174);
+		TrickManagerV2 tricks = new TrickManagerV2();
+		Assert.Equal(new[] { "Ollie_edited" }, Swipes(tricks.GetGapSkateTakeOffTrickName, true));
+		Assert.Equal(new[] { "Indy" }, Swipes(tricks.GetSkateGrabTrickName, false));
+		Assert.Equal("Indy_Tuck_Knee", tricks.GetSkateTweakTrickName("IndyS"));
+		Assert.Equal(string.Empty, tricks.GetSkateTweakTrickName("MuteS"));
+		Global.playerPrefsRevamp.megasSkate = 175;
+		Assert.Equal("Kickflip_edited", tricks.GetGapSkateTakeOffTrickName("NE NONE"));
+		Assert.Equal("Kickflip_Qtr_edited", tricks.GetQuarterSkateTakeOffTrickName("NE NONE"));
+		Assert.Equal("Ollie_Qtr_edited", tricks.GetQuarterSkateTakeOffTrickName("N N"));
+	}
+
+	// every trick the skate tables give can be earned in the catalogue, is named on the screen and scores
+	[Fact]
+	public void EverySkateTrickOfTheTablesCanBeEarnedIsNamedAndScores()
+	{
+		Ramp("woodward_west_skate_00", 0, 10000);
+		TrickManagerV2 tricks = new TrickManagerV2();
+		var takeoffs = Swipes(tricks.GetGapSkateTakeOffTrickName, true).Union(Swipes(tricks.GetQuarterSkateTakeOffTrickName, true)).ToList();
+		var grabs = Swipes(tricks.GetSkateGrabTrickName, false).ToList();
+		var tweaks = grabs.SelectMany(grab => Swipes(direction => tricks.GetSkateTweakTrickName(grab + direction), false)).ToList();
+		Assert.Equal(17 + 14, takeoffs.Count);
+		Assert.Equal(6, grabs.Count);
+		Assert.Equal(12, tweaks.Count);
+		foreach (string trick in takeoffs.Concat(grabs).Concat(tweaks))
+			Assert.True(DisplayTricksManager.instance.GetTrickRealName(trick).Length > 0, trick + " has a name");
+		foreach (string trick in takeoffs)
+			Assert.True(tricks.GetScoreForTakeoffTrick(trick) > 0, trick + " scores");
+		foreach (string trick in grabs)
+			Assert.True(tricks.GetScoreForAirTrick(trick) > 0, trick + " scores");
+	}
+
+	[Fact]
+	public void RotationCapsGrowWithTheMegasUpToTheTricksOwn()
+	{
+		Ramp("woodward_west_skate_00", 0);
+		TrickManagerV2 tricks = new TrickManagerV2();
+		var megas = new[] { 0, 300, 675, 1450, 1700, 1950 };
+		var caps = megas.Select(m =>
+		{
+			Global.playerPrefsRevamp.megasSkate = m;
+			return tricks.GetTrickCapRotation(E_GAME_PHASE.TAKE_OFF, "Ollie_edited", false, TrickManagerV2.E_ROTATION_DIRECTION.CW);
+		});
+		Assert.Equal(new[] { 180, 360, 540, 720, 900, 900 }, caps);
+		Assert.Equal(540, tricks.GetTrickCapRotation(E_GAME_PHASE.PRE_QUARTER, "Ollie_Qtr_edited", false, TrickManagerV2.E_ROTATION_DIRECTION.CW));
+		Assert.Equal(0, tricks.GetTrickCapRotation(E_GAME_PHASE.GAP, "Ollie_edited", false, TrickManagerV2.E_ROTATION_DIRECTION.CW));
+	}
+
+	[Fact]
+	public void TakeoffScoresGrowWithHalfTurnsAndTheMultiplierBetweenTwoAndTen()
+	{
+		Ramp("woodward_west_skate_00", 0);
+		GameprayData.ROST_BAIR_SCOLE = 0;
+		TrickManagerV2 tricks = new TrickManagerV2();
+		ScoreDisplayManager score = ScoreDisplayManager.instance;
+		Assert.Equal(1000, tricks.GetScoreForTakeoffTrickWithRotation("Ollie_edited", 0f));
+		score.IncreaseMultiplier(1);
+		Assert.Equal(2, score.CurrentMultiplier);
+		Assert.Equal(2000 * 3 * 2, tricks.GetScoreForTakeoffTrickWithRotation("Kickflip_edited", -540f));
+		for (int i = 0; i < 12; i++)
+			score.IncreaseMultiplier(1);
+		Assert.Equal(10, score.CurrentMultiplier);
+		score.AddToExistingScore(4000);
+		score.ClearScoreBuffer();
+		score.AddToExistingScore(2500);
+		score.RemoveLastEarnedScore();
+		Assert.Equal(4000, score.TargetScore);
+		Assert.Equal(2500, GameprayData.ROST_BAIR_SCOLE);
+	}
+
+	[Fact]
+	public void ChallengeStepsMatchTheTrickThePhaseTheStanceAndTheRotation()
+	{
+		var takeoffs = new LinkedList<MegarampTrick>();
+		takeoffs.AddLast(new MegarampTrick("Ollie_edited", -1, E_TRICK_PHASE.TAKE_OFF, -1, E_TRICK_SWITCH.YES, new[] { 0 }));
+		takeoffs.AddLast(new MegarampTrick("Ollie_edited", -1, E_TRICK_PHASE.LANDING, -1, E_TRICK_SWITCH.ONLY, new[] { 1 }));
+		takeoffs.AddLast(new MegarampTrick("Nollie_edited", 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.NO, new[] { 2, 3 }));
+		var grabs = new LinkedList<MegarampTrick>();
+		grabs.AddLast(new MegarampTrick("Indy", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new[] { 4 }));
+		var challenge = new TrickChallenge("Steps", takeoffs, grabs, grabs, false, 1, 25);
+
+		Assert.Equal(new[] { 0 }, challenge.OnTakeoff("Ollie_edited", 180, E_TRICK_SWITCH.SWITCH));
+		Assert.Empty(challenge.OnPreQuarterTakeoff("Ollie_Qtr_edited", 180, E_TRICK_SWITCH.NO_SWITCH));
+		Assert.Equal(new[] { 1 }, challenge.OnPreQuarterTakeoff("Ollie_Qtr_edited", 180, E_TRICK_SWITCH.SWITCH));
+		Assert.Empty(challenge.OnTakeoff("Nollie_edited", -180, E_TRICK_SWITCH.NO_SWITCH));
+		Assert.Empty(challenge.OnTakeoff("Nollie_edited", 180, E_TRICK_SWITCH.SWITCH));
+		Assert.False(challenge.ChallengeCompleted(1));
+		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.EASY;
+		Assert.Equal(new[] { 2, 3 }, challenge.OnPreQuarterTakeoff("Nollie_Qtr_edited", -180, E_TRICK_SWITCH.NO_SWITCH));
+		Assert.Equal(new[] { 4 }, challenge.OnGrabOnQuarter("Indy", 0));
+		Assert.True(challenge.ChallengeCompleted(1));
+	}
+
+	// Woodward East's ninth: 25k in one run and 80k over at most four runs; the score runs on from run to run
+	[Fact]
+	public void APointsChallengeCountsTheBestRunAndTheRunsTotalAndItsMedalTheRunsItTook()
+	{
+		Ramp("woodward_east_skate_09", 29);
+		Global.CURRENT_NUMBER_OF_RUNS = 0;
+		IMegarampChallenge challenge = GamePlayManager.instance.challengeManager.CurrentChallenge;
+		var medals = new List<GameprayData.E_MEDAR_TYPE>();
+		foreach (int runScore in new[] { 30000, 30000, 30000 })
+		{
+			Global.CURRENT_NUMBER_OF_RUNS++;
+			ScoreDisplayManager.instance.AddToExistingScore(runScore);
+			challenge.OnEnd();
+			GamePlayManager.instance.endRunScreen.SaveData();
+			medals.Add(GameprayData.MEDAR_WON);
+		}
+		Assert.Equal(new[] { GameprayData.E_MEDAR_TYPE.NONE, GameprayData.E_MEDAR_TYPE.NONE, GameprayData.E_MEDAR_TYPE.BRONZE }, medals);
+		Global.CURRENT_NUMBER_OF_RUNS = 2;
+		GamePlayManager.instance.endRunScreen.SaveData();
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.SILVER, GameprayData.MEDAR_WON);
+	}
+
+	[Fact]
+	public void AFreeRunNeverCompletes()
+	{
+		Ramp("woodward_west_skate_00", 0);
+		Global.CURRENT_NUMBER_OF_RUNS = 1;
+		Assert.True(GamePlayManager.instance.challengeManager.CurrentChallenge.ChallengeCompleted(1));
+		GamePlayManager.instance.endRunScreen.SaveData();
+		Assert.False(GameprayData.COMPURITADO_CHARENGE);
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.NONE, GameprayData.MEDAR_WON);
+	}
+}
