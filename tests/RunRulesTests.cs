@@ -3,37 +3,24 @@
 // points challenges over their runs, the medal a completion earns, and the branches the run's mends opened.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunRulesTests : IDisposable
+public class RunRulesTests : GameTest
 {
-	readonly string _prefs = Path.Combine(Path.GetTempPath(), "megaramp-rules-" + Guid.NewGuid().ToString("N"));
-	readonly StringWriter _screen = new StringWriter();
 	static readonly string[] Directions = { "N", "NE", "E", "SE", "S", "SW", "W", "NW", "NONE" };
 
 	public RunRulesTests()
 	{
-		Engine.PrefsFolder = _prefs;
-		Engine.Reset();
 		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
 		Global.SHOULD_PLAY_CINEMATIC = false;
 	}
 
-	public void Dispose()
-	{
-		Engine.Reset();
-		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
-		if (Directory.Exists(_prefs))
-			Directory.Delete(_prefs, true);
-	}
-
 	// the ramp of that challenge, entered with this profile
-	void Ramp(string challenge, int index, int megas = 0, bool bmx = false)
+	void Ramp(string challenge, int index, int megas = 0)
 	{
-		RunTests.Profile(index, megas, bmx).Save();
+		RunTests.Profile(index, megas).Save();
 		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 		Global.playerPrefsRevamp.Load();
 		Global.CURRENT_NUMBER_OF_RUNS = 0;
@@ -42,8 +29,7 @@ public class RunRulesTests : IDisposable
 		Global.CHALLENGE_IDX = index;
 		GameprayData.CHARENJO = challenge;
 		GameprayData.RAMP_NAME = "megaramp_woodward_" + (challenge.Contains("east") ? "east" : "west");
-		Player.Start(_screen, false, GameprayData.RAMP_NAME);
-		Player.Do("wait 0.5");
+		Start(GameprayData.RAMP_NAME, "wait 0.5");
 	}
 
 	static HashSet<string> Swipes(Func<string, string> table, bool twoFingers)

@@ -3,16 +3,12 @@
 // the player's actions through the example's Player; what the screen shows, the game's state and what the profile
 // keeps. Each test has its own PlayerPrefs folder.
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunTests : IDisposable
+public class RunTests : GameTest
 {
-	readonly string _prefs = Path.Combine(Path.GetTempPath(), "megaramp-run-" + Guid.NewGuid().ToString("N"));
-	readonly StringWriter _screen = new StringWriter();
-
 	// the player's moves on a ramp: a tap skips the cinematic, two fingers drop in, letting go 3.4 s later is PERFECT
 	static readonly string[] DropIn = { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 3.4", "up", "release" };
 	// a swipe up picks the Ollie, a half circle adds a frontside 180
@@ -23,22 +19,12 @@ public class RunTests : IDisposable
 
 	public RunTests()
 	{
-		Engine.PrefsFolder = _prefs;
-		Engine.Reset();
 		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
 		Global.SHOULD_PLAY_CINEMATIC = false;
-		Global.playerPrefsRevamp = null;
 		// what a run abandoned by an earlier test counted
 		GameprayData.NUMBARO_TAKEOFFSO = GameprayData.NUMBARO_GURABUSU = GameprayData.NUMBARO_TWEAKSO = 0;
 		GameprayData.TOTAR_ROTATION = GameprayData.ROST_BAIR_SCOLE = GameprayData.BEST_COMBO = GameprayData.ACHIEVED_HEIGHT = 0;
 		GameprayData.MAXIMUM_ACHIEVED_HEIGHTO = 0f;
-	}
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		if (Directory.Exists(_prefs))
-			Directory.Delete(_prefs, true);
 	}
 
 	// a rider as the character screen makes one, with these megas, the challenge unlocked
@@ -69,6 +55,11 @@ public class RunTests : IDisposable
 		profile.Save();
 		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 		Global.playerPrefsRevamp.Load();
+		Play(challenge, index, actions);
+	}
+
+	void Play(string challenge, int index, params string[][] actions)
+	{
 		Global.CURRENT_NUMBER_OF_RUNS = 0;
 		Global.CURRENT_SCORE = 0;
 		Global.completedChallengeSteps.Clear();
@@ -76,23 +67,21 @@ public class RunTests : IDisposable
 		Global.CHALLENGE_IDX = index;
 		GameprayData.CHARENJO = challenge;
 		GameprayData.RAMP_NAME = "megaramp_" + challenge.Substring(0, challenge.LastIndexOf(challenge.Contains("_bmx_") ? "_bmx_" : "_skate_"));
-		Player.Start(_screen, false, "level_preload");
-		for (int i = 0; i < 40 && !Shown.Contains("level " + GameprayData.RAMP_NAME); i++)
-			Player.Do(GameObject.Find("Play") != null ? "tap Play" : GameObject.Find("Next") != null ? "tap Next" : "wait 0.5");
-		Do(actions);
+		Start("level_preload");
+		int mark = Shown.Length;
+		for (int i = 0; i < 40 && !Shown.Substring(mark).Contains("level " + GameprayData.RAMP_NAME); i++)
+			Do(GameObject.Find("Play") != null ? "tap Play" : GameObject.Find("Next") != null ? "tap Next" : "wait 0.5");
+		Moves(actions);
 	}
 
-	static void Do(params string[][] actions)
+	void Moves(params string[][] actions)
 	{
 		foreach (string[] part in actions)
-			foreach (string action in part)
-				Player.Do(action);
+			Do(part);
 	}
 
-	string Shown { get { return _screen.ToString(); } }
-
 	// these lines were shown, in this order, after what was shown before the mark ("...*": a line that begins so)
-	void AssertShown(int mark, params string[] lines)
+	void AssertShownAfter(int mark, params string[] lines)
 	{
 		string[] shown = Shown.Substring(mark).Split('\n');
 		int at = 0;
@@ -102,8 +91,6 @@ public class RunTests : IDisposable
 			Assert.True(at > 0, "not shown in order: " + line + "\n" + Shown.Substring(mark));
 		}
 	}
-
-	void AssertShown(params string[] lines) { AssertShown(0, lines); }
 
 	static GamePlayManager Game { get { return GamePlayManager.instance; } }
 	static Transform Rider { get { return PhysicsManager.instance.characterPhysics.transform; } }
@@ -120,10 +107,10 @@ public class RunTests : IDisposable
 	{
 		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1" });
 		Assert.Equal(E_GAME_PHASE.CINEMATIC, Game.GamePhase);
-		Do(new[] { "tap 400 240", "tap RightArrow" });
+		Moves(new[] { "tap 400 240", "tap RightArrow" });
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
 		Assert.Equal(6f, Rider.position.x);
-		Do(new[] { "tap LeftArrow", "down 200 240", "hold 600 240", "wait 1" });
+		Moves(new[] { "tap LeftArrow", "down 200 240", "hold 600 240", "wait 1" });
 		AssertShown("text ChallengeName: Tutorial 1", "text Text: Drop in", "sound Drop-in Skate1");
 		Assert.Equal(0f, Rider.position.x);
 		Assert.True(Rider.position.z > 0f && Rider.position.y < RampRide.DeckHeight, "the rider rolls down the ramp");
@@ -134,11 +121,11 @@ public class RunTests : IDisposable
 	{
 		Play(Profile(21), "woodward_east_skate_01", 21, new[] { "wait 5", "tap 400 240", "wait 4" });
 		AssertShown("text BioName: RIDER ONE\\nMega Ramp Skateboard pro");
-		Do(new[] { "tap Next", "tap Next", "tap Back" });
+		Moves(new[] { "tap Next", "tap Next", "tap Back" });
 		AssertShown("text Speech: Welcome to Woodward East!\\nLet me show you the basics.", "text Speech: Hold two fingers on the screen\\nto drop in.",
 			"text Speech: Welcome to Woodward East!\\nLet me show you the basics.");
 		Assert.Equal(E_GAME_PHASE.CINEMATIC, Game.GamePhase);
-		Do(new[] { "tap Play", "down 200 240", "hold 600 240", "wait 1" });
+		Moves(new[] { "tap Play", "down 200 240", "hold 600 240", "wait 1" });
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
 		Assert.True(Game.AlreadyDropped);
 	}
@@ -148,8 +135,8 @@ public class RunTests : IDisposable
 	{
 		Play(Profile(21), "woodward_east_skate_01", 21, new[] { "wait 9", "tap Play", "down 200 240", "hold 600 240", "wait 1", "up", "release" });
 		int mark = Shown.Length;
-		Do(new[] { "tap RetryButton", "wait 5", "list" });
-		AssertShown(mark, "level megaramp_woodward_east", "text BioName: RIDER ONE\\nMega Ramp Skateboard pro", "tappable GUI Camera: Touch Area, Play, Next");
+		Moves(new[] { "tap RetryButton", "wait 5", "list" });
+		AssertShownAfter(mark, "level megaramp_woodward_east", "text BioName: RIDER ONE\\nMega Ramp Skateboard pro", "tappable GUI Camera: Touch Area, Play, Next");
 	}
 
 	[Fact]
@@ -173,7 +160,7 @@ public class RunTests : IDisposable
 		AssertShown("text SpeedBarFeedback: " + feedback);
 		Assert.Equal(bails, Game.Bailed);
 		if (bails)
-			AssertShown("sound Homem_0*", "sound Bone Crunch*", "sound Body Tumble*");
+			AssertShownAfter(0, "sound Homem_0*", "sound Bone Crunch*", "sound Body Tumble*");
 		else
 			Assert.Equal(E_GAME_PHASE.GAP, Game.GamePhase);
 	}
@@ -198,7 +185,7 @@ public class RunTests : IDisposable
 			new[] { "wait 1", "down 200 240", "hold 600 240", "wait 3.5", "up", "release" });
 		AssertShown("text TrickName: Indy", "text TrickName: Indy Nosebone");
 		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
-		Do(new[] { "wait 5", "down 400 240", "move 200 240", "up", "down 400 240", "move 400 60", "up" },
+		Moves(new[] { "wait 5", "down 400 240", "move 200 240", "up", "down 400 240", "move 400 60", "up" },
 			new[] { "down 200 240", "hold 600 240", "wait 4", "up", "release", "wait 3" });
 		AssertShown("text TrickName: Indy", "text TrickName: Indy Nosebone", "text TrickName: Ollie", "text TrickName: Indy",
 			"text TrickName: Indy Tuck Knee", "sound OBJECTIVE COMPLETE", "text Medal: GOLD");
@@ -214,10 +201,10 @@ public class RunTests : IDisposable
 		AssertShown("text TrickName: X-Up");
 		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
 		Assert.Equal(180f, GameInputManager.instance.PlayerRotation);
-		Do(new[] { "wait 3" });
+		Moves(new[] { "wait 3" });
 		Assert.Equal(E_GAME_PHASE.QUARTER, Game.GamePhase);
 		Assert.Equal("Takeoff_Bike_edited", Game.nameOfTakeOffTrickPerformed);
-		Do(new[] { "down 200 240", "hold 600 240", "wait 4", "up", "release", "wait 3" });
+		Moves(new[] { "down 200 240", "hold 600 240", "wait 4", "up", "release", "wait 3" });
 		AssertShown("sound OBJECTIVE COMPLETE", "text Medal: GOLD");
 	}
 
@@ -228,8 +215,8 @@ public class RunTests : IDisposable
 		Assert.True(Game.Bailed);
 		Assert.True(AnimationManager.instance.AnimationIsPlaying("Fail01"));
 		Assert.Equal(E_GAME_PHASE.END, Game.GamePhase);
-		Do(new[] { "wait 3" });
-		AssertShown("text Score: 4000", "sound Body Tumble*", "text Score: 0", "sound OBJECTIVE FAILED", "text Medal: NO MEDAL", "text EndScore: 0");
+		Moves(new[] { "wait 3" });
+		AssertShownAfter(0, "text Score: 4000", "sound Body Tumble*", "text Score: 0", "sound OBJECTIVE FAILED", "text Medal: NO MEDAL", "text EndScore: 0");
 		Assert.Equal(4000, Global.playerPrefsRevamp.bailScore);
 	}
 
@@ -241,9 +228,9 @@ public class RunTests : IDisposable
 		Rigidbody body = PhysicsManager.instance.characterPhysics.rigidbody;
 		body.velocity = new Vector3(0f, 0f, 9f);
 		PhysicsManager.instance.ActivateGradualSpeedUp(false);
-		Do(new[] { "wait 6" });
+		Moves(new[] { "wait 6" });
 		Assert.True(Game.Bailed);
-		AssertShown("sound Takeoff Skate*", "text TrickName: Ollie", "sound Homem_0*", "sound Bone Crunch*", "text Score: 0");
+		AssertShownAfter(0, "sound Takeoff Skate*", "text TrickName: Ollie", "sound Homem_0*", "sound Bone Crunch*", "text Score: 0");
 	}
 
 	[Fact]
@@ -263,12 +250,23 @@ public class RunTests : IDisposable
 		Assert.Equal(360, Global.playerPrefsRevamp.rotation);
 		Assert.InRange(saved.height, 15f, 25f);
 		Assert.Equal(0, GameprayData.NUMBARO_TAKEOFFSO);
-		Do(new[] { "tap Continue", "wait 3" });
+		Moves(new[] { "tap Continue", "wait 3" });
 		AssertShown("level megaramp_quarto");
 	}
 
 	// Tutorial 7 over its two runs: a switch Ollie and a Fakie (switch Nollie) on the first, an Ollie and a Nollie on the
 	// second; the challenge counts both runs, done on the second it is silver
+	// a lower score later does not take the challenge's high score away
+	[Fact]
+	public void J26_TheChallengeKeepsItsBestRunsScore()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
+		int best = ScoreDisplayManager.instance.TargetScore;
+		Play("woodward_west_skate_01", 1, DropIn, new[] { "swipe up" }, LandGap, LandQuarter);
+		Assert.True(ScoreDisplayManager.instance.TargetScore < best);
+		Assert.Equal(best, Saved(1).highScore);
+	}
+
 	[Fact]
 	public void J26_TheNextRunFollowsWhileTheChallengeHasRunsLeft()
 	{
@@ -276,13 +274,13 @@ public class RunTests : IDisposable
 		Play(Profile(7, 250), "woodward_west_skate_07", 7, new[] { "wait 1", "tap 400 240", "tap SwitchButton" }, drop, LandGap, LandQuarter);
 		int mark = Shown.Length;
 		for (int i = 0; i < 20 && !Shown.Substring(mark).Contains("level megaramp_woodward_west"); i++)
-			Player.Do("wait 0.5");
+			Do("wait 0.5");
 		Assert.Equal(2, Global.CURRENT_NUMBER_OF_RUNS);
 		Assert.DoesNotContain("Medal:", Shown);
-		Do(new[] { "wait 1" });
+		Moves(new[] { "wait 1" });
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
-		Do(drop, LandGap, LandQuarter);
-		AssertShown(mark, "text TrickName: Nollie", "sound OBJECTIVE COMPLETE", "text Medal: SILVER");
+		Moves(drop, LandGap, LandQuarter);
+		AssertShownAfter(mark, "text TrickName: Nollie", "sound OBJECTIVE COMPLETE", "text Medal: SILVER");
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.SILVER, Saved(7).medal);
 	}
 
@@ -291,14 +289,14 @@ public class RunTests : IDisposable
 	{
 		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240" });
 		AssertShown("text Text: Drop in", "text Text: Ollie", "text Text: Landing after Gap", "text Text: Ollie", "text Text: Landing after Quarter");
-		Do(new[] { "down 200 240", "hold 600 240", "wait 3.4", "up", "release" });
+		Moves(new[] { "down 200 240", "hold 600 240", "wait 3.4", "up", "release" });
 		AssertShown("text MessageText: HOLD", "text MessageText: RELEASE");
 		Assert.True(DisplayTricksManager.instance.oneFinger.renderer.enabled, "the swipe up is shown");
 		ChallengeStep[] steps = Game.challengeManager.challengeSteps;
 		Assert.Equal(new[] { true, false, false, false, false }, steps.Select(s => s.completed));
-		Do(Ollie180, LandGap);
+		Moves(Ollie180, LandGap);
 		Assert.Equal(new[] { true, true, true, false, false }, steps.Select(s => s.completed));
-		Do(LandQuarter);
+		Moves(LandQuarter);
 		Assert.All(steps, s => Assert.Equal(0.8f, s.challengeStepBackground.renderer.material.color.a));
 		AssertShown("text Medal: GOLD");
 	}
@@ -309,9 +307,9 @@ public class RunTests : IDisposable
 		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 0.1" });
 		Global.playerPrefsRevamp.SkateAirTricks = 10;
 		Global.playerPrefsRevamp.SkateTweakTricks = 10;
-		Do(DropIn, Ollie180, new[] { "wait 7.5", "wait 5" });
+		Moves(DropIn, Ollie180, new[] { "wait 7.5", "wait 5" });
 		AssertShown("text AchievementTitle: Hands On", "text AchievementDescription: Do enough Skate grabs");
-		Do(new[] { "wait 3" });
+		Moves(new[] { "wait 3" });
 		AssertShown("text AchievementTitle: Hands On", "text AchievementTitle: Tweaked");
 		PlayerPreferencesRevamp saved = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 		saved.Load();
@@ -328,21 +326,21 @@ public class RunTests : IDisposable
 		float shownX = 360f;
 		AssertShown("tappable GUI Camera: RightArrow, Touch Area, SwitchButton, PauseButton");
 		Assert.Equal(shownX + 100f, hud.speedBar.transform.position.x);
-		Do(new[] { "tap PauseButton" });
+		Moves(new[] { "tap PauseButton" });
 		AssertShown("text TakeoffSkate: Ollie\\nNollie\\nKickflip\\nHeelflip\\nPop Shove It\\nFS Pop Shove It\\nNollie Kickflip\\nNollie Heelflip\\n"
 			+ "Nollie Pop Shove It\\nNollie FS Pop Shove It\\nTre Flip\\nKickflip Varial\\nHeelflip Varial\\nNollie Kickflip Varial\\n"
 			+ "Nollie Heelflip Varial\\nBackflip\\nFrontflip");
 		Assert.Equal(0f, Time.timeScale);
-		Do(new[] { "tap AirTab", "tap TrickologyBack", "down 200 240", "hold 600 240", "wait 1" });
+		Moves(new[] { "tap AirTab", "tap TrickologyBack", "down 200 240", "hold 600 240", "wait 1" });
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(shownX, hud.speedBar.transform.position.x);
 		Assert.True(hud.retryButton.active && !hud.switchButton.active && !hud.pauseButton.active);
-		Do(new[] { "wait 2.4", "up", "release", "swipe up" });
+		Moves(new[] { "wait 2.4", "up", "release", "swipe up" });
 		Assert.True(hud.rotationBar.active);
 		Assert.Equal(shownX + 100f, hud.speedBar.transform.position.x);
 		int mark = Shown.Length;
-		Do(new[] { "tap RetryButton", "tap Next", "tap Play", "wait 1" });
-		AssertShown(mark, "level level_preload", "level megaramp_woodward_west");
+		Moves(new[] { "tap RetryButton", "tap Next", "tap Play", "wait 1" });
+		AssertShownAfter(mark, "level level_preload", "level megaramp_woodward_west");
 		Assert.Equal(1, Global.CURRENT_NUMBER_OF_RUNS);
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
 	}

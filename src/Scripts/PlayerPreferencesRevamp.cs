@@ -842,10 +842,10 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			idx++; 
 			
 		}
-		LoadChallenge("woodward_east_skate",1,10);
-		LoadChallenge("woodward_east_bmx",11,20);
-		LoadChallenge("woodward_west_skate",21,30);
-		LoadChallenge("woodward_west_bmx",31,40);
+		LoadChallenge("woodward_west_skate",1,10);
+		LoadChallenge("woodward_west_bmx",11,20);
+		LoadChallenge("woodward_east_skate",21,30);
+		LoadChallenge("woodward_east_bmx",31,40);
 		
 		LoadChallenge("times_square_skate",41,50);
 		LoadChallenge("times_square_bmx",51,60);
@@ -861,8 +861,8 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		LoadChallenge("santiago_skate",121,130);
 		LoadChallenge("santiago_bmx",131,140);
 		
-		LoadChallenge("la_stadium_skate",141,150);
-		LoadChallenge("la_stadium_bmx",151,160);
+		LoadChallenge("staples_center_skate",141,150);
+		LoadChallenge("staples_center_bmx",151,160);
 		
 		LoadChallenge("eco_cup_skate",161,170);
 		LoadChallenge("eco_cup_bmx",171,180);
@@ -887,7 +887,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		idx++;
 		for(int i = init;i<end;i++){
 			_rm.challenges[i].unlocked =((c>>idx)&1) == 1 ;
-			j=(i+1)%10;
+			j=i%10;
 			_rm.challenges[i].highScore = PlayerPrefs.GetInt(name+"_0"+j+"_score");
 			if(((chG>>idx)&1) == 1){
 				_rm.challenges[i].medal=GameprayData.E_MEDAR_TYPE.GOLD;
@@ -930,7 +930,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				chG |= (int)Math.Pow(2,idx);
 			}
 			idx++;
-			j=(i+1)%10;
+			j=i%10;
 			PlayerPrefs.SetInt(name+"_0"+j+"_score",_rm.challenges[i].highScore);
 		}
 		PlayerPrefs.SetInt("Chall_"+name,c);
@@ -1293,10 +1293,10 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		PlayerPrefs.SetInt("TBMX",tBMX);
 		PlayerPrefs.SetInt("TBMXRot",tBMXRot);
 		PlayerPrefs.SetInt("TBMXTweaks",tBMXTweaks);
-		SaveChallenge("woodward_east_skate",1,10);
-		SaveChallenge("woodward_east_bmx",11,20);
-		SaveChallenge("woodward_west_skate",21,30);
-		SaveChallenge("woodward_west_bmx",31,40);
+		SaveChallenge("woodward_west_skate",1,10);
+		SaveChallenge("woodward_west_bmx",11,20);
+		SaveChallenge("woodward_east_skate",21,30);
+		SaveChallenge("woodward_east_bmx",31,40);
 		
 		SaveChallenge("times_square_skate",41,50);
 		SaveChallenge("times_square_bmx",51,60);
@@ -1312,8 +1312,8 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		SaveChallenge("santiago_skate",121,130);
 		SaveChallenge("santiago_bmx",131,140);
 		
-		SaveChallenge("la_stadium_skate",141,150);
-		SaveChallenge("la_stadium_bmx",151,160);
+		SaveChallenge("staples_center_skate",141,150);
+		SaveChallenge("staples_center_bmx",151,160);
 		
 		SaveChallenge("eco_cup_skate",161,170);
 		SaveChallenge("eco_cup_bmx",171,180);
