@@ -16,9 +16,9 @@ public static class CharacterChoosingScene
 		{ "face01", "eyes01", "hair01", "torso01", "legs_01" },
 		{ "face02", "eyes02", "hair03", "torso02", "legs02" },
 		{ "face03", "eyes03", "hair02", "torso02", "legs_01" },
-		{ "face01", "eyes04", "hair01", "torso01", "legs01" },
-		{ "face02", "eyes05", "hair02", "torso02", "legs02" },
-		{ "face03", "eyes06", "hair03", "torso01", "legs02" }
+		{ "face01", "eyes04", "Hair01", "torso01", "legs01" },
+		{ "face02", "eyes05", "Hair02", "torso02", "legs02" },
+		{ "face03", "eyes06", "Hair03", "torso01", "legs02" }
 	};
 
 	public static void Build()

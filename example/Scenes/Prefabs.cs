@@ -15,7 +15,8 @@ public static class Prefabs
 	const string Common = "helmet_01=helmet_01 helmet_02=helmet_02 shoes_01=shoes";
 	const string MaleAttire = "legs_01=pants_01 legs02=pants_02 legs03=pants_02 torso01=Shirt_01 torso02=Shirt_02 torso03=Shirt_02 torso04=Shirt_03 torso05=Shirt_03";
 	const string FemaleAttire = "legs01=girlpants_01 legs02=girlpants_02 legs03=girlpants_02 torso01=girlshirt_01 torso02=girlshirt_02 torso03=girlshirt_02 torso04=girlshirt_03";
-	const string Heads = "face01 face02 face03 hair01 hair02 hair03 Hair01Helmet01 Hair01Helmet02 Hair02Helmet01 Hair02Helmet02 Hair03Helmet01 Hair03Helmet02";
+	// the female models name their hair "Hair0N", as PhysicsManager and MenuManager.SetCorrectHair do
+	const string Heads = "face01 face02 face03 Hair01Helmet01 Hair01Helmet02 Hair02Helmet01 Hair02Helmet02 Hair03Helmet01 Hair03Helmet02";
 	const string RoomClips = "Idle01 Idle02 Idle03 Helmet Shirt Pants Pads Shoes Tutorial02";
 	const string RunClips = "Air_Idle Air_Idle_Bike Air_Idle_switch_edited Landing_Gap Landing_Quarter Landing_Bike End_bike End_skate "
 		+ "Down Down_To_Up Down_To_Up_Bike Up_edited Drop_In_edited Roll_In_edited Roll_in_Bike_edited Fail01 Fail_01_Bike "
@@ -61,7 +62,7 @@ public static class Prefabs
 				? new[] { Scenes.Mat(pair[1]), Scenes.Mat("body"), Scenes.Mat("pads_01") }
 				: new[] { Scenes.Mat(pair[1]) };
 		}
-		foreach (string piece in Words(Heads))
+		foreach (string piece in Words(Heads + (male ? " hair01 hair02 hair03" : " Hair01 Hair02 Hair03")))
 			Scenes.Look(Scenes.Obj(piece, rider.transform, Vector3.zero));
 
 		// the ragdoll: "Root" follows the physics (MySmoothFollow), lands (PlayerActions) and collides as one box
