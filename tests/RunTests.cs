@@ -318,6 +318,21 @@ public class RunTests : GameTest
 		Assert.True(saved.rm.achievements[(int)Achievement.E_ACHIEV_IDX.TWEAKED].unlocked);
 	}
 
+	// the figures the achievements read are the profile's, kept over a restart: ten takeoffs win Mind the Gap, 36000 degrees Spin Doctor
+	[Fact]
+	public void J28_TheRunsFiguresAreKeptOverARestartAndWinTheirAchievements()
+	{
+		PlayerPreferencesRevamp profile = Profile(1);
+		profile.SkateTOTricks = 8;
+		profile.rotation = 36000 - 360;
+		Play(profile, "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
+		Engine.Reset();
+		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		Global.playerPrefsRevamp.Load();
+		Play("woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 1.6", "up", "release", "wait 12" });
+		AssertShown("text AchievementTitle: Spin Doctor", "text AchievementTitle: Mind the Gap");
+	}
+
 	[Fact]
 	public void J29_TheHudShowsItsBarsAndButtonsPausesOnTheTrickListAndRetries()
 	{

@@ -773,6 +773,8 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 
 		_numTSkate = PlayerPrefs.GetInt("NumTSkate",0);
 		_numTBMX = PlayerPrefs.GetInt("NumTBMX",0);
+		_rotation = PlayerPrefs.GetInt("Rotation",0);
+		_bailScore = PlayerPrefs.GetInt("BailScore",0);
 		for(int i=0;i<rm.tricksSkate.Count;i++){
 			_rm.tricksSkate[i].unlocked=_rm.tricksSkate[i].price <= _megasSkate;
 		}
@@ -1207,6 +1209,8 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		
 		PlayerPrefs.SetInt("NumTSkate", _numTSkate);
 		PlayerPrefs.SetInt("NumTBMX", _numTBMX);
+		PlayerPrefs.SetInt("Rotation", _rotation);
+		PlayerPrefs.SetInt("BailScore", _bailScore);
 		
 		PlayerPrefs.SetInt("BestScoreBMX",bestScoreBMX);
 		PlayerPrefs.SetInt("BestScoreSkate",bestScoreSkate);

@@ -64,7 +64,7 @@ public class AchievementManager : MonoBehaviour {
 		0,0,Global.playerPrefsRevamp.bailScore,Global.playerPrefsRevamp.rotation,
 		Global.playerPrefsRevamp.SkateAirTricks,Global.playerPrefsRevamp.BMXAirTricks,
 		Global.playerPrefsRevamp.SkateTweakTricks,Global.playerPrefsRevamp.BMXTweakTricks,
-		Global.playerPrefsRevamp.numTSkate,Global.playerPrefsRevamp.numTBMX, 
+		Global.playerPrefsRevamp.SkateTOTricks,Global.playerPrefsRevamp.numTBMX, 
 		Global.playerPrefsRevamp.megasSkate, Global.playerPrefsRevamp.megasBMX, 
 		Global.playerPrefsRevamp.extraCredit, Global.playerPrefsRevamp.dressToImpress);
 		
