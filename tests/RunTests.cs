@@ -318,6 +318,16 @@ public class RunTests : GameTest
 		Assert.True(saved.rm.achievements[(int)Achievement.E_ACHIEV_IDX.TWEAKED].unlocked);
 	}
 
+	// a retried run is abandoned: its takeoffs and spins are not counted with the next run's
+	[Fact]
+	public void J29_ARetriedRunsFiguresAreNotCountedWithTheNextRun()
+	{
+		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5", "tap RetryButton", "tap Next", "tap Play", "wait 1" });
+		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
+		Assert.Equal(0, GameprayData.NUMBARO_TAKEOFFSO);
+		Assert.Equal(0, GameprayData.TOTAR_ROTATION);
+	}
+
 	// the figures the achievements read are the profile's, kept over a restart: ten takeoffs win Mind the Gap, 36000 degrees Spin Doctor
 	[Fact]
 	public void J28_TheRunsFiguresAreKeptOverARestartAndWinTheirAchievements()

@@ -63,7 +63,12 @@ public class EndRunScreen : MonoBehaviour
 		profile.ManageRun(Global.CHALLENGE_IDX);
 		profile.Save();
 		
-		// the counters of the run are handed over: the next run counts from zero
+		ClearRunFigures();
+	}
+	
+	// the counters of the run are handed over, or the run is abandoned: the next run counts from zero
+	public static void ClearRunFigures()
+	{
 		GameprayData.NUMBARO_TAKEOFFSO = 0;
 		GameprayData.NUMBARO_GURABUSU = 0;
 		GameprayData.NUMBARO_TWEAKSO = 0;

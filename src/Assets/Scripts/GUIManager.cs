@@ -125,6 +125,7 @@ public class GUIManager : MonoBehaviour
 			Global.CURRENT_NUMBER_OF_RUNS = 0;
 			Global.CURRENT_SCORE = 0;
 			Global.completedChallengeSteps.Clear();
+			EndRunScreen.ClearRunFigures();
 		}
 		
 		Global.SHOULD_PLAY_CINEMATIC = false;
