@@ -115,12 +115,13 @@ public class RunRulesTests : GameTest
 		Assert.Equal(2500, GameprayData.ROST_BAIR_SCOLE);
 	}
 
+	// (a step may name the quarter's trick, "_Qtr" and all)
 	[Fact]
 	public void ChallengeStepsMatchTheTrickThePhaseTheStanceAndTheRotation()
 	{
 		var takeoffs = new LinkedList<MegarampTrick>();
 		takeoffs.AddLast(new MegarampTrick("Ollie_edited", -1, E_TRICK_PHASE.TAKE_OFF, -1, E_TRICK_SWITCH.YES, new[] { 0 }));
-		takeoffs.AddLast(new MegarampTrick("Ollie_edited", -1, E_TRICK_PHASE.LANDING, -1, E_TRICK_SWITCH.ONLY, new[] { 1 }));
+		takeoffs.AddLast(new MegarampTrick("Ollie_Qtr_edited", -1, E_TRICK_PHASE.LANDING, -1, E_TRICK_SWITCH.ONLY, new[] { 1 }));
 		takeoffs.AddLast(new MegarampTrick("Nollie_edited", 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.NO, new[] { 2, 3 }));
 		var grabs = new LinkedList<MegarampTrick>();
 		grabs.AddLast(new MegarampTrick("Indy", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new[] { 4 }));

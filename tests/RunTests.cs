@@ -301,6 +301,25 @@ public class RunTests : GameTest
 		AssertShown("text Medal: GOLD");
 	}
 
+	// every challenge a player reaches loads with its name over its steps: Staples Center's BMX data stands under
+	// la_stadium, two placeholders had an empty name that StartAux waits for
+	[Theory]
+	[InlineData("staples_center_bmx_02", 152, "LA Stadium BMX 2")]
+	[InlineData("staples_center_bmx_03", 153, "LA Stadium BMX 3")]
+	[InlineData("staples_center_bmx_05", 155, "LA Stadium BMX 5")]
+	[InlineData("staples_center_bmx_06", 156, "LA Stadium BMX 6")]
+	[InlineData("staples_center_bmx_08", 158, "LA Stadium BMX 8")]
+	[InlineData("staples_center_bmx_09", 159, "LA Stadium BMX 9")]
+	[InlineData("staples_center_bmx_04", 154, "Tutorial 4")]
+	[InlineData("china_bmx_04", 194, "Tutorial 4")]
+	public void J27_EveryChallengeLoadsWithItsNameAndSteps(string challenge, int index, string name)
+	{
+		Play(Profile(index, 0, true), challenge, index, new[] { "wait 1", "tap 400 240", "wait 1" });
+		AssertShown("text ChallengeName: " + name);
+		Assert.NotEmpty(Game.challengeManager.challengeSteps);
+		Assert.DoesNotContain("exception", Shown);
+	}
+
 	[Fact]
 	public void J28_AchievementsAreCheckedAfterTheRunAwardedAndShownOneAfterAnother()
 	{

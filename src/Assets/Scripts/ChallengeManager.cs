@@ -816,7 +816,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Do a X-Up" };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Xup", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		_currentChallenge = new TrickChallenge (string.Empty, takeOffTricks, airTricks, airTricks, false, 1, 50);
+		_currentChallenge = new TrickChallenge ("Tutorial 4", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
 	
 	void china_bmx_05_Load_Challenge()
@@ -1705,10 +1705,12 @@ public class ChallengeManager : MonoBehaviour
 	
 	void staples_center_bmx_02_Load_Challenge()
 	{
+		la_stadium_bmx_02_Load_Challenge();
 	}
 	
 	void staples_center_bmx_03_Load_Challenge()
 	{
+		la_stadium_bmx_03_Load_Challenge();
 	}
 	
 	void staples_center_bmx_04_Load_Challenge()
@@ -1716,15 +1718,17 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Do a X-Up" };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Xup", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		_currentChallenge = new TrickChallenge (string.Empty, takeOffTricks, airTricks, airTricks, false, 1, 25);
+		_currentChallenge = new TrickChallenge ("Tutorial 4", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
 	void staples_center_bmx_05_Load_Challenge()
 	{
+		la_stadium_bmx_05_Load_Challenge();
 	}
 	
 	void staples_center_bmx_06_Load_Challenge()
 	{
+		la_stadium_bmx_06_Load_Challenge();
 	}
 	
 	void staples_center_bmx_07_Load_Challenge()
@@ -1737,10 +1741,12 @@ public class ChallengeManager : MonoBehaviour
 	
 	void staples_center_bmx_08_Load_Challenge()
 	{
+		la_stadium_bmx_08_Load_Challenge();
 	}
 	
 	void staples_center_bmx_09_Load_Challenge()
 	{
+		la_stadium_bmx_09_Load_Challenge();
 	}
 	
 	void times_square_skate_00_Load_Challenge()

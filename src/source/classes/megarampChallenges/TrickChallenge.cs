@@ -51,7 +51,7 @@ public class TrickChallenge : IMegarampChallenge
             {
                 checkRotation = UnityEngine.Mathf.Abs(trick.rotation) == UnityEngine.Mathf.Abs(rotation);
             }
-            if ((trick.trickName.Length <= 0 || trick.trickName.Equals(takeOffTrickName)) && (checkRotation || trick.rotation == -1))
+            if ((trick.trickName.Length <= 0 || trick.trickName.Replace("_Qtr", string.Empty).Equals(takeOffTrickName)) && (checkRotation || trick.rotation == -1))
             {
                 if (trick.gamePhase == E_TRICK_PHASE.TAKE_OFF || trick.gamePhase == E_TRICK_PHASE.ANY)
                 {
@@ -104,7 +104,7 @@ public class TrickChallenge : IMegarampChallenge
             {
                 checkRotation = UnityEngine.Mathf.Abs(trick.rotation) == UnityEngine.Mathf.Abs(rotation);
             }
-            if ((trick.trickName.Length <= 0 || trick.trickName.Equals(takeOffTrickName)) && (checkRotation || trick.rotation == -1))
+            if ((trick.trickName.Length <= 0 || trick.trickName.Replace("_Qtr", string.Empty).Equals(takeOffTrickName)) && (checkRotation || trick.rotation == -1))
             {
                 if (trick.gamePhase == E_TRICK_PHASE.PRE_QUARTER || trick.gamePhase == E_TRICK_PHASE.ANY)
                 {
