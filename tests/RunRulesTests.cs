@@ -77,6 +77,30 @@ public class RunRulesTests : GameTest
 			Assert.True(tricks.GetScoreForAirTrick(trick) > 0, trick + " scores");
 	}
 
+	// BMX flips, grabs and tweaks are earned at the catalogue's price (a tweak by its One Hander or One Footer Tweak),
+	// named on the screen and scored
+	[Fact]
+	public void BmxTricksOfTheTablesAreEarnedAtTheirCataloguePriceNamedAndScored()
+	{
+		Ramp("woodward_west_skate_00", 0, 100);
+		TrickManagerV2 tricks = new TrickManagerV2();
+		Assert.Equal("No_Footer_OneHand", tricks.GetBmxTweakTrickName("No_FooterN"));
+		Assert.Equal(string.Empty, tricks.GetBmxTweakTrickName("XupS"));
+		Global.playerPrefsRevamp.megasBMX = 600;
+		Assert.Equal(new[] { "CanCan", "LookBack", "NacNacSeatGrab", "No_Footer", "Tobbogan", "TurnDown", "Xup" },
+			Swipes(tricks.GetBmxGrabTrickName, true).OrderBy(t => t, StringComparer.Ordinal));
+		Assert.Equal("Xup_OneFoot", tricks.GetBmxTweakTrickName("XupS"));
+		Global.playerPrefsRevamp.megasBMX = 10000;
+		var takeoffs = Swipes(tricks.GetGapBmxTakeOffTrickName, true).Union(Swipes(tricks.GetQuarterBmxTakeOffTrickName, true)).ToList();
+		var grabs = Swipes(tricks.GetBmxGrabTrickName, true).ToList();
+		Assert.Equal(6, takeoffs.Count);
+		Assert.Equal(13, grabs.Count);
+		foreach (string trick in takeoffs.Where(t => t != "Takeoff_Bike_edited").Concat(grabs))
+			Assert.True(DisplayTricksManager.instance.GetTrickRealName(trick).Length > 0, trick + " has a name");
+		Assert.All(new[] { "Tobbogan", "SupermanSitgrab", "NacNacSeatGrab" }, grab => Assert.True(tricks.GetScoreForAirTrick(grab) > 0, grab));
+		Assert.True(tricks.GetScoreForTakeoffTrick("Flair_edited") > 0);
+	}
+
 	[Fact]
 	public void RotationCapsGrowWithTheMegasUpToTheTricksOwn()
 	{

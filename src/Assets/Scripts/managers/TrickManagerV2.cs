@@ -213,7 +213,7 @@ public class TrickManagerV2
             {"LookBack" + E_SWIPE_DIRECTION.N, "LookBack_OneHand"},
             {"LookBack" + E_SWIPE_DIRECTION.S, "LookBack_OneFoot"},
             {"NacNacSeatGrab" + E_SWIPE_DIRECTION.N, "NacNacSeatGrab_OneHand"},
-            {"NoFooter" + E_SWIPE_DIRECTION.N, "No_Footer_OneHand"},
+            {"No_Footer" + E_SWIPE_DIRECTION.N, "No_Footer_OneHand"},
             {"SupermanSitgrab" + E_SWIPE_DIRECTION.N, "SupermanSitgrab_OneHand"},
             {"TurnDown" + E_SWIPE_DIRECTION.N, "TurnDown_OneHand"},
             {"TuckNoHander" + E_SWIPE_DIRECTION.S, "TuckNoHander_OneFoot"},
@@ -221,7 +221,7 @@ public class TrickManagerV2
             {"Xup" + E_SWIPE_DIRECTION.S, "Xup_OneFoot"},
         };
 
-        return trickList.ContainsKey(trickSequence) && HasEnoughMegasToPerformBmxTrick(trickList[trickSequence])
+        return trickList.ContainsKey(trickSequence) && HasEnoughMegasToPerformBmxTrick(trickList[trickSequence].EndsWith("OneHand") ? "One Hander Tweak" : "One Footer Tweak")
             ? trickList[trickSequence]
             : string.Empty;
     }
@@ -482,7 +482,7 @@ public class TrickManagerV2
             {"Takeoff_Bike_edited", 4000},
             {"Backflip_Bike_edited", 4000},
             {"Frontflip_Bike_edited", 4000},
-            {"Flair", 4000},
+            {"Flair_edited", 4000},
             {"Frontflip_Flair", 4000},
             {"Double_Flair", 7000},
             
@@ -509,11 +509,11 @@ public class TrickManagerV2
             {"Rocket_Air", 3000},
             {"Judo", 3000},
             {"Superman", 3000},
-            {"SupermanSitGrab", 3500},
+            {"SupermanSitgrab", 3500},
             {"No_Footer", 1000},
             {"TurnDown", 1500},
             {"LookBack", 1500},
-            {"Toboggan", 1500},
+            {"Tobbogan", 1500},
             {"FrontPegGrab", 2000},
             {"Invert", 1500},
             {"NacNacSeatGrab", 3500},
@@ -545,6 +545,7 @@ public class TrickManagerV2
     private bool HasEnoughMegasToPerformBmxTrick(string trickName)
     {
         var realTrickName = DisplayTricksManager.instance.GetTrickRealName(trickName);
+        if (realTrickName.Length == 0) realTrickName = trickName;
 
         foreach (var t in Global.playerPrefsRevamp.rm.tricksBMX)
         {
