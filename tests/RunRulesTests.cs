@@ -28,7 +28,7 @@ public class RunRulesTests : GameTest
 		Global.completedChallengeSteps.Clear();
 		Global.CHALLENGE_IDX = index;
 		GameprayData.CHARENJO = challenge;
-		GameprayData.RAMP_NAME = "megaramp_woodward_" + (challenge.Contains("east") ? "east" : "west");
+		GameprayData.RAMP_NAME = "megaramp_" + challenge.Substring(0, challenge.LastIndexOf(challenge.Contains("_bmx_") ? "_bmx_" : "_skate_"));
 		Start(GameprayData.RAMP_NAME, "wait 0.5");
 	}
 
@@ -161,6 +161,46 @@ public class RunRulesTests : GameTest
 		Assert.Equal(new[] { 2, 3 }, challenge.OnPreQuarterTakeoff("Nollie_Qtr_edited", -180, E_TRICK_SWITCH.NO_SWITCH));
 		Assert.Equal(new[] { 4 }, challenge.OnGrabOnQuarter("Indy", 0));
 		Assert.True(challenge.ChallengeCompleted(1));
+	}
+
+	// a challenge of at least one trick list is not completed by a list it leaves empty
+	[Fact]
+	public void AChallengeOfAtLeastOneTrickIsNotCompletedByItsEmptyLists()
+	{
+		var takeoffs = new LinkedList<MegarampTrick>();
+		takeoffs.AddLast(new MegarampTrick("Ollie_edited", 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new[] { 0 }));
+		var challenge = new TrickChallenge("One", takeoffs, new LinkedList<MegarampTrick>(), new LinkedList<MegarampTrick>(), true, 1, 25);
+		Assert.False(challenge.ChallengeCompleted(1));
+		challenge.OnTakeoff("Ollie_edited", 180, E_TRICK_SWITCH.NO_SWITCH);
+		Assert.True(challenge.ChallengeCompleted(1));
+	}
+
+	// each step is ticked by the trick it names, and only its own step: names as the tables give them, in the list
+	// of their kind, at the step's index
+	[Theory]
+	[InlineData("woodward_east_skate_06", 26, "takeoff", "Kickflip_edited", 0, 1)]
+	[InlineData("mexico_skate_05", 85, "takeoff", "Ollie_edited", 360, 1)]
+	[InlineData("brasil_skate_08", 108, "takeoff", "Kickflip_edited", 0, 0)]
+	[InlineData("zurich_skate_06", 66, "takeoff", "FS_PopShuveIt_edited", 0, 2)]
+	[InlineData("brasil_skate_01", 101, "grab", "Tailgrab", 0, 0)]
+	[InlineData("woodward_east_skate_08", 28, "tweak", "Mute_Body_Varial_edited", 0, 2)]
+	[InlineData("mexico_bmx_06", 96, "takeoff", "Backflip_Bike_edited", 0, 0)]
+	[InlineData("mexico_bmx_01", 91, "grab", "NacNacSeatGrab", 0, 1)]
+	[InlineData("brasil_bmx_02", 112, "grab", "Xup", 0, 1)]
+	[InlineData("eco_cup_bmx_01", 171, "grab", "LookBack", 0, 1)]
+	[InlineData("times_square_bmx_07", 57, "grab", "Tobbogan", 0, 6)]
+	[InlineData("staples_center_bmx_03", 153, "tweak", "FrontPegGrab_OneFoot", 0, 1)]
+	public void EachChallengeStepIsTickedByTheTrickItNames(string challengeName, int index, string kind, string trick, int rotation, int step)
+	{
+		Ramp(challengeName, index);
+		ChallengeManager challenge = GamePlayManager.instance.challengeManager;
+		if (kind == "takeoff")
+			challenge.OnTakeoff(trick, rotation, E_TRICK_SWITCH.NO_SWITCH);
+		else if (kind == "grab")
+			challenge.OnGrabOnGap(trick, rotation);
+		else
+			challenge.OnTweakOnGap(trick, rotation);
+		Assert.Equal(new[] { step }, Enumerable.Range(0, challenge.challengeSteps.Length).Where(i => challenge.challengeSteps[i].completed));
 	}
 
 	// Woodward East's ninth: 25k in one run and 80k over at most four runs; the score runs on from run to run

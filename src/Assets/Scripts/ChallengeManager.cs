@@ -383,7 +383,7 @@ public class ChallengeManager : MonoBehaviour
 		};
 		FillChallengeSteps(descriptions);
 		
-		airTricks.AddLast(new MegarampTrick("TailGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast(new MegarampTrick("Tailgrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast(new MegarampTrick("Ollie_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{1}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil Skate 1", takeOffTricks, airTricks, airTricks, false, 1, 25);
@@ -398,8 +398,8 @@ public class ChallengeManager : MonoBehaviour
 		};
 		FillChallengeSteps(descriptions);
 		
-		takeOffTricks.AddLast(new MegarampTrick("Mute_BodyVarial", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast(new MegarampTrick("Nollie_Pop_Shove_It_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast(new MegarampTrick("Mute_Body_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast(new MegarampTrick("Nollie_PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil Skate 2", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
@@ -413,7 +413,7 @@ public class ChallengeManager : MonoBehaviour
 		};
 		FillChallengeSteps(descriptions);
 		
-		takeOffTricks.AddLast(new MegarampTrick("Pop_ShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{0}));
+		takeOffTricks.AddLast(new MegarampTrick("PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{0}));
 		
 		takeOffTricks.AddLast(new MegarampTrick(string.Empty, -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{1}));
 		
@@ -430,7 +430,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps(descriptions);
 		
 		takeOffTricks.AddLast(new MegarampTrick("Nollie_Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{0}));
-		takeOffTricks.AddLast(new MegarampTrick("FS_PopShuvIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast(new MegarampTrick("FS_PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil Skate 4", takeOffTricks, airTricks, airTricks, true, 1, 25);
 	}
@@ -448,11 +448,11 @@ public class ChallengeManager : MonoBehaviour
 		};
 		FillChallengeSteps(descriptions);
 		
-		airTricks.AddLast(new MegarampTrick("Backside_Melon", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast(new MegarampTrick("BS_Grab_Melon", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast(new MegarampTrick("Mute_Japan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast(new MegarampTrick("Stalefish_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast(new MegarampTrick("Stalefish_nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		airTricks.AddLast(new MegarampTrick("Tailgrab_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
-		airTricks.AddLast(new MegarampTrick("Mute_BodyVarial", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
+		airTricks.AddLast(new MegarampTrick("Mute_Body_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
 		airTricks.AddLast(new MegarampTrick("Indy_Tuck_Knee", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{5}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil Skate 5", takeOffTricks, airTricks, airTricks, true, 3, 50);
@@ -510,9 +510,9 @@ public class ChallengeManager : MonoBehaviour
 		};
 		FillChallengeSteps(descriptions);
 		
-		airTricks.AddLast(new MegarampTrick("Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast(new MegarampTrick("Nollie_Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast(new MegarampTrick("Nollie_Kickflip_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast(new MegarampTrick("Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast(new MegarampTrick("Nollie_Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast(new MegarampTrick("Nollie_Kickflip_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil Skate 8", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
@@ -549,8 +549,8 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps(descriptions);
 		
 		takeOffTricks.AddLast(new MegarampTrick(string.Empty, -360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast(new MegarampTrick(string.Empty, -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast(new MegarampTrick("Barspin", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast(new MegarampTrick(string.Empty, -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast(new MegarampTrick("Barspin", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil BMX 1", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
@@ -566,8 +566,8 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps(descriptions);
 		
 		takeOffTricks.AddLast(new MegarampTrick(string.Empty, 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast(new MegarampTrick(string.Empty, 540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast(new MegarampTrick("X-Up", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast(new MegarampTrick(string.Empty, 540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast(new MegarampTrick("Xup", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil BMX 2", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
@@ -582,8 +582,8 @@ public class ChallengeManager : MonoBehaviour
 		};
 		FillChallengeSteps(descriptions);
 		
-		airTricks.AddLast(new MegarampTrick("Invert_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast(new MegarampTrick("TurnDown_OneHander", 540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast(new MegarampTrick("Invert_OneFoot", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast(new MegarampTrick("TurnDown_OneHand", 540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast(new MegarampTrick("X-Barspin_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil BMX 3", takeOffTricks, airTricks, airTricks, false, 2, 25);
@@ -600,7 +600,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps(descriptions);
 		
 		takeOffTricks.AddLast(new MegarampTrick(string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast(new MegarampTrick("Toboggan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast(new MegarampTrick("Tobbogan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast(new MegarampTrick("TurnDown", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil BMX 4", takeOffTricks, airTricks, airTricks, false, 1, 25);
@@ -616,7 +616,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps(descriptions);
 		
 		airTricks.AddLast(new MegarampTrick("TuckNoHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast(new MegarampTrick("NoFooter_OneHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast(new MegarampTrick("No_Footer_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil BMX 5", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
@@ -632,7 +632,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps(descriptions);
 		
 		takeOffTricks.AddLast(new MegarampTrick(string.Empty, -720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast(new MegarampTrick("Lookback", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast(new MegarampTrick("LookBack", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast(new MegarampTrick("CanCan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil BMX 6", takeOffTricks, airTricks, airTricks, false, 1, 50);
@@ -669,7 +669,7 @@ public class ChallengeManager : MonoBehaviour
 		
 		takeOffTricks.AddLast(new MegarampTrick(string.Empty, 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast(new MegarampTrick(string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		takeOffTricks.AddLast(new MegarampTrick("Frontflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast(new MegarampTrick("Frontflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		
 		_currentChallenge = new TrickChallenge ("Brasil BMX 8", takeOffTricks, airTricks, airTricks, false, 3, 50);
 	}
@@ -771,7 +771,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Indy_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Mute_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("Stalefish_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("Stalefish_nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
 		_currentChallenge = new TrickChallenge ("Tutorial 8", takeOffTricks, airTricks, airTricks, false, 2, 100);
@@ -866,7 +866,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "FS 720", "Backside Air" };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Backside_Air", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Backside_Grab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa Skate 2", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -895,8 +895,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Tre Flip", "FS Pop Shove It", "Nollie Kickflip Varial", "Fakie Ollie" };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("TreFlip_edited", 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick ("FS_Pop_Shove_It_edited", 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Treflip_edited", 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("FS_PopShuveIt_edited", 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		takeOffTricks.AddLast (new MegarampTrick ("Nollie_Kickflip_Varial_edited", -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick ("Ollie_edited", -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa Skate 5", takeOffTricks, airTricks, airTricks, true, 2, 50);
@@ -908,7 +908,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Tailgrab", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Nosegrab", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("Backside_Air_Melon", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("BS_Grab_Melon", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		airTricks.AddLast (new MegarampTrick ("Mute", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa Skate 6", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
@@ -919,7 +919,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick ("Nollie_Heelflip_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		takeOffTricks.AddLast (new MegarampTrick ("Heelfip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast (new MegarampTrick ("Heelflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa Skate 7", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
 	
@@ -927,7 +927,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Frontflip ", "Switch FS 900 ", "Rocket Air " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("Frontflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Frontflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick (string.Empty, -900, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{1}));
 		airTricks.AddLast (new MegarampTrick ("Rocket_Air", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa Skate 8", takeOffTricks, airTricks, airTricks, false, 2, 100);
@@ -954,8 +954,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Frontflip ", "Lookback " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Frontflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Lookback", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Frontflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("LookBack", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa BMX 1", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -972,7 +972,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Suicide One Hander ", "Toboggan One Hander " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Suicide_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("Suicide_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Toboggan_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa BMX 3", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
@@ -995,9 +995,9 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Nothing ", "Backflip ", "180 ", "Front Peg Grab " };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Nothing", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Backflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Backflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast (new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
-		airTricks.AddLast (new MegarampTrick ("Front_Peg_Grab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
+		airTricks.AddLast (new MegarampTrick ("FrontPegGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa BMX 5", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
 	
@@ -1016,7 +1016,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Can Can One One Hander ", "Superman Seatgrab One Hander " };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("CanCan_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("SupermanSitGrab_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("SupermanSitgrab_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa BMX 7", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
 	
@@ -1157,7 +1157,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Front Peg Grab ", "Superman Seat Grab ", "Nac Nac Seat Grab " };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("FrontPegGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("SupermanSitGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("SupermanSitgrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast (new MegarampTrick ("NacNacSeatGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("LA Stadium BMX 2", takeOffTricks, airTricks, airTricks, false, 2, 25);
 	}
@@ -1166,8 +1166,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Front Peg Grab One Hander ", "Front Peg Grab One Footer " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("FrontPegGrab_OneHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("FrontPegGrab_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("FrontPegGrab_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("FrontPegGrab_OneFoot", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("LA Stadium BMX 3", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
 	
@@ -1186,7 +1186,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Tuck No Hander ", "Suicide No Hander ", "Suicide No Footer " };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("TuckNoHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Suicide_NoHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Suicide_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast (new MegarampTrick ("Suicide_NoFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("LA Stadium BMX 5", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
@@ -1195,8 +1195,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Backflip ", "Frontlfip ", "BS 540 ", "X-Up " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Backflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick ("Frontflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Backflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Frontflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		airTricks.AddLast (new MegarampTrick ("Xup", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("LA Stadium BMX 6", takeOffTricks, airTricks, airTricks, false, 2, 50);
@@ -1271,7 +1271,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "BS 540 ", "Straight To Fakie " };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Mexico Skate 4", takeOffTricks, airTricks, airTricks, true, 1, 25);
 	}
 	
@@ -1280,7 +1280,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Pop Shove It ", "BS 360" };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick ("PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Mexico Skate 5", takeOffTricks, airTricks, airTricks, true, 1, 50);
 	}
 	
@@ -1288,7 +1288,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Switch Nollie Pop Shove It " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Nollie_PopShuveIt", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Nollie_PopShuveIt_edited", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{0}));
 		_currentChallenge = new TrickChallenge ("Mexico Skate 6", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
 	
@@ -1332,8 +1332,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Can Can ", "Nac Nac Seat Grab " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("CanCan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("NacNacSeatGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("CanCan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("NacNacSeatGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Mexico BMX 1", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -1379,7 +1379,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Backflip " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Backflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Backflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		_currentChallenge = new TrickChallenge ("Mexico BMX 6", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
 	
@@ -1387,9 +1387,9 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Backflip ", "BS 720 ", "Frontflip ", "FS 720 " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Backflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Backflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		takeOffTricks.AddLast (new MegarampTrick ("Frontflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast (new MegarampTrick ("Frontflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Mexico BMX 7", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
@@ -1398,10 +1398,10 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "X-Up One Footer ", "X-Up One Hander ", "Turn Down One Footer ", "Turn Down One Hander ", "Toboggan One Footer ", "Toboggan One Hander " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("Xup_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Xup_OneHander", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Xup_OneFoot", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("Xup_OneHand", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast (new MegarampTrick ("TurnDown_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
-		airTricks.AddLast (new MegarampTrick ("TurnDown_OneHander", -720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
+		airTricks.AddLast (new MegarampTrick ("TurnDown_OneHand", -720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		airTricks.AddLast (new MegarampTrick ("Toboggan_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
 		airTricks.AddLast (new MegarampTrick ("Toboggan_OneHander", -720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{5}));
 		_currentChallenge = new TrickChallenge ("Mexico BMX 7", takeOffTricks, airTricks, airTricks, false, 2, 50);
@@ -1445,8 +1445,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Indy Tuck Knee", "Stalefish Tuck Knee" };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Indy_Tuck_Knee", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick ("Stalefish_Tuck_Knee", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Indy_Tuck_Knee", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("Stalefish_Tuck_Knee", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Chile Skate 3", takeOffTricks, airTricks, airTricks, true, 1, 25);
 	}
 	
@@ -1473,9 +1473,9 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Nollie ", "FS Pop Shove It ", "Ollie ", "Pop Shove It " };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick ("Nollie_edited", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick ("FS_Pop_Shove_It_edited", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("FS_PopShuveIt_edited", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		takeOffTricks.AddLast (new MegarampTrick ("Ollie_edited", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
-		takeOffTricks.AddLast (new MegarampTrick ("PopShuvIt_edited", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
+		takeOffTricks.AddLast (new MegarampTrick ("PopShuveIt_edited", 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Chile Skate 6", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
 	
@@ -1488,7 +1488,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "BS 900 ", "Heelflip Varial " };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 900, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick ("Heelfrlip_Varial_Quarter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Heelflip_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Chile Skate 8", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
 	
@@ -1540,7 +1540,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Superman", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("NacNacSeatGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("SupermanSitGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("SupermanSitgrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("Chile BMX 4", takeOffTricks, airTricks, airTricks, false, 2, 25);
 	}
 	
@@ -1548,8 +1548,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "BS 720 Superman Seat Grab ", "BS 540 Superman Seat Grab " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("SupermanSitGrab", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("SupermanSitGrab", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("SupermanSitgrab", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("SupermanSitgrab", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Chile BMX 5", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
 	
@@ -1559,7 +1559,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		takeOffTricks.AddLast (new MegarampTrick ("Backflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast (new MegarampTrick ("Backflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		airTricks.AddLast (new MegarampTrick ("NacNacSeatGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
 		_currentChallenge = new TrickChallenge ("Chile BMX 6", takeOffTricks, airTricks, airTricks, false, 3, 50);
@@ -1569,7 +1569,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Tailwhip ", "Barspin ", "180 " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Tailwhip", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("Tailwhip", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick ("Barspin", 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("Chile BMX 7", takeOffTricks, airTricks, airTricks, false, 3, 50);
@@ -1672,7 +1672,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Indy_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Mute_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("Stalefish_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("Stalefish_nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
 		_currentChallenge = new TrickChallenge ("Tutorial 8", takeOffTricks, airTricks, airTricks, false, 2, 25);
@@ -1792,7 +1792,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Indy Nosebone ", "Mute Japan " };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Indy_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Mute_Japan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("Mute_Japan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Times Square Skate 4", takeOffTricks, airTricks, airTricks, true, 1, 25);
 	}
 	
@@ -1833,9 +1833,9 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Heelflip Varial ", "Kickflip Varial ", "Mute Body Varial " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("Heelflip_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Kickflip_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("Mute_Body_Varial", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast (new MegarampTrick ("Heelflip_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Kickflip_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Mute_Body_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("Times Square Skate 8", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
 	
@@ -1881,8 +1881,8 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("Invert_OneHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
-		airTricks.AddLast (new MegarampTrick ("Invert_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
+		airTricks.AddLast (new MegarampTrick ("Invert_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("Invert_OneFoot", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Times Square BMX 3", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -1920,14 +1920,14 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "X-Up ", "No Footer ", "Can Can ", "Invert ", "Turn Down ", "Lookback ", "Toboggan ", "Nac Nac Seat Grab ", "Barspin " };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Xup", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("NoFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		takeOffTricks.AddLast (new MegarampTrick ("CanCan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("No_Footer", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("CanCan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		airTricks.AddLast (new MegarampTrick ("Invert", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		airTricks.AddLast (new MegarampTrick ("TurnDown", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
-		takeOffTricks.AddLast (new MegarampTrick ("Lookback", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{5}));
-		airTricks.AddLast (new MegarampTrick ("Toboggan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
-		airTricks.AddLast (new MegarampTrick ("NacNacSeatGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
-		takeOffTricks.AddLast (new MegarampTrick ("Barspin", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{5}));
+		airTricks.AddLast (new MegarampTrick ("LookBack", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{5}));
+		airTricks.AddLast (new MegarampTrick ("Tobbogan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{6}));
+		airTricks.AddLast (new MegarampTrick ("NacNacSeatGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{7}));
+		takeOffTricks.AddLast (new MegarampTrick ("Barspin", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{8}));
 		_currentChallenge = new TrickChallenge ("Times Square Skate 7", takeOffTricks, airTricks, airTricks, false, 3, 50);
 	}
 	
@@ -2267,7 +2267,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Indy_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Mute_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("Stalefish_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("Stalefish_nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
 		_currentChallenge = new TrickChallenge ("Tutorial 8", takeOffTricks, airTricks, airTricks, false, 2, 50);
@@ -2499,8 +2499,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Heelflip ", "Kickflip " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick ("Heelflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Heelflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		_currentChallenge = new TrickChallenge ("Woodward East Skate 6", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -2509,19 +2509,19 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Nollie Kickflip ", "FS Pop Shove It ", "Tre Flip ", "Nollie Heelflip " };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick ("Nollie_Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick ("FS_Pop_Shove_It", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		takeOffTricks.AddLast (new MegarampTrick ("Treflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast (new MegarampTrick ("FS_PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Treflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick ("Nollie_Heelflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Woodward East Skate 7", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
 	
 	void woodward_east_skate_08_Load_Challenge()
 	{
-		string[] descriptions = { "Mute ", "Indy " };
+		string[] descriptions = { "BS 540 ", "FS 540 Crossbone ", "Mute Body Varial " };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Lien_Crossbone", -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("Mute_Body_Varial", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("Lien_crossbone", -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Mute_Body_Varial_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("Woodward East Skate 8", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
 	
@@ -2590,8 +2590,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Can Can One Hander", "No Footer " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("CanCan_OneHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("NoFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("CanCan_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("No_Footer", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Woodward East BMX 6", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -2599,9 +2599,9 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Backflip ", "FS 540 ", "Frontflip ", "FS 180 " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Backflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Backflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		takeOffTricks.AddLast (new MegarampTrick ("Frontflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast (new MegarampTrick ("Frontflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Woodward East BMX 7", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
@@ -2611,7 +2611,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "BS 720 ", "Invert One Footer ", "Can Can One Hander ", "FS 540 " };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Invert_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Invert_OneFoot", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast (new MegarampTrick ("CanCan_NoHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Woodward East BMX 8", takeOffTricks, airTricks, airTricks, false, 1, 50);
@@ -2668,7 +2668,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Pop Shove It ", "BS 360 " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("PopShuve_It_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Zurich Skate 4", takeOffTricks, airTricks, airTricks, true, 1, 25);
 	}
@@ -2677,7 +2677,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Stalefish Nosebone ", "Stalefish Tuck Knee " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("Stalefish_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("Stalefish_nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Stalefish_Tuck_Knee", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Zurich Skate 5", takeOffTricks, airTricks, airTricks, true, 1, 25);
 	}
@@ -2686,9 +2686,9 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Pop Shove It ", "Mute ", "FS Pop Shove It ", "Indy " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("PopShuve_It_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Mute", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		takeOffTricks.AddLast (new MegarampTrick ("FS_Pop_Shove_It_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		takeOffTricks.AddLast (new MegarampTrick ("FS_PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		airTricks.AddLast (new MegarampTrick ("Indy", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Zurich Skate 6", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
@@ -2698,8 +2698,8 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Tre Flip ", "FS Pop Shove It ", "Pop Shove It ", "Straight To Fakie " };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick ("Treflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick ("FS_Pop_Shove_It_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.NO, new int[]{1}));
-		takeOffTricks.AddLast (new MegarampTrick ("PopShuvIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{2}));
+		takeOffTricks.AddLast (new MegarampTrick ("FS_PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.NO, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("PopShuveIt_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.ONLY, new int[]{3}));
 		_currentChallenge = new TrickChallenge ("Zurich Skate 7", takeOffTricks, airTricks, airTricks, false, 3, 50);
 	}
@@ -2752,8 +2752,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Toboggan ", "180 Toboggan " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("Toboggan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Toboggan", -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Tobbogan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		airTricks.AddLast (new MegarampTrick ("Tobbogan", -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Zurich BMX 3", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -2803,7 +2803,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Frontflip ", "Turn Back No Hander " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick ("Frontflip", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Frontflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("TurnBack_NoHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Zurich BMX 8", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}

@@ -206,8 +206,8 @@ public class TrickChallenge : IMegarampChallenge
     public bool ChallengeCompleted(int numberOfRunsDone)
     {
         return numberOfRunsDone <= _maxNumberOfRuns && _mustCompleteAtLeastOne
-            ? (CompletedTakeoffTricks() || CompletedGapTricks() ||
-               CompletedQuarterTricks())
+            ? (_takeOffTricks.Count > 0 && CompletedTakeoffTricks() || _gapTricks.Count > 0 && CompletedGapTricks() ||
+               _quarterTricks.Count > 0 && CompletedQuarterTricks())
             : (CompletedTakeoffTricks() && CompletedGapTricks() &&
                CompletedQuarterTricks());
     }
