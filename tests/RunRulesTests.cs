@@ -18,9 +18,9 @@ public class RunRulesTests : GameTest
 	}
 
 	// the ramp of that challenge, entered with this profile
-	void Ramp(string challenge, int index, int megas = 0)
+	void Ramp(string challenge, int index, int megas = 0, bool bmx = false)
 	{
-		RunTests.Profile(index, megas).Save();
+		RunTests.Profile(index, megas, bmx).Save();
 		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 		Global.playerPrefsRevamp.Load();
 		Global.CURRENT_NUMBER_OF_RUNS = 0;
@@ -140,6 +140,16 @@ public class RunRulesTests : GameTest
 	}
 
 	// (a step may name the quarter's trick, "_Qtr" and all)
+	// a BMX spin held in a grab after the quarter takeoff scores the more the more it turns: 180, 540, 900
+	[Fact]
+	public void ABmxSpinAfterTheQuarterScoresTheMoreTheMoreItTurns()
+	{
+		Ramp("woodward_west_bmx_00", 10, 2000, true);
+		TrickManagerV2 tricks = new TrickManagerV2();
+		var scores = new[] { 180f, 540f, 900f }.Select(rotation => tricks.GetScoreForTakeoffTrickWithRotation("Takeoff_Bike_edited", rotation)).ToList();
+		Assert.True(scores[0] < scores[1] && scores[1] < scores[2], string.Join(" ", scores));
+	}
+
 	[Fact]
 	public void ChallengeStepsMatchTheTrickThePhaseTheStanceAndTheRotation()
 	{

@@ -424,7 +424,7 @@ public class TrickManagerV2
                     {0, 0},
                     {180, 2000},
                     {540, 4000},
-                    {900, 600},
+                    {900, 6000},
                 };
 
                 trickScoreWithRotationMultiplier = (GetScoreForTakeoffTrick(takeoffTrickName) + (rotationScoreValue.ContainsKey(rotation) ? rotationScoreValue[rotation] : 0)) * currentMultiplier;
