@@ -235,6 +235,21 @@ public class RunRulesTests : GameTest
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.SILVER, GameprayData.MEDAR_WON);
 	}
 
+	// medal and score achievements are won at the counts their titles name: the fifth silver medal, 10,000 points
+	[Fact]
+	public void MedalAndScoreAchievementsAreWonAtTheCountsTheirTitlesName()
+	{
+		Ramp("woodward_west_skate_07", 7);
+		Global.playerPrefsRevamp.SkateSilver = 4;
+		GameprayData.WON_GORD_MEDAR = GameprayData.WON_BURONZO_MEDAR = false;
+		GameprayData.WON_SIRVA_MEDAR = true;
+		GameprayData.GAMO_SUKORO = 10000;
+		Assert.True(AchievementManager.instance.CheckForCompletedAchievements());
+		Assert.True(Global.playerPrefsRevamp.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.SKATE_SILVER_5));
+		Assert.True(Global.playerPrefsRevamp.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.SCORE_25K));
+		Assert.False(Global.playerPrefsRevamp.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.SCORE_50K));
+	}
+
 	[Fact]
 	public void AFreeRunNeverCompletes()
 	{

@@ -301,13 +301,13 @@ public class Achievement
 		case E_ACHIEVEMENT.SCORE:
 			achievDic = new Dictionary<int, E_ACHIEV_IDX>
 				(){
-				{25000,E_ACHIEV_IDX.SCORE_25K},
-				{50000,E_ACHIEV_IDX.SCORE_50K},
-				{75000,E_ACHIEV_IDX.SCORE_75K},
-				{100000,E_ACHIEV_IDX.SCORE_100K},
-				{125000,E_ACHIEV_IDX.SCORE_125K},
-				{150000,E_ACHIEV_IDX.SCORE_150K},
-				{275000,E_ACHIEV_IDX.SCORE_275K}
+				{10000,E_ACHIEV_IDX.SCORE_25K},
+				{20000,E_ACHIEV_IDX.SCORE_50K},
+				{30000,E_ACHIEV_IDX.SCORE_75K},
+				{40000,E_ACHIEV_IDX.SCORE_100K},
+				{50000,E_ACHIEV_IDX.SCORE_125K},
+				{60000,E_ACHIEV_IDX.SCORE_150K},
+				{65000,E_ACHIEV_IDX.SCORE_275K}
 				};
 			if(achievDic.ContainsKey(targetValue))
 			{
@@ -320,10 +320,10 @@ public class Achievement
 			UpdateBmxBronzeMedals(achievementData);
 			achievDic = new Dictionary<int, E_ACHIEV_IDX>
 				(){
-				{10000,E_ACHIEV_IDX.BMX_SILVER_5},
-				{15000,E_ACHIEV_IDX.BMX_SILVER_15},
-				{30000,E_ACHIEV_IDX.BMX_SILVER_35},
-				{40000,E_ACHIEV_IDX.BMX_SILVER_50}
+				{5,E_ACHIEV_IDX.BMX_SILVER_5},
+				{15,E_ACHIEV_IDX.BMX_SILVER_15},
+				{35,E_ACHIEV_IDX.BMX_SILVER_35},
+				{50,E_ACHIEV_IDX.BMX_SILVER_50}
 				};			
 			if(achievDic.ContainsKey(targetValue))
 			{
@@ -336,10 +336,10 @@ public class Achievement
 			UpdateSkateBronzeMedals(achievementData);
 			achievDic = new Dictionary<int, E_ACHIEV_IDX>
 				(){
-				{10000,E_ACHIEV_IDX.SKATE_SILVER_5},
-				{15000,E_ACHIEV_IDX.SKATE_SILVER_15},
-				{30000,E_ACHIEV_IDX.SKATE_SILVER_35},
-				{40000,E_ACHIEV_IDX.SKATE_SILVER_50}
+				{5,E_ACHIEV_IDX.SKATE_SILVER_5},
+				{15,E_ACHIEV_IDX.SKATE_SILVER_15},
+				{35,E_ACHIEV_IDX.SKATE_SILVER_35},
+				{50,E_ACHIEV_IDX.SKATE_SILVER_50}
 				};			
 			if(achievDic.ContainsKey(targetValue))
 			{
