@@ -82,6 +82,7 @@ public static class Prefabs
 		Bone("Physics_Root", rider, new Vector3(0f, 0.5f, 0f));
 		Bone("Physics_Root 1", rider, new Vector3(0f, 0.1f, 0f));
 		Scenes.Obj("Blob Shadow Projector", rider.transform, new Vector3(0f, 3f, 0f)).AddComponent<Projector>();
+		RampCameras.BlobShadow(rider);
 		return rider;
 	}
 

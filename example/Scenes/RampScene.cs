@@ -54,6 +54,7 @@ public static partial class RampScene
 		PhysicsManager physics = Scenes.Obj("PhysicsManager", null, Vector3.zero).AddComponent<PhysicsManager>();
 		AnimationManager animations = Scenes.Obj("AnimationManager", null, Vector3.zero).AddComponent<AnimationManager>();
 		Scenes.Obj("SoundManager", null, Vector3.zero).AddComponent<SoundManager>();
+		Scenes.Obj("SoundPlayer", null, Vector3.zero).AddComponent<SoundPlayer>();
 
 		physics.speedCap = 30f;
 		physics.characterPhysics = player;
@@ -69,6 +70,7 @@ public static partial class RampScene
 		camera.cameraSettings = new[] { CameraSettings("Idle", 60f), CameraSettings("Game", 70f) };
 		camera.cameraAnimations = new[] { CameraAnimation("FlyBy"), CameraAnimation("Orbital"), CameraAnimation("Idle"), CameraAnimation("Run Skate"), CameraAnimation("Run BMX") };
 		camera.animatedCameraSettings = new AnimatedCameraSettings { maxDistance = 100f, maxCameraSpeed = 1.5f, minCameraSpeed = 0.2f, maxAcc = 10f, maxFov = 70f };
+		RampCameras.Build(camera, player, aims);
 
 		game.guiCamera = gui;
 		game.mainCamera = mainCamera.GetComponent<Camera>();
