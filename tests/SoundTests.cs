@@ -28,7 +28,8 @@ public class SoundTests : RampTest
 		Do("key F7", "wait 0.1");
 		Muted(false);
 
-		// no second finger on the landing: a bail stops the air's loop; the run ends and the room comes back
+		// no second finger on the landing: a bail stops the air's loop; the music player stays in the room and is the one
+		// of the next ramp too
 		SoundPlayer player = SoundPlayer.GetInstance();
 		Do("wait 8");
 		Assert.True(GamePlayManager.instance.Bailed);
@@ -36,7 +37,10 @@ public class SoundTests : RampTest
 		Do("tap Continue", "wait 3");
 		Assert.Equal("megaramp_quarto", Application.loadedLevelName);
 		Assert.Same(player, SoundPlayer.GetInstance());
-		Assert.True(player.EffectSoundPlayer != null);
+		Do("tap play", "wait 2", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1", "tap PlayInChall", "wait 1", "tap Next", "tap Play", "wait 2");
+		Assert.Equal("megaramp_woodward_west", Application.loadedLevelName);
+		Assert.Same(player, SoundPlayer.GetInstance());
+		Assert.Single(Engine.AllObjects, go => go.GetComponent<SoundPlayer>() != null);
 	}
 
 	// three effect channels: an effect takes the first free one, a fourth opens a new channel; a channel is stopped
