@@ -9,6 +9,13 @@ public abstract class RampTest : GameTest
 {
 	protected void Ride(int challenge, int megas, bool bmx, params string[] moves)
 	{
+		Room(challenge, megas, bmx);
+		Do(ToTheRamp);
+		Do(moves);
+	}
+
+	protected void Room(int challenge, int megas, bool bmx)
+	{
 		PlayerPreferencesRevamp profile = RunTests.Profile(challenge, megas, bmx);
 		profile.helmetId = "helmet_01D";
 		profile.torsoId = "Shirt_01D";
@@ -16,11 +23,11 @@ public abstract class RampTest : GameTest
 		profile.shoesId = "shoes_01D";
 		profile.Save();
 		Global.SHOULD_PLAY_CINEMATIC = true;
-		Start("megaramp_installer", "wait 1", "wait 3", "tap play", "wait 2", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1",
-			"tap PlayInChall", "wait 1", "tap Next", "tap Play", "wait 2");
-		Do(moves);
+		Start("megaramp_installer", "wait 1", "wait 3");
 	}
 
+	protected static readonly string[] ToTheRamp = { "tap play", "wait 2", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1",
+		"tap PlayInChall", "wait 1", "tap Next", "tap Play", "wait 2" };
 	protected static readonly string[] DropIn = { "tap 400 240", "down 200 240", "hold 600 240", "wait 3.4", "up", "release" };
 
 	protected static Transform Named(string name) { return GameObject.Find(name).transform; }
@@ -55,7 +62,10 @@ public class CameraTests : RampTest
 	[Fact]
 	public void J31_TheCameraFollowsTheRiderDownTheRampShakingTheCrowdFlashesAndTheShadowFollows()
 	{
-		Ride(1, 0, false, "tap 400 240");
+		Room(1, 0, false);
+		Assert.Null(GameObject.Find("Blob Shadow Projector"));
+		Do(ToTheRamp);
+		Do("tap 400 240");
 		Transform camera = Camera2.transform;
 		Vector3 idle = Rider.position + new Vector3(12f, 4f, -11f);
 		CameraFlashes flashes = Named("Crowd").GetComponent<CameraFlashes>();
@@ -81,7 +91,8 @@ public class CameraTests : RampTest
 		Transform path = Named("Path Camera");
 		LooksAt(path, Rider.position);
 		Assert.Equal(20f, path.GetComponent<Camera>().fieldOfView, 0);
-		Assert.Equal(PhysicsManager.instance.characterModel.transform.position + new Vector3(0f, 3f, 0f), Named("Blob Shadow Projector").position);
+		Assert.Equal(Rider.position + new Vector3(0f, 3f, 0f), Named("Blob Shadow Projector").position);
+		Near(new Vector3(0f, -1f, 0f), Named("Blob Shadow Projector").forward);
 	}
 
 	// the cinematic flies by, a touch shows the lane, a player who waits gets the orbit, the drop runs with the rider and

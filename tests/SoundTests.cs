@@ -37,7 +37,7 @@ public class SoundTests : RampTest
 		Do("tap Continue", "wait 3");
 		Assert.Equal("megaramp_quarto", Application.loadedLevelName);
 		Assert.Same(player, SoundPlayer.GetInstance());
-		Do("tap play", "wait 2", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1", "tap PlayInChall", "wait 1", "tap Next", "tap Play", "wait 2");
+		Do(ToTheRamp);
 		Assert.Equal("megaramp_woodward_west", Application.loadedLevelName);
 		Assert.Same(player, SoundPlayer.GetInstance());
 		Assert.Single(Engine.AllObjects, go => go.GetComponent<SoundPlayer>() != null);

@@ -7,8 +7,9 @@
 //   its view as the rider slows, and moves along its CameraPath when it is told to (StartMovingCamera, GoToPath);
 // - CameraFlashes on the crowd beside the landing: the flashes' material steps through its frames;
 // - the blob shadow: the riders' "Blob Shadow Projector" (GamePlayManager.blobShadowProjector) follows the marker
-//   "ShadowBlobTransform" above the rider's Root (shadowControllerBlob); the real-time shadow ("Shadow Camera" with
-//   ShadowCamera and shadowController) takes its markers from the rider too, and the riders carry none: it removes itself.
+//   "ShadowBlobTransform" that rides above the rider's body looking down (shadowControllerBlob; in the room, which has
+//   no marker, the projector removes itself); the real-time shadow ("Shadow Camera" with ShadowCamera and
+//   shadowController) finds none of its markers on a ramp and removes itself too.
 using UnityEngine;
 
 public static class RampCameras
@@ -45,6 +46,7 @@ public static class RampCameras
 		flashes.uvOffsetY = 0.5f;
 		flashes.shouldInvertY = true;
 
+		Scenes.Obj("ShadowBlobTransform", player.transform, player.transform.position + new Vector3(0f, 3f, 0f)).transform.rotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
 		GameObject shadowCamera = Scenes.Obj("Shadow Camera", null, player.transform.position + new Vector3(0f, 10f, 0f));
 		shadowCamera.AddComponent<Camera>().enabled = false;
 		ShadowCamera shadow = shadowCamera.AddComponent<ShadowCamera>();
@@ -55,11 +57,10 @@ public static class RampCameras
 		controller.Blob = Scenes.Obj("Shadow Projector", shadowCamera.transform, shadowCamera.transform.position).AddComponent<Projector>().transform;
 	}
 
-	// a rider prefab (Prefabs): its blob shadow follows a marker above the rider's Root, looking down
+	// a rider prefab (Prefabs): its blob shadow follows the scene's marker
 	public static void BlobShadow(GameObject rider)
 	{
-		Transform blob = rider.transform.FindChild("Blob Shadow Projector"), root = rider.transform.FindChild("Root");
-		Scenes.Obj("ShadowBlobTransform", root, root.position + blob.localPosition).transform.rotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
+		Transform blob = rider.transform.FindChild("Blob Shadow Projector");
 		blob.gameObject.AddComponent<shadowControllerBlob>().Blob = blob;
 	}
 }
