@@ -123,8 +123,8 @@ public static partial class RampScene
 		// the pro rider's Start lets the drop go before the challenge's Start may hold it (tutorial 2 waits for the switch)
 		ProRidersManager pros = Obj("ProRiders", hud, 0f, 0f, -20f).AddComponent<ProRidersManager>();
 		pros.guiCamera = gui;
-		pros.topMask = Shown("TopMask", pros.transform, 0f, 220f);
-		pros.bottomMask = Shown("BottomMask", pros.transform, 0f, -220f);
+		pros.topMask = Shown("Blackmask Top", pros.transform, 0f, 220f);
+		pros.bottomMask = Shown("Blackmask Bottom", pros.transform, 0f, -220f);
 		pros.nameMask = Shown("NameMask", pros.transform, 100f, 150f);
 		pros.bioBg = Shown("Bio", pros.transform, 100f, 50f);
 		pros.textBio1 = Text("BioName", pros.bioBg.transform, 100f, 150f);

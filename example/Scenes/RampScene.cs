@@ -119,6 +119,8 @@ public static partial class RampScene
 
 		BuildHud(hud, gui, game, input);
 		BuildScreens(hud, gui, game);
+		BuildControls(hud, gui);
+		FitToScreen(gui, game.guiManager, lanes);
 
 		Scenes.Obj("Ride", null, Vector3.zero).AddComponent<RampRide>().Set(ramp);
 	}

@@ -216,6 +216,7 @@ public class PlayerGameInput : MonoBehaviour {
 		// save the touch and cause the mesh to glow
 		_buttonTouches[wheel.transform.name].AddLast(touch);
 		wheel.ActivateGlow(true);
+		wheel.UnlockOuterWheel();
 		
 		if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.GAP || GamePlayManager.instance.GamePhase == E_GAME_PHASE.PRE_QUARTER || GamePlayManager.instance.GamePhase == E_GAME_PHASE.QUARTER) {
 			if (wheel.outerWheel.AngleInDegrees < 0 && Mathf.Abs(wheel.outerWheel.AngleInDegrees) > 45f) AnimationManager.instance.CrossFadeAnimation("frontside_360_end");

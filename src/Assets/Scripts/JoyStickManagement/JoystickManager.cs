@@ -57,6 +57,7 @@ public class JoystickManager : MonoBehaviour
 
 	private float _revealOffset;
     private string _debug;
+    private TrickManager _trickManager = new TrickManager();
 
     /*******************
      * Public getters  *
@@ -192,6 +193,7 @@ public class JoystickManager : MonoBehaviour
                 JoystickWithSnap joystickRelease = GetJoyStickWithName(joystickName);
                 joystickRelease.shouldHighlight = true;
                 joystickRelease.Reset();
+                GamePlayManager.instance.InitiateAirIdleSequence();
             }            
         }
 
@@ -218,7 +220,8 @@ public class JoystickManager : MonoBehaviour
 
     private void PerformGrab(string grabSequence)
     {       
-        GamePlayManager.instance.PerformGrab(grabSequence);
+        _trickManager.LoadTricks(GamePlayManager.instance.GamePhase);
+        GamePlayManager.instance.PerformGrab(_trickManager.GetTrick(grabSequence));
     }
     
     bool PerformTrick()
@@ -464,9 +467,10 @@ public class JoystickManager : MonoBehaviour
 
     void TweakButtonGotTouched(string name)
     {
-        string touchedDir = string.Empty;
+        string touchedDir = _trickManager.GetTweakTrick(GamePlayManager.instance.Grab, name);
         if(touchedDir.Length > 0)
         {
+            GamePlayManager.instance.PerformTweak(touchedDir);
         }
     }
 }

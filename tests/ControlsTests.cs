@@ -1,0 +1,167 @@
+// J32 from the start: the ramp scene's variant with the other control schemes (RampScene.Controls, the start's
+// MEGARAMP_CONTROLS), entered as the room's PlayInChall enters woodward_west's first challenge; then the rules the
+// schemes rest on: the sticks' snap directions, the old TrickManager's grab and tweak tables, the wheel's boost.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public abstract class RampRunTest : GameTest
+{
+	// a tap skips the cinematic, two fingers drop in, letting go 3.4 s later is PERFECT
+	protected static readonly string[] DropIn = { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 3.4", "up", "release" };
+
+	protected RampRunTest()
+	{
+		GameprayData.NUMBARO_GURABUSU = GameprayData.NUMBARO_TWEAKSO = 0;
+	}
+
+	// the run with that control scheme (null: the swipes only), through the loading screen
+	protected void Ride(string controls, params string[][] actions)
+	{
+		RunTests.Profile(1).Save();
+		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+		Global.playerPrefsRevamp.Load();
+		Global.CURRENT_NUMBER_OF_RUNS = 0;
+		Global.completedChallengeSteps.Clear();
+		Global.SHOULD_PLAY_CINEMATIC = true;
+		Global.CHALLENGE_IDX = 1;
+		GameprayData.CHARENJO = "woodward_west_skate_01";
+		GameprayData.RAMP_NAME = "megaramp_woodward_west";
+		RampScene.Controls = controls;
+		try
+		{
+			Start("level_preload");
+			for (int i = 0; i < 40 && !Shown.Contains("level megaramp_woodward_west"); i++)
+				Do(GameObject.Find("Play") != null ? "tap Play" : GameObject.Find("Next") != null ? "tap Next" : "wait 0.5");
+			foreach (string[] part in actions)
+				Do(part);
+		}
+		finally
+		{
+			RampScene.Controls = null;
+		}
+	}
+}
+
+public class ControlsTests : RampRunTest
+{
+	static JoystickWithSnap RightStick { get { return GameObject.Find("Right Joystick").GetComponent<JoystickWithSnap>(); } }
+
+	[Fact]
+	public void J32_ARightStickSnappedNorthEastInTheAirGrabsAMuteATweakButtonMakesItAJapanAndTheRiderLands()
+	{
+		Ride("sticks", DropIn, new[] { "wait 4", "down Right Joystick", "move 650 190", "wait 0.3" });
+		Assert.Equal("Mute", GamePlayManager.instance.Grab);
+		Do("list", "hold Tweak Up", "release");
+		AssertShown("tappable GUI Camera: Touch Area, RetryButton, Tweak Up, Tweak Down, Tweak Left, Tweak Right, Right Joystick", "text MultiplierText: x5");
+		Assert.Equal("Mute_Japan", GamePlayManager.instance.Grab);
+		Assert.Equal(1, GameprayData.NUMBARO_GURABUSU);
+		Assert.Equal(1, GameprayData.NUMBARO_TWEAKSO);
+		Do("up", "down 200 240", "hold 600 240", "wait 3");
+		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, GamePlayManager.instance.GamePhase);
+		Assert.False(GamePlayManager.instance.Bailed);
+	}
+
+	[Fact]
+	public void J32_AWheelTurnedHalfWayRoundInTheAirSpinsOnAndAButtonLightsWhileHeld()
+	{
+		Ride("buttons", DropIn, new[] { "wait 2.5", "down 500 70", "move 460 110", "move 420 70", "up" });
+		Transform wheel = GameObject.Find("Wheel").transform;
+		Assert.Equal(180f, wheel.eulerAngles.z, 2);
+		Assert.Equal(0.25f * 10f * 180f / 540f, wheel.rigidbody.angularVelocity.z, 3);
+		Do("wait 0.5");
+		Assert.True(wheel.eulerAngles.z > 185f, "the wheel spins on");
+		Do("hold SkateButton1");
+		Assert.Equal(1f, GameObject.Find("SkateButton1").renderer.material.color.a);
+		Do("release", "wait 1.5");
+		Assert.Equal(0f, GameObject.Find("SkateButton1").renderer.material.color.a);
+	}
+
+	// a finger dragged from the right stick's centre that way: the stick follows it and snaps where it passes
+	[Fact]
+	public void Controls_AStickSnapsToTheDirectionTheFingerDraggedIt()
+	{
+		Ride("sticks", new[] { "wait 1", "tap 400 240" });
+		var snapped = new List<JoystickWithSnap.E_DIRECTIONS>();
+		RightStick.JoystickDidSnap += (dir, name) => snapped.Add(dir);
+		Vector2 centre = Engine.ScreenPoint(GamePlayManager.instance.guiCamera, RightStick.transform.position);
+		for (int i = 0; i < 8; i++)
+		{
+			double angle = i * Math.PI / 4;
+			Do("down Right Joystick", "move " + (centre.x + 100f * Math.Sin(angle)) + " " + (centre.y + 100f * Math.Cos(angle)), "wait 0.3", "up", "wait 0.6");
+		}
+		Assert.Equal(new[] { "N", "NE", "E", "SE", "S", "SW", "W", "NW" }, snapped.ConvertAll(d => d.ToString()));
+	}
+
+	[Fact]
+	public void Controls_TheOldTrickTablesNameGrabsByStickTheirTweakButtonsAndTheTweaks()
+	{
+		TrickManager tricks = new TrickManager();
+		tricks.LoadTricks(E_GAME_PHASE.GAP);
+		Assert.Equal("Mute", tricks.GetTrick("Right Joystick NE "));
+		Assert.Equal("Stalefish", tricks.GetTrick("Left Joystick SW "));
+		Assert.Equal(string.Empty, tricks.GetTrick("Left Joystick N "));
+		tricks.LoadTricks(E_GAME_PHASE.QUARTER);
+		Assert.Equal("MuteAir", tricks.GetTrick("Right Joystick NE "));
+		tricks.LoadTricks(E_GAME_PHASE.TAKE_OFF);
+		Assert.Equal("Backflip_edited", tricks.GetTrick("Right Joystick S Left Joystick S "));
+
+		Assert.Equal(new[] { "Tweak Left", "Tweak Up", "Tweak Right", "Tweak Down" }, TrickManager.GetTweakButtonsToActivate("Mute"));
+		Assert.Equal(new[] { "Tweak Up", "Tweak Right", "Tweak Down" }, TrickManager.GetTweakButtonsToActivate("Backside"));
+		Assert.Empty(TrickManager.GetTweakButtonsToActivate("Nosegrab"));
+		Assert.Empty(TrickManager.GetTweakButtonsToActivate(null));
+
+		Assert.Equal("Mute_Japan", tricks.GetTweakTrick("Mute", "Tweak Up"));
+		Assert.Equal("Lien_crossbone", tricks.GetTweakTrick("Backside", "Tweak Down"));
+		Assert.Equal(string.Empty, tricks.GetTweakTrick("Nosegrab", "Tweak Up"));
+	}
+
+	// the wheel alone on a GUI: its centre in the middle of the screen, a finger 40 px out turns it
+	[Fact]
+	public void Controls_TheWheelSpinsTheWayItWasTurnedWithABoostByTheAngleUnlessLockedOrCaught()
+	{
+		Camera gui = Scenes.GuiCamera(new Vector3(0f, 0f, 100f));
+		GameObject go = Scenes.Button("Wheel", null, new Vector3(0f, 0f, 100f), 100f, 100f);
+		Rigidbody body = go.AddComponent<Rigidbody>();
+		body.isKinematic = true;
+		body.useGravity = false;
+		MegaRampWheel wheel = go.AddComponent<MegaRampWheel>();
+		wheel.outerWheel = go.AddComponent<RotateAlong>();
+		wheel.outerWheel.guiCamera = gui;
+		wheel.outerWheelGlow = new GameObject("Glow");
+		Engine.Frame();
+
+		Turn(90f);
+		Assert.Equal(0f, go.transform.eulerAngles.z);
+		Assert.Equal(Vector3.zero, go.rigidbody.angularVelocity);
+		wheel.UnlockOuterWheel();
+		Turn(30f);
+		Assert.Equal(0.25f, go.rigidbody.angularVelocity.z, 4);
+		Turn(270f);
+		Assert.Equal(0.25f * 5f, go.rigidbody.angularVelocity.z, 3);
+		Turn(-720f);
+		Assert.Equal(-0.25f * 10f, go.rigidbody.angularVelocity.z, 3);
+
+		Engine.TouchDown(0, new Vector2(440f, 240f));
+		Engine.Frame();
+		Assert.Equal(Vector3.zero, go.rigidbody.angularVelocity);
+		Assert.True(go.rigidbody.isKinematic);
+	}
+
+	// a finger down on the wheel's edge going round by that many degrees (counterclockwise > 0), then up
+	static void Turn(float degrees)
+	{
+		Engine.TouchDown(0, new Vector2(440f, 240f));
+		Engine.Frame();
+		int steps = (int)Math.Ceiling(Math.Abs(degrees) / 45f);
+		for (int i = 1; i <= steps; i++)
+		{
+			double angle = degrees * i / steps * Math.PI / 180;
+			Engine.TouchMove(0, new Vector2(400f + 40f * (float)Math.Cos(angle), 240f + 40f * (float)Math.Sin(angle)));
+			Engine.Frame();
+		}
+		Engine.TouchUp(0);
+		Engine.Frame();
+	}
+}
