@@ -35,9 +35,8 @@ public static class RampCameras
 		pathCamera.AddComponent<Camera>().enabled = false;
 		MegarampCamera path = pathCamera.AddComponent<MegarampCamera>();
 		path.target = player.transform;
-		path.targetFieldOfView = 35f;
 		path.cameraSpeedBetweenPaths = 5f;
-		path.paths = new[] { new CameraPath { nodes = nodes, pathDuration = 10f, pathColor = Color.white, nodeRadius = 1f } };
+		path.paths = new[] { new CameraPath { nodes = nodes, pathDuration = 10f } };
 
 		CameraFlashes flashes = Scenes.Obj("Crowd", null, new Vector3(-25f, 5f, 140f)).AddComponent<CameraFlashes>();
 		flashes.flashMaterial = Scenes.Look(flashes.gameObject).sharedMaterial;
