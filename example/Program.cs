@@ -35,6 +35,7 @@ public static class Player
 	static TextWriter _screen = TextWriter.Null;
 	static bool _verbose;
 	static bool _hooked;
+	static bool _holding;
 	static readonly Dictionary<TextMesh, string> _texts = new Dictionary<TextMesh, string>();
 
 	// the phone starts the game: the first scene and its first frame
@@ -43,6 +44,7 @@ public static class Player
 		_screen = screen;
 		_verbose = verbose;
 		_texts.Clear();
+		_holding = false;
 		if (!_hooked)
 		{
 			_hooked = true;
@@ -89,10 +91,16 @@ public static class Player
 					Frames(1);
 					break;
 				case "hold":
-					Engine.TouchDown(1, Where(rest));
+					// the second finger comes down, or moves while it is down
+					if (_holding)
+						Engine.TouchMove(1, Where(rest));
+					else
+						Engine.TouchDown(1, Where(rest));
+					_holding = true;
 					Frames(1);
 					break;
 				case "release":
+					_holding = false;
 					Engine.TouchUp(1);
 					Frames(1);
 					break;
