@@ -213,6 +213,7 @@ namespace UnityEngine
 			LevelName = "";
 			Time.Reset();
 			Input.Reset();
+			Random.Reset();
 			PlayerPrefs.Reload();
 			Resources.Clear();
 			TouchScreenKeyboard.Current = null;

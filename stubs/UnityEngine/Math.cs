@@ -26,7 +26,10 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random _random = new System.Random();
+		// the loop's own random sequence: a run from the start, and a test, plays the same each time
+		static System.Random _random = new System.Random(0);
+
+		internal static void Reset() { _random = new System.Random(0); }
 
 		// min and max inclusive
 		public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
