@@ -1,16 +1,13 @@
 // J1-J5 from the start: the scenes built by the example's builders, frames and the player's actions through the
 // example's Player, what the screen shows and what the profile keeps. Each test has its own PlayerPrefs folder.
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class BootTests : GameTest
 {
-	static void SaveRichProfile(string name, bool male)
+	static void SaveRichProfile(bool male)
 	{
-		PlayerPreferencesRevamp profile = SaveProfile(name, male);
-		profile.credits = 7;
+		PlayerPreferencesRevamp profile = SaveRider(credits: 7, male: male);
 		profile.rm.levels[2].unlocked = true;
 		profile.Save();
 	}
@@ -18,15 +15,15 @@ public class BootTests : GameTest
 	[Fact]
 	public void J1_NewPlayerBootsIntoRiderCreation()
 	{
-		Start("megaramp_installer", "wait 1", "wait 3");
+		Boot();
 		AssertShown("text LoadingText: Please Wait", "level level_preload", "level megaramp_characterchoosing");
 	}
 
 	[Fact]
 	public void J1_ReturningPlayerBootsIntoTheRoom()
 	{
-		SaveRichProfile("Rider", true);
-		Start("megaramp_installer", "wait 1", "wait 3");
+		SaveRichProfile(true);
+		Boot();
 		AssertShown("level level_preload", "level megaramp_quarto");
 		Assert.DoesNotContain("characterchoosing", Shown);
 	}
@@ -35,7 +32,7 @@ public class BootTests : GameTest
 	public void J1_WithoutNetworkTheInstallerSaysSoAndQuits()
 	{
 		Engine.Reachability = NetworkReachability.NotReachable;
-		Start("megaramp_installer", "wait 1", "wait 3");
+		Boot();
 		AssertShown("text LoadingText: Unreachable Host,\\nplease check your Internet connection. Quiting now.", "level level_preload", "level megaramp_quit");
 	}
 
@@ -87,7 +84,7 @@ public class BootTests : GameTest
 	[Fact]
 	public void J5_SavedProfileComesBackAfterARestart()
 	{
-		SaveRichProfile("Rider", false);
+		SaveRichProfile(false);
 		Engine.Reset();
 		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 		Assert.True(profile.Load());

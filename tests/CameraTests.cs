@@ -4,39 +4,9 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// a saved rider (RunTests.Profile) boots into the room and taps its way to the ramp of the sport's first challenge
-public abstract class RampTest : GameTest
-{
-	protected void Ride(int challenge, int megas, bool bmx, params string[] moves)
-	{
-		Room(challenge, megas, bmx);
-		Do(ToTheRamp);
-		Do(moves);
-	}
-
-	protected void Room(int challenge, int megas, bool bmx)
-	{
-		PlayerPreferencesRevamp profile = RunTests.Profile(challenge, megas, bmx);
-		profile.helmetId = "helmet_01D";
-		profile.torsoId = "Shirt_01D";
-		profile.pantsId = "pants_01D";
-		profile.shoesId = "shoes_01D";
-		profile.Save();
-		Global.SHOULD_PLAY_CINEMATIC = true;
-		Start("megaramp_installer", "wait 1", "wait 3");
-	}
-
-	protected static readonly string[] ToTheRamp = { "tap play", "wait 2", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1",
-		"tap PlayInChall", "wait 1", "tap Next", "tap Play", "wait 2" };
-	protected static readonly string[] DropIn = { "tap 400 240", "down 200 240", "hold 600 240", "wait 3.4", "up", "release" };
-
-	protected static Transform Named(string name) { return GameObject.Find(name).transform; }
-	protected static Transform Rider { get { return PhysicsManager.instance.characterPhysics.transform; } }
-}
-
 public class CameraTests : RampTest
 {
-	static MegarampCamera2 Camera2 { get { return GamePlayManager.instance.mainCamera.GetComponent<MegarampCamera2>(); } }
+	static MegarampCamera2 Camera2 { get { return Game.mainCamera.GetComponent<MegarampCamera2>(); } }
 
 	static void Near(Vector3 expected, Vector3 actual, float within = 0.01f)
 	{
@@ -62,10 +32,11 @@ public class CameraTests : RampTest
 	[Fact]
 	public void J31_TheCameraFollowsTheRiderDownTheRampShakingTheCrowdFlashesAndTheShadowFollows()
 	{
-		Room(1, 0, false);
+		SaveRider();
+		Boot();
 		Assert.Null(GameObject.Find("Blob Shadow Projector"));
 		Do(ToTheRamp);
-		Do("tap 400 240");
+		Do("wait 1", "tap 400 240");
 		Transform camera = Camera2.transform;
 		Vector3 idle = Rider.position + new Vector3(12f, 4f, -11f);
 		CameraFlashes flashes = Named("Crowd").GetComponent<CameraFlashes>();
@@ -83,7 +54,8 @@ public class CameraTests : RampTest
 		Assert.InRange(shaken, 25, 30);
 		Assert.Null(GameObject.Find("Shadow Camera"));
 
-		Do(DropIn);
+		// the drop in, its second spent idle above
+		Do(DropIn[1..]);
 		Do("wait 2");
 		Assert.True(Rider.position.z > 60f, "the rider is on his way");
 		Assert.InRange(Rider.position.z - camera.position.z, 0f, 30f);
@@ -102,7 +74,7 @@ public class CameraTests : RampTest
 	[InlineData(true)]
 	public void MegarampCamera2_PlaysEachPhasesAnimationAndTheDropLoadsTheGamePreset(bool bmx)
 	{
-		Ride(bmx ? 11 : 1, 0, bmx, "wait 1");
+		Ride(bmx ? 11 : 1, 0, bmx, "wait 2");
 		Assert.Equal("FlyBy", RigAnimation);
 		Do("tap 400 240", "wait 1");
 		Assert.Equal("Idle", RigAnimation);
@@ -122,9 +94,9 @@ public class CameraTests : RampTest
 	{
 		Ride(1, 300, false, DropIn);
 		Do("swipe up", "wait 3.5", "down 400 240", "move 600 240", "up", "down 400 240", "move 400 420", "up", "wait 1");
-		Assert.False(GamePlayManager.instance.MirrorAnimations);
+		Assert.False(Game.MirrorAnimations);
 		Do("wait 0.6");
-		Assert.True(GamePlayManager.instance.MirrorAnimations);
+		Assert.True(Game.MirrorAnimations);
 		Assert.Equal(180f, PhysicsManager.instance.characterToFollow.transform.rotation.eulerAngles.y, 1);
 		Assert.True(AnimationManager.instance.AnimationIsPlaying("Air_Idle_switch_edited"));
 	}
@@ -133,8 +105,8 @@ public class CameraTests : RampTest
 	[Fact]
 	public void MegarampCamera2_ABailTurnsTheCameraToTheHipsThenStopsIt()
 	{
-		Ride(1, 0, false, "tap 400 240", "down 200 240", "hold 600 240", "wait 1.6", "up", "release", "wait 4.5");
-		Assert.True(GamePlayManager.instance.Bailed);
+		Ride(1, 0, false, "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 1.6", "up", "release", "wait 4.5");
+		Assert.True(Game.Bailed);
 		Assert.Same(Camera2.bailLookAt, Camera2.targetToLookAt);
 		Assert.True(Camera2.shouldFollow);
 		Do("wait 3");
@@ -149,7 +121,7 @@ public class CameraTests : RampTest
 	[Fact]
 	public void MegarampCamera_MovesThroughItsPathsNodesStopsOnTheLastOrLoopsAndPauses()
 	{
-		Ride(1, 0, false, "wait 0.1");
+		Ride(1, 0, false, "wait 1.1");
 		MegarampCamera camera = Named("Path Camera").GetComponent<MegarampCamera>();
 		camera.cameraSpeedBetweenPaths = 30f;
 		Vector3[] nodes = camera.paths[0].nodes;

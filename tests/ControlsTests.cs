@@ -6,67 +6,36 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public abstract class RampRunTest : GameTest
+public class ControlsTests : RampTest
 {
-	// a tap skips the cinematic, two fingers drop in, letting go 3.4 s later is PERFECT
-	protected static readonly string[] DropIn = { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 3.4", "up", "release" };
-
-	protected RampRunTest()
+	// woodward_west's first challenge with that control scheme
+	void RideWith(string controls, params string[][] actions)
 	{
-		GameprayData.NUMBARO_GURABUSU = GameprayData.NUMBARO_TWEAKSO = 0;
-	}
-
-	// the run with that control scheme (null: the swipes only), through the loading screen
-	protected void Ride(string controls, params string[][] actions)
-	{
-		RunTests.Profile(1).Save();
-		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		Global.playerPrefsRevamp.Load();
-		Global.CURRENT_NUMBER_OF_RUNS = 0;
-		Global.completedChallengeSteps.Clear();
-		Global.SHOULD_PLAY_CINEMATIC = true;
-		Global.CHALLENGE_IDX = 1;
-		GameprayData.CHARENJO = "woodward_west_skate_01";
-		GameprayData.RAMP_NAME = "megaramp_woodward_west";
 		RampScene.Controls = controls;
-		try
-		{
-			Start("level_preload");
-			for (int i = 0; i < 40 && !Shown.Contains("level megaramp_woodward_west"); i++)
-				Do(GameObject.Find("Play") != null ? "tap Play" : GameObject.Find("Next") != null ? "tap Next" : "wait 0.5");
-			foreach (string[] part in actions)
-				Do(part);
-		}
-		finally
-		{
-			RampScene.Controls = null;
-		}
+		Play(SaveRider(), "woodward_west_skate_01", 1, actions);
 	}
-}
 
-public class ControlsTests : RampRunTest
-{
 	static JoystickWithSnap RightStick { get { return GameObject.Find("Right Joystick").GetComponent<JoystickWithSnap>(); } }
 
 	[Fact]
 	public void J32_ARightStickSnappedNorthEastInTheAirGrabsAMuteATweakButtonMakesItAJapanAndTheRiderLands()
 	{
-		Ride("sticks", DropIn, new[] { "wait 4", "down Right Joystick", "move 650 190", "wait 0.3" });
-		Assert.Equal("Mute", GamePlayManager.instance.Grab);
+		RideWith("sticks", DropIn, new[] { "wait 4", "down Right Joystick", "move 650 190", "wait 0.3" });
+		Assert.Equal("Mute", Game.Grab);
 		Do("list", "hold Tweak Up", "release");
 		AssertShown("tappable GUI Camera: Touch Area, RetryButton, Tweak Up, Tweak Down, Tweak Left, Tweak Right, Right Joystick", "text MultiplierText: x5");
-		Assert.Equal("Mute_Japan", GamePlayManager.instance.Grab);
+		Assert.Equal("Mute_Japan", Game.Grab);
 		Assert.Equal(1, GameprayData.NUMBARO_GURABUSU);
 		Assert.Equal(1, GameprayData.NUMBARO_TWEAKSO);
 		Do("up", "down 200 240", "hold 600 240", "wait 3");
-		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, GamePlayManager.instance.GamePhase);
-		Assert.False(GamePlayManager.instance.Bailed);
+		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
+		Assert.False(Game.Bailed);
 	}
 
 	[Fact]
 	public void J32_AWheelTurnedHalfWayRoundInTheAirSpinsOnAndAButtonLightsWhileHeld()
 	{
-		Ride("buttons", DropIn, new[] { "wait 2.5", "down 500 70", "move 460 110", "move 420 70", "up" });
+		RideWith("buttons", DropIn, new[] { "wait 2.5", "down 500 70", "move 460 110", "move 420 70", "up" });
 		Transform wheel = GameObject.Find("Wheel").transform;
 		Assert.Equal(180f, wheel.eulerAngles.z, 2);
 		Assert.Equal(0.25f * 10f * 180f / 540f, wheel.rigidbody.angularVelocity.z, 3);
@@ -82,10 +51,10 @@ public class ControlsTests : RampRunTest
 	[Fact]
 	public void Controls_AStickSnapsToTheDirectionTheFingerDraggedIt()
 	{
-		Ride("sticks", new[] { "wait 1", "tap 400 240" });
+		RideWith("sticks", new[] { "wait 1", "tap 400 240" });
 		var snapped = new List<JoystickWithSnap.E_DIRECTIONS>();
 		RightStick.JoystickDidSnap += (dir, name) => snapped.Add(dir);
-		Vector2 centre = Engine.ScreenPoint(GamePlayManager.instance.guiCamera, RightStick.transform.position);
+		Vector2 centre = Engine.ScreenPoint(Game.guiCamera, RightStick.transform.position);
 		for (int i = 0; i < 8; i++)
 		{
 			double angle = i * Math.PI / 4;

@@ -11,28 +11,10 @@ public class MenuJobsTests : GameTest
 	// a rider as the rider creation saves it, with the test's changes, then the boot into the room
 	void Room(Action<PlayerPreferencesRevamp> setup, params string[] actions)
 	{
-		Rider(setup);
-		Start("megaramp_installer", "wait 1", "wait 3");
-		Do(actions);
-	}
-
-	static void Rider(Action<PlayerPreferencesRevamp> setup)
-	{
-		PlayerPreferencesRevamp p = SaveProfile("Rider", true);
-		p.charType = "caucasian";
-		p.eyes = "eyes01";
-		p.face = "face01";
-		p.hair = "hair01";
-		p.helmet = "helmet_01";
-		p.helmetId = "helmet_01D";
-		p.torso = "torso01";
-		p.torsoId = "Shirt_01D";
-		p.pants = "legs_01";
-		p.pantsId = "pants_01D";
-		p.shoes = "shoes_01";
-		p.shoesId = "shoes_01D";
-		setup(p);
-		p.Save();
+		PlayerPreferencesRevamp rider = SaveRider();
+		setup(rider);
+		rider.Save();
+		Boot(actions);
 	}
 
 	static MenuManager Menu { get { return GameObject.Find("MenuManager").GetComponent<MenuManager>(); } }
@@ -190,7 +172,7 @@ public class MenuJobsTests : GameTest
 	[Fact]
 	public void J18_WithoutNetworkTheThumbnailsSayNotAvailable()
 	{
-		Rider(p => { });
+		SaveRider();
 		Start("megaramp_installer", "wait 1");
 		Engine.Reachability = NetworkReachability.NotReachable;
 		Do("wait 3");

@@ -4,39 +4,7 @@ using UnityEngine;
 using Xunit;
 using Medal = GameprayData.E_MEDAR_TYPE;
 
-// a rider as the rider creation leaves it (the first male rider), and the profile as the next start reads it back
-public abstract class RiderTest : GameTest
-{
-	protected static PlayerPreferencesRevamp SaveRider(int credits)
-	{
-		PlayerPreferencesRevamp profile = SaveProfile("Rider", true);
-		profile.charType = "caucasian";
-		profile.face = "face01";
-		profile.eyes = "eyes01";
-		profile.hair = "hair01";
-		profile.helmet = "helmet_01";
-		profile.helmetId = "helmet_01D";
-		profile.torso = "torso01";
-		profile.torsoId = "Shirt_01D";
-		profile.shoes = "shoes_01";
-		profile.shoesId = "shoes_01D";
-		profile.pants = "legs_01";
-		profile.pantsId = "pants_01D";
-		profile.credits = credits;
-		profile.Save();
-		return profile;
-	}
-
-	protected static PlayerPreferencesRevamp Reloaded()
-	{
-		Engine.Reset();
-		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		profile.Load();
-		return profile;
-	}
-}
-
-public class ProfileTests : RiderTest
+public class ProfileTests : GameTest
 {
 	// the figures a run leaves for the profile (EndRunScreen.SaveData), then the profile takes them
 	static void RunEnds(PlayerPreferencesRevamp profile, int challenge, Medal medal, int score)
@@ -68,7 +36,7 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void J6_ARunsProgressIsKeptAndShownInTheRoom()
 	{
-		SaveRider(0);
+		SaveRider();
 		PlayerPreferencesRevamp profile = Global.playerPrefsRevamp = Reloaded();
 		GameprayData.RAMP_NAME = "megaramp_woodward_west";
 		RunEnds(profile, 1, Medal.GOLD, 5000);
@@ -86,7 +54,7 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void HighScoresComeBackForTheirOwnChallenge()
 	{
-		PlayerPreferencesRevamp profile = SaveRider(0);
+		PlayerPreferencesRevamp profile = SaveRider();
 		int[] challenges = { 0, 1, 9, 21, 141, 199 };
 		foreach (int i in challenges)
 			profile.rm.challenges[i].highScore = 1000 + i;
@@ -103,7 +71,7 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void ABetterMedalIsKeptAndAChallengeIsClearedOnce()
 	{
-		SaveRider(0);
+		SaveRider();
 		PlayerPreferencesRevamp profile = Reloaded();
 		RunEnds(profile, 1, Medal.SILVER, 100);
 		RunEnds(profile, 1, Medal.BRONZE, 100);
@@ -119,7 +87,7 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void SixMedalsOpenTheLastThreeChallengesAndTheNextRamp()
 	{
-		SaveRider(0);
+		SaveRider();
 		PlayerPreferencesRevamp profile = Reloaded();
 		Won(profile, 1, 4);
 		RunEnds(profile, 5, Medal.BRONZE, 100);
@@ -135,7 +103,7 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void AClearedRampGivesItsOwnTrophyAndAllClearedTheAllChallengesTrophies()
 	{
-		SaveRider(0);
+		SaveRider();
 		PlayerPreferencesRevamp profile = Reloaded();
 		Won(profile, 81, 88);
 		RunEnds(profile, 89, Medal.BRONZE, 100);
@@ -156,7 +124,7 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void MegasUnlockClothesPartsAndTricksAndTheyAreKept()
 	{
-		PlayerPreferencesRevamp profile = SaveRider(0);
+		PlayerPreferencesRevamp profile = SaveRider();
 		profile.megasSkate = 1460;
 		profile.megasBMX = 600;
 		profile.Save();
@@ -176,7 +144,7 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void AchievementsAreCountedOnceWhateverTheLoads()
 	{
-		PlayerPreferencesRevamp profile = SaveRider(0);
+		PlayerPreferencesRevamp profile = SaveRider();
 		profile.rm.achievements[0].unlocked = profile.rm.achievements[40].unlocked = true;
 		profile.Save();
 		profile = Reloaded();
@@ -187,9 +155,8 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void J14_GameDataTogglesAreKeptAndEraseLeadsToANewRider()
 	{
-		SaveRider(0);
-		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
-		Start("megaramp_installer", "wait 1", "wait 3", "swipe left", "wait 1", "swipe left 300 300", "wait 1", "tap gamedata", "wait 2",
+		SaveRider();
+		Boot("swipe left", "wait 1", "swipe left 300 300", "wait 1", "tap gamedata", "wait 2",
 			"tap Difficulty", "tap FB", "tap Twitter", "tap Credits", "wait 2", "tap Back", "wait 1", "tap Progress", "wait 1");
 		AssertShown("text Roll: MEGARAMP - THE GAME", "text profile_name: RIDER", "text MR: MEGARAMPS", "text Value: 1/10");
 		Assert.Equal(Global.E_GAME_DIFFICULTY.HARDCORE, Global.GAME_DIFFICULTY);
@@ -202,22 +169,21 @@ public class ProfileTests : RiderTest
 	[Fact]
 	public void TheSavedDifficultyIsPutBackAtStart()
 	{
-		SaveRider(0);
+		SaveRider();
 		PlayerPrefs.SetInt("Difficulty", 1);
-		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
-		Start("megaramp_installer", "wait 1", "wait 3");
+		Boot();
 		Assert.Equal(Global.E_GAME_DIFFICULTY.HARDCORE, Global.GAME_DIFFICULTY);
 	}
 
 	[Fact]
 	public void J19_TheSportSwitchBringsTheOtherSportsProgress()
 	{
-		PlayerPreferencesRevamp profile = SaveRider(0);
+		PlayerPreferencesRevamp profile = SaveRider();
 		profile.megasBMX = 300;
 		profile.rm.levels[1].unlockedBMX = true;
 		profile.GetTrophy("mount_bmx_woodward_west").unlocked = true;
 		profile.Save();
-		Start("megaramp_installer", "wait 1", "wait 3", "tap SwitchSkate", "wait 1", "tap play", "wait 2", "swipe left", "wait 1", "tap ColliderForDrag", "wait 1",
+		Boot("tap SwitchSkate", "wait 1", "tap play", "wait 2", "swipe left", "wait 1", "tap ColliderForDrag", "wait 1",
 			"tap Back", "tap Back", "wait 1.5", "tap trophies", "wait 2", "tap TrophiesTrophies", "wait 1");
 		AssertShown("text MegasDisplay: 300", "text ChallTitle: WOODWARD EAST ", "text TrophyText: COMPLETED ALL THE WOODWARD WEST\\nBMX CHALLENGES");
 		Assert.DoesNotContain("Price", Shown);

@@ -7,28 +7,16 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunRulesTests : GameTest
+public class RunRulesTests : RampTest
 {
 	static readonly string[] Directions = { "N", "NE", "E", "SE", "S", "SW", "W", "NW", "NONE" };
-
-	public RunRulesTests()
-	{
-		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
-		Global.SHOULD_PLAY_CINEMATIC = false;
-	}
 
 	// the ramp of that challenge, entered with this profile
 	void Ramp(string challenge, int index, int megas = 0, bool bmx = false)
 	{
-		RunTests.Profile(index, megas, bmx).Save();
-		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		Global.playerPrefsRevamp.Load();
-		Global.CURRENT_NUMBER_OF_RUNS = 0;
-		Global.CURRENT_SCORE = 0;
-		Global.completedChallengeSteps.Clear();
-		Global.CHALLENGE_IDX = index;
-		GameprayData.CHARENJO = challenge;
-		GameprayData.RAMP_NAME = "megaramp_" + challenge.Substring(0, challenge.LastIndexOf(challenge.Contains("_bmx_") ? "_bmx_" : "_skate_"));
+		SaveRider(index, megas, bmx);
+		Global.playerPrefsRevamp = Saved();
+		HandOver(challenge, index);
 		Start(GameprayData.RAMP_NAME, "wait 0.5");
 	}
 
@@ -203,7 +191,7 @@ public class RunRulesTests : GameTest
 	public void EachChallengeStepIsTickedByTheTrickItNames(string challengeName, int index, string kind, string trick, int rotation, int step)
 	{
 		Ramp(challengeName, index);
-		ChallengeManager challenge = GamePlayManager.instance.challengeManager;
+		ChallengeManager challenge = Game.challengeManager;
 		if (kind == "takeoff")
 			challenge.OnTakeoff(trick, rotation, E_TRICK_SWITCH.NO_SWITCH);
 		else if (kind == "grab")
@@ -219,19 +207,19 @@ public class RunRulesTests : GameTest
 	{
 		Ramp("woodward_east_skate_09", 29);
 		Global.CURRENT_NUMBER_OF_RUNS = 0;
-		IMegarampChallenge challenge = GamePlayManager.instance.challengeManager.CurrentChallenge;
+		IMegarampChallenge challenge = Game.challengeManager.CurrentChallenge;
 		var medals = new List<GameprayData.E_MEDAR_TYPE>();
 		foreach (int runScore in new[] { 30000, 30000, 30000 })
 		{
 			Global.CURRENT_NUMBER_OF_RUNS++;
 			ScoreDisplayManager.instance.AddToExistingScore(runScore);
 			challenge.OnEnd();
-			GamePlayManager.instance.endRunScreen.SaveData();
+			Game.endRunScreen.SaveData();
 			medals.Add(GameprayData.MEDAR_WON);
 		}
 		Assert.Equal(new[] { GameprayData.E_MEDAR_TYPE.NONE, GameprayData.E_MEDAR_TYPE.NONE, GameprayData.E_MEDAR_TYPE.BRONZE }, medals);
 		Global.CURRENT_NUMBER_OF_RUNS = 2;
-		GamePlayManager.instance.endRunScreen.SaveData();
+		Game.endRunScreen.SaveData();
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.SILVER, GameprayData.MEDAR_WON);
 	}
 
@@ -255,8 +243,8 @@ public class RunRulesTests : GameTest
 	{
 		Ramp("woodward_west_skate_00", 0);
 		Global.CURRENT_NUMBER_OF_RUNS = 1;
-		Assert.True(GamePlayManager.instance.challengeManager.CurrentChallenge.ChallengeCompleted(1));
-		GamePlayManager.instance.endRunScreen.SaveData();
+		Assert.True(Game.challengeManager.CurrentChallenge.ChallengeCompleted(1));
+		Game.endRunScreen.SaveData();
 		Assert.False(GameprayData.COMPURITADO_CHARENGE);
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.NONE, GameprayData.MEDAR_WON);
 	}

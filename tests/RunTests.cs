@@ -2,99 +2,12 @@
 // PlayInChall enters it (GameprayData.RAMP_NAME and CHARENJO, Global.CHALLENGE_IDX, then level_preload), played with
 // the player's actions through the example's Player; what the screen shows, the game's state and what the profile
 // keeps. Each test has its own PlayerPrefs folder.
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunTests : GameTest
+public class RunTests : RampTest
 {
-	// the player's moves on a ramp: a tap skips the cinematic, two fingers drop in, letting go 3.4 s later is PERFECT
-	static readonly string[] DropIn = { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 3.4", "up", "release" };
-	// a swipe up picks the Ollie, a half circle adds a frontside 180
-	static readonly string[] Ollie180 = { "swipe up", "down 400 100", "move 600 240", "move 350 380", "up" };
-	// two fingers held until the rider is down on the landing; letting go picks the quarter's takeoff
-	static readonly string[] LandGap = { "wait 4", "down 200 240", "hold 600 240", "wait 3.2", "up", "release" };
-	static readonly string[] LandQuarter = { "wait 4", "down 200 240", "hold 600 240", "wait 4", "up", "release", "wait 3" };
-
-	public RunTests()
-	{
-		Global.GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY.NORMAL;
-		Global.SHOULD_PLAY_CINEMATIC = false;
-		// what a run abandoned by an earlier test counted
-		GameprayData.NUMBARO_TAKEOFFSO = GameprayData.NUMBARO_GURABUSU = GameprayData.NUMBARO_TWEAKSO = 0;
-		GameprayData.TOTAR_ROTATION = GameprayData.ROST_BAIR_SCOLE = GameprayData.BEST_COMBO = GameprayData.ACHIEVED_HEIGHT = 0;
-		GameprayData.MAXIMUM_ACHIEVED_HEIGHTO = 0f;
-	}
-
-	// a rider as the character screen makes one, with these megas, the challenge unlocked
-	internal static PlayerPreferencesRevamp Profile(int challenge, int megas = 0, bool bmx = false)
-	{
-		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		profile.id = "Rider";
-		profile.isMale = true;
-		profile.startResourceManager();
-		profile.charType = "caucasian";
-		profile.face = "face01";
-		profile.eyes = "eyes01";
-		profile.hair = "hair01";
-		profile.hairHelmet = "Hair01Helmet01";
-		profile.helmet = "helmet_01";
-		profile.torso = "torso01";
-		profile.pants = "legs_01";
-		profile.shoes = "shoes_01";
-		profile.megasSkate = profile.megasBMX = megas;
-		profile.type = bmx ? PlayerPreferencesRevamp.EType.BMX : PlayerPreferencesRevamp.EType.Skate;
-		profile.rm.challenges[challenge].unlocked = true;
-		return profile;
-	}
-
-	// what MenuManager.PlayInChall hands on, then the loading screen until the ramp is loaded
-	void Play(PlayerPreferencesRevamp profile, string challenge, int index, params string[][] actions)
-	{
-		profile.Save();
-		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		Global.playerPrefsRevamp.Load();
-		Play(challenge, index, actions);
-	}
-
-	void Play(string challenge, int index, params string[][] actions)
-	{
-		Global.CURRENT_NUMBER_OF_RUNS = 0;
-		Global.CURRENT_SCORE = 0;
-		Global.completedChallengeSteps.Clear();
-		Global.SHOULD_PLAY_CINEMATIC = true;
-		Global.CHALLENGE_IDX = index;
-		GameprayData.CHARENJO = challenge;
-		GameprayData.RAMP_NAME = "megaramp_" + challenge.Substring(0, challenge.LastIndexOf(challenge.Contains("_bmx_") ? "_bmx_" : "_skate_"));
-		Start("level_preload");
-		int mark = Shown.Length;
-		for (int i = 0; i < 40 && !Shown.Substring(mark).Contains("level " + GameprayData.RAMP_NAME); i++)
-			Do(GameObject.Find("Play") != null ? "tap Play" : GameObject.Find("Next") != null ? "tap Next" : "wait 0.5");
-		Moves(actions);
-	}
-
-	void Moves(params string[][] actions)
-	{
-		foreach (string[] part in actions)
-			Do(part);
-	}
-
-	// these lines were shown, in this order, after what was shown before the mark ("...*": a line that begins so)
-	void AssertShownAfter(int mark, params string[] lines)
-	{
-		string[] shown = Shown.Substring(mark).Split('\n');
-		int at = 0;
-		foreach (string line in lines)
-		{
-			at = Array.FindIndex(shown, at, l => l == line || line.EndsWith("*") && l.StartsWith(line.TrimEnd('*'))) + 1;
-			Assert.True(at > 0, "not shown in order: " + line + "\n" + Shown.Substring(mark));
-		}
-	}
-
-	static GamePlayManager Game { get { return GamePlayManager.instance; } }
-	static Transform Rider { get { return PhysicsManager.instance.characterPhysics.transform; } }
-
 	static ResourceChallenge Saved(int challenge)
 	{
 		PlayerPreferencesRevamp profile = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
@@ -105,7 +18,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J21_ATouchSkipsTheCinematicTheArrowsChangeLaneAndTwoFingersDropIn()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 1" });
 		Assert.Equal(E_GAME_PHASE.CINEMATIC, Game.GamePhase);
 		Moves(new[] { "tap 400 240", "tap RightArrow" });
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
@@ -119,7 +32,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J21_AProRiderTalksBeforeHisChallengeUntilPlay()
 	{
-		Play(Profile(21), "woodward_east_skate_01", 21, new[] { "wait 5", "tap 400 240", "wait 4" });
+		Play(SaveRider(21), "woodward_east_skate_01", 21, new[] { "wait 5", "tap 400 240", "wait 4" });
 		AssertShown("text BioName: RIDER ONE\\nMega Ramp Skateboard pro");
 		Moves(new[] { "tap Next", "tap Next", "tap Back" });
 		AssertShown("text Speech: Welcome to Woodward East!\\nLet me show you the basics.", "text Speech: Hold two fingers on the screen\\nto drop in.",
@@ -133,7 +46,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J21_ARetriedProChallengeTalksAgain()
 	{
-		Play(Profile(21), "woodward_east_skate_01", 21, new[] { "wait 9", "tap Play", "down 200 240", "hold 600 240", "wait 1", "up", "release" });
+		Play(SaveRider(21), "woodward_east_skate_01", 21, new[] { "wait 9", "tap Play", "down 200 240", "hold 600 240", "wait 1", "up", "release" });
 		int mark = Shown.Length;
 		Moves(new[] { "tap RetryButton", "wait 5", "list" });
 		AssertShownAfter(mark, "level megaramp_woodward_east", "text BioName: RIDER ONE\\nMega Ramp Skateboard pro", "tappable GUI Camera: Touch Area, Play, Next");
@@ -142,7 +55,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J22_LettingGoOnTimeIsPerfectGivesTheOptimalSpeedAndAMultiplier()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, new[] { "wait 2" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, new[] { "wait 2" });
 		AssertShown("text MessageText: RELEASE", "text Multiplier: x2", "text SpeedBarFeedback: PERFECT");
 		Assert.Equal(E_GAME_PHASE.TAKE_OFF, Game.GamePhase);
 		Assert.False(Game.playerShouldBail);
@@ -156,7 +69,7 @@ public class RunTests : GameTest
 	[InlineData("4.2", "TOO LATE", true)]
 	public void J22_TheSpeedBarJudgesTheReleaseAndOffTimeBailsAtTheKicker(string holdFor, string feedback, bool bails)
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait " + holdFor, "up", "release", "wait 5" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait " + holdFor, "up", "release", "wait 5" });
 		AssertShown("text SpeedBarFeedback: " + feedback);
 		Assert.Equal(bails, Game.Bailed);
 		if (bails)
@@ -168,7 +81,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J23_ASwipeAndACircleMakeAFrontside180OllieScoredInSlowMotion()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5" });
 		AssertShown("text TrickName: Ollie", "text TrickDirection: FS", "text TrickRotation:  180", "text Score: 4000", "text Multiplier: x3");
 		Assert.Equal(E_GAME_PHASE.GAP, Game.GamePhase);
 		Assert.Equal(0.5f, Time.timeScale);
@@ -181,7 +94,7 @@ public class RunTests : GameTest
 	public void J24_GrabTweakLandOnTwoFingersAndDoItAgainOnTheQuarter()
 	{
 		string[] grabAndTweak = { "down 400 240", "move 200 240", "up", "down 400 240", "move 400 420", "up" };
-		Play(Profile(6, 300), "woodward_west_skate_06", 6, DropIn, new[] { "swipe up", "wait 3.5" }, grabAndTweak,
+		Play(SaveRider(6, 300), "woodward_west_skate_06", 6, DropIn, new[] { "swipe up", "wait 3.5" }, grabAndTweak,
 			new[] { "wait 1", "down 200 240", "hold 600 240", "wait 3.5", "up", "release" });
 		AssertShown("text TrickName: Indy", "text TrickName: Indy Nosebone");
 		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
@@ -196,7 +109,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J24_TheBmxTakesOffASecondTimeWhereTheQuarterBegins()
 	{
-		Play(Profile(11, 300, true), "woodward_west_bmx_01", 11, DropIn, new[] { "swipe up", "wait 3.5", "down 400 240", "move 400 420", "up" },
+		Play(SaveRider(11, 300, true), "woodward_west_bmx_01", 11, DropIn, new[] { "swipe up", "wait 3.5", "down 400 240", "move 400 420", "up" },
 			new[] { "wait 1", "down 200 240", "hold 600 240", "wait 3.5", "up", "release", "wait 2" });
 		AssertShown("text TrickName: X-Up");
 		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
@@ -211,7 +124,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J25_ALandingWithoutTwoFingersBailsTakesTheJumpsPointsAndEndsTheRun()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 7.5" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 7.5" });
 		Assert.True(Game.Bailed);
 		Assert.True(AnimationManager.instance.AnimationIsPlaying("Fail01"));
 		Assert.Equal(E_GAME_PHASE.END, Game.GamePhase);
@@ -224,7 +137,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J25_AShortJumpHitsTheGapsFloorAndBails()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, new[] { "swipe up", "wait 0.8" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, new[] { "swipe up", "wait 0.8" });
 		Rigidbody body = PhysicsManager.instance.characterPhysics.rigidbody;
 		body.velocity = new Vector3(0f, 0f, 9f);
 		PhysicsManager.instance.ActivateGradualSpeedUp(false);
@@ -236,12 +149,11 @@ public class RunTests : GameTest
 	[Fact]
 	public void J26_TheEndOfTheRunShowsTheMedalSavesTheRunAndLeadsBackToTheRoom()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
+		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
 		AssertShown("sound OBJECTIVE COMPLETE", "text Medal: GOLD", "text EndMegas: 25");
 		int score = ScoreDisplayManager.instance.TargetScore;
 		AssertShown("text EndScore: " + score);
-		PlayerPreferencesRevamp saved = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		saved.Load();
+		PlayerPreferencesRevamp saved = Saved();
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.GOLD, saved.rm.challenges[1].medal);
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.NONE, saved.rm.challenges[2].medal);
 		Assert.Equal(25, saved.megasSkate);
@@ -260,7 +172,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J26_TheChallengeKeepsItsBestRunsScore()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
+		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
 		int best = ScoreDisplayManager.instance.TargetScore;
 		Play("woodward_west_skate_01", 1, DropIn, new[] { "swipe up" }, LandGap, LandQuarter);
 		Assert.True(ScoreDisplayManager.instance.TargetScore < best);
@@ -271,7 +183,7 @@ public class RunTests : GameTest
 	public void J26_TheNextRunFollowsWhileTheChallengeHasRunsLeft()
 	{
 		string[] drop = { "down 200 240", "hold 600 240", "wait 3.4", "up", "release", "swipe down" };
-		Play(Profile(7, 250), "woodward_west_skate_07", 7, new[] { "wait 1", "tap 400 240", "tap SwitchButton" }, drop, LandGap, LandQuarter);
+		Play(SaveRider(7, 250), "woodward_west_skate_07", 7, new[] { "wait 1", "tap 400 240", "tap SwitchButton" }, drop, LandGap, LandQuarter);
 		int mark = Shown.Length;
 		for (int i = 0; i < 20 && !Shown.Substring(mark).Contains("level megaramp_woodward_west"); i++)
 			Do("wait 0.5");
@@ -287,7 +199,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J27_TheTutorialListsItsStepsHintsEachMoveAndTicksTheStepsDone()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240" });
 		AssertShown("text Text: Drop in", "text Text: Ollie", "text Text: Landing after Gap", "text Text: Ollie", "text Text: Landing after Quarter");
 		Moves(new[] { "down 200 240", "hold 600 240", "wait 3.4", "up", "release" });
 		AssertShown("text MessageText: HOLD", "text MessageText: RELEASE");
@@ -314,7 +226,7 @@ public class RunTests : GameTest
 	[InlineData("china_bmx_04", 194, "Tutorial 4")]
 	public void J27_EveryChallengeLoadsWithItsNameAndSteps(string challenge, int index, string name)
 	{
-		Play(Profile(index, 0, true), challenge, index, new[] { "wait 1", "tap 400 240", "wait 1" });
+		Play(SaveRider(index, 0, true), challenge, index, new[] { "wait 1", "tap 400 240", "wait 1" });
 		AssertShown("text ChallengeName: " + name);
 		Assert.NotEmpty(Game.challengeManager.challengeSteps);
 		Assert.DoesNotContain("exception", Shown);
@@ -323,15 +235,14 @@ public class RunTests : GameTest
 	[Fact]
 	public void J28_AchievementsAreCheckedAfterTheRunAwardedAndShownOneAfterAnother()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 0.1" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 0.1" });
 		Global.playerPrefsRevamp.SkateAirTricks = 10;
 		Global.playerPrefsRevamp.SkateTweakTricks = 10;
 		Moves(DropIn, Ollie180, new[] { "wait 7.5", "wait 5" });
 		AssertShown("text AchievementTitle: Hands On", "text AchievementDescription: Do enough Skate grabs");
 		Moves(new[] { "wait 3" });
 		AssertShown("text AchievementTitle: Hands On", "text AchievementTitle: Tweaked");
-		PlayerPreferencesRevamp saved = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		saved.Load();
+		PlayerPreferencesRevamp saved = Saved();
 		Assert.True(saved.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.HANDS_ON));
 		Assert.True(saved.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.TWEAKED));
 		Assert.True(saved.rm.achievements[(int)Achievement.E_ACHIEV_IDX.TWEAKED].unlocked);
@@ -341,7 +252,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J29_ARetriedRunsFiguresAreNotCountedWithTheNextRun()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5", "tap RetryButton", "tap Next", "tap Play", "wait 1" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5", "tap RetryButton", "tap Next", "tap Play", "wait 1" });
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
 		Assert.Equal(0, GameprayData.NUMBARO_TAKEOFFSO);
 		Assert.Equal(0, GameprayData.TOTAR_ROTATION);
@@ -351,13 +262,11 @@ public class RunTests : GameTest
 	[Fact]
 	public void J28_TheRunsFiguresAreKeptOverARestartAndWinTheirAchievements()
 	{
-		PlayerPreferencesRevamp profile = Profile(1);
+		PlayerPreferencesRevamp profile = SaveRider();
 		profile.SkateTOTricks = 8;
 		profile.rotation = 36000 - 360;
 		Play(profile, "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
-		Engine.Reset();
-		Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
-		Global.playerPrefsRevamp.Load();
+		Global.playerPrefsRevamp = Reloaded();
 		Play("woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 1.6", "up", "release", "wait 12" });
 		AssertShown("text AchievementTitle: Spin Doctor", "text AchievementTitle: Mind the Gap");
 	}
@@ -365,7 +274,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void J29_TheHudShowsItsBarsAndButtonsPausesOnTheTrickListAndRetries()
 	{
-		Play(Profile(1), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "list" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "list" });
 		GUIManager hud = Game.guiManager;
 		float shownX = 360f;
 		AssertShown("tappable GUI Camera: RightArrow, Touch Area, SwitchButton, PauseButton");

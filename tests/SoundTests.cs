@@ -32,12 +32,13 @@ public class SoundTests : RampTest
 		// of the next ramp too
 		SoundPlayer player = SoundPlayer.GetInstance();
 		Do("wait 8");
-		Assert.True(GamePlayManager.instance.Bailed);
+		Assert.True(Game.Bailed);
 		Assert.False(Sounds.audioSourceLoop.isPlaying);
 		Do("tap Continue", "wait 3");
 		Assert.Equal("megaramp_quarto", Application.loadedLevelName);
 		Assert.Same(player, SoundPlayer.GetInstance());
 		Do(ToTheRamp);
+		Do("wait 1");
 		Assert.Equal("megaramp_woodward_west", Application.loadedLevelName);
 		Assert.Same(player, SoundPlayer.GetInstance());
 		Assert.Single(Engine.AllObjects, go => go.GetComponent<SoundPlayer>() != null);
@@ -48,7 +49,7 @@ public class SoundTests : RampTest
 	[Fact]
 	public void SoundPlayer_EffectsTakeTheFirstFreeChannel()
 	{
-		Ride(1, 0, false, "wait 0.1");
+		Ride(1, 0, false, "wait 1.1");
 		SoundPlayer player = SoundPlayer.GetInstance();
 		Assert.Equal(0, player.EffectPlay(ESOUND.DROP_IN_1));
 		Assert.Equal(1, player.EffectPlay(ESOUND.BMX_CRASH));
@@ -78,7 +79,7 @@ public class SoundTests : RampTest
 	[Fact]
 	public void SoundPlayer_ThemeFadesInAndCrossFadesToTheNextSong()
 	{
-		Ride(1, 0, false, "wait 0.1");
+		Ride(1, 0, false, "wait 1.1");
 		SoundPlayer player = SoundPlayer.GetInstance();
 		player.ThemeFadeToClip(ESOUND.SONG_1, 0.8f, true, 2f, false);
 		AudioSource first = player._currentSource;
@@ -111,7 +112,7 @@ public class SoundTests : RampTest
 	[Fact]
 	public void SoundPlayer_AQueuedClipFollowsTheCurrentOne()
 	{
-		Ride(1, 0, false, "wait 0.1");
+		Ride(1, 0, false, "wait 1.1");
 		SoundPlayer player = SoundPlayer.GetInstance();
 		player.ThemePlay(ESOUND.DROP_IN_1, 1f, false);
 		player.ThemeQueueClip(ESOUND.LANDING_SKATE_1, 0.7f, true);

@@ -3,7 +3,7 @@
 using UnityEngine;
 using Xunit;
 
-public class StoreTests : RiderTest
+public class StoreTests : GameTest
 {
 	// what the store's native side sends when a purchase is paid
 	static void StorePays(string productId)
@@ -14,8 +14,8 @@ public class StoreTests : RiderTest
 	[Fact]
 	public void J9_CreditsUnlockALockedRampAndSkipAChallenge()
 	{
-		SaveRider(10);
-		Start("megaramp_installer", "wait 1", "wait 3", "tap play", "wait 2", "swipe left", "wait 1", "tap UnlockRamp", "wait 1", "tap PopupYes",
+		SaveRider(credits: 10);
+		Boot("tap play", "wait 2", "swipe left", "wait 1", "tap UnlockRamp", "wait 1", "tap PopupYes",
 			"wait 1", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1", "tap UnlockSkip", "wait 1", "tap PopupYes", "wait 1");
 		AssertShown("text Price: x 6", "text Text: Unlock the WOODWARD EAST ramp (Skate)?\\nYou will have 4 credits left.", "text CreditsDisplay: 4",
 			"text ChallTitle: WOODWARD EAST ", "text Text: Skip this Skate challenge?\\nYou will have 3 credits left.", "text CreditsDisplay: 3");
@@ -34,8 +34,8 @@ public class StoreTests : RiderTest
 	[Fact]
 	public void TooFewCreditsOpenTheStoreAndSpendNothing()
 	{
-		SaveRider(0);
-		Start("megaramp_installer", "wait 1", "wait 3", "tap play", "wait 2", "swipe left", "wait 1", "tap UnlockRamp", "wait 1", "tap PopupYes", "wait 1");
+		SaveRider();
+		Boot("tap play", "wait 2", "swipe left", "wait 1", "tap UnlockRamp", "wait 1", "tap PopupYes", "wait 1");
 		AssertShown("text Text: You don't have enough credits.\\nDo you want to buy more?", "text Title: STORE");
 		Do("tap ShoppingCart", "swipe right 500 250", "wait 1", "tap ColliderForDrag", "wait 1", "tap chall_01", "wait 1", "tap UnlockSkip", "wait 1", "tap PopupYes", "wait 1");
 		AssertShown("> tap chall_01", "text Text: You don't have enough credits.\\nDo you want to buy more?", "text Title: STORE");
@@ -48,9 +48,9 @@ public class StoreTests : RiderTest
 	[Fact]
 	public void J17_BoughtCreditsComeOnlyWithTheStoresAnswer()
 	{
-		SaveRider(0);
+		SaveRider();
 		_verbose = true;
-		Start("megaramp_installer", "wait 1", "wait 3", "tap ShoppingCart", "wait 1", "tap SwitchTakeoff", "wait 1", "tap BuyC10", "wait 1", "tap PopupYes", "wait 1");
+		Boot("tap ShoppingCart", "wait 1", "tap SwitchTakeoff", "wait 1", "tap BuyC10", "wait 1", "tap PopupYes", "wait 1");
 		AssertShown("text Amount: 10", "text Text: This feature uses Data.\\nDo you wish to procceed?", "log IABAndroid.purchaseProduct com.allelor.mra.c10: no store here, unpaid, nothing is bought");
 		Assert.DoesNotContain("text CreditsDisplay: 10", Shown);
 		Assert.Equal(0, PlayerPrefs.GetInt("Credits"));
@@ -63,8 +63,8 @@ public class StoreTests : RiderTest
 	[Fact]
 	public void EachCreditPackAddsItsAmountAndIsKept()
 	{
-		SaveRider(5);
-		Start("megaramp_installer", "wait 1", "wait 3");
+		SaveRider(credits: 5);
+		Boot();
 		StorePays("com.allelor.mra.c30");
 		StorePays("com.allelor.mra.c100");
 		Do("wait 0.1");
@@ -75,8 +75,8 @@ public class StoreTests : RiderTest
 	[Fact]
 	public void J16_AnUnownedProGoesToThePurchaseAndAnOwnedOneIsUsed()
 	{
-		SaveRider(0);
-		Start("megaramp_installer", "wait 1", "wait 3", "swipe right", "wait 1", "tap customize", "wait 2", "tap ChangePro", "wait 1", "tap BuyChar2", "wait 1", "tap PopupYes", "wait 1");
+		SaveRider();
+		Boot("swipe right", "wait 1", "tap customize", "wait 2", "tap ChangePro", "wait 1", "tap BuyChar2", "wait 1", "tap PopupYes", "wait 1");
 		AssertShown("text Name: Rider", "text Name: BRUNO K.", "text Text: This feature uses Data.\\nDo you wish to procceed?");
 		Assert.DoesNotContain("text Name: INDY", Shown);
 		Assert.Equal(0, PlayerPrefs.GetInt("Pros"));
@@ -93,10 +93,10 @@ public class StoreTests : RiderTest
 	[Fact]
 	public void APlayerWhoUsesAProStartsInTheRoom()
 	{
-		SaveRider(0);
+		SaveRider();
 		PlayerPrefs.SetInt("Pros", 2);
 		PlayerPrefs.SetInt("isPro", 1);
-		Start("megaramp_installer", "wait 1", "wait 3", "swipe right", "wait 1", "list");
+		Boot("swipe right", "wait 1", "list");
 		AssertShown("tappable Main Camera: customize, workshop");
 		Assert.NotNull(GameObject.Find("RiderTwo(Clone)"));
 	}
