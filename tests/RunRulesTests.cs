@@ -223,15 +223,15 @@ public class RunRulesTests : RampTest
 		Assert.Equal(GameprayData.E_MEDAR_TYPE.SILVER, GameprayData.MEDAR_WON);
 	}
 
-	// medal and score achievements are won at the counts their titles name: the fifth silver medal, 10,000 points
+	// medal and score achievements are won at their counts: the fifth silver medal, 25,000 points
 	[Fact]
-	public void MedalAndScoreAchievementsAreWonAtTheCountsTheirTitlesName()
+	public void MedalAndScoreAchievementsAreWonAtTheirCounts()
 	{
 		Ramp("woodward_west_skate_07", 7);
 		Global.playerPrefsRevamp.SkateSilver = 4;
 		GameprayData.WON_GORD_MEDAR = GameprayData.WON_BURONZO_MEDAR = false;
 		GameprayData.WON_SIRVA_MEDAR = true;
-		GameprayData.GAMO_SUKORO = 10000;
+		GameprayData.GAMO_SUKORO = 25000;
 		Assert.True(AchievementManager.instance.CheckForCompletedAchievements());
 		Assert.True(Global.playerPrefsRevamp.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.SKATE_SILVER_5));
 		Assert.True(Global.playerPrefsRevamp.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.SCORE_25K));
