@@ -17,7 +17,6 @@ public static class Global
 	public const int NUMRAMP = 10;	// ResourceManager.levels
 	public const int NUMCHALLRAMP = 10;	// challenges _00.._09 of a ramp, per sport
 	public const int NUMCHALLTOUNLOCKRAMP = 6;	// medals that unlock 07-09 and the next ramp (checkNewLevel)
-	public const int NUMADDTROPHIES = 1;	// "mount_bmx_all_challenges" between the BMX and the skate ramp trophies
 	public const int CHALL_PRICE = 1;	// credits to skip a challenge (MenuManager.UnlockSkip)
 
 	// set by ResourceManager as it fills its lists
