@@ -8,7 +8,11 @@ public class AnimationManager : MonoBehaviour
 {
 	public Animation playerAnimation;
 	public GameObject cameraAnim;
-	public Animation cameraAnimation;
+	
+	public Animation cameraAnimation
+	{
+		get { return cameraAnim.animation; }
+	}
 	
 	public Transform[] playerUpperBody;
 	public Transform[] playerLowerBody;
@@ -42,12 +46,6 @@ public class AnimationManager : MonoBehaviour
 	public AnimationManager()
 	{
 		_instance = this;
-	}
-	
-	void Start()
-	{
-		if (cameraAnimation == null && cameraAnim != null)
-			cameraAnimation = cameraAnim.animation;
 	}
 	
 	void Update()
