@@ -146,8 +146,8 @@ public class AnimationManager : MonoBehaviour
 	
 	public void PlayAnimation(string animationName, bool mirror)
 	{
-		if (!playerAnimation.Play(MirrorName(animationName, mirror)))
-			MyDebug.LogError("Animation \"" + MirrorName(animationName, mirror) + "\" not found!");
+		if (FindAnimation(MirrorName(animationName, mirror)) != null)
+			playerAnimation.Play(MirrorName(animationName, mirror));
 	}
 	
 	public void CrossFadeAnimation(string animationName)
