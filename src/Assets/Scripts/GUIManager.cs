@@ -129,7 +129,6 @@ public class GUIManager : MonoBehaviour
 		}
 		
 		Global.SHOULD_PLAY_CINEMATIC = false;
-		Global.GAME_IS_PAUSED = false;
 		Time.timeScale = 1.0f;
 		
 		Application.LoadLevel("level_preload");
