@@ -101,19 +101,19 @@ public class EndRunScreen : MonoBehaviour
 		StartCoroutine(PlayResult(challenge));
 	}
 	
-	// the objective's sound and the medal's, then the achievements of the run one after another
+	// this run's result: the objective's sound and the medal's, then the achievements of the run one after another
 	private IEnumerator PlayResult(ResourceChallenge challenge)
 	{
 		if (challenge.challType != ResourceChallenge.CType.FreeRun)
-			SoundManager.instance.PlayOneShotSound(challenge.medal > GameprayData.E_MEDAR_TYPE.NONE ? SoundManager.instance.COMPLETE : SoundManager.instance.FAIL, 1.0f);
+			SoundManager.instance.PlayOneShotSound(GameprayData.COMPURITADO_CHARENGE ? SoundManager.instance.COMPLETE : SoundManager.instance.FAIL, 1.0f);
 		
 		yield return new WaitForSeconds(1.5f);
 		
-		if (challenge.medal == GameprayData.E_MEDAR_TYPE.GOLD)
+		if (GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.GOLD)
 			SoundManager.instance.PlayOneShotSound(SoundManager.instance.GOLD, 1.0f);
-		else if (challenge.medal == GameprayData.E_MEDAR_TYPE.SILVER)
+		else if (GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.SILVER)
 			SoundManager.instance.PlayOneShotSound(SoundManager.instance.SILVER, 1.0f);
-		else if (challenge.medal == GameprayData.E_MEDAR_TYPE.BRONZE)
+		else if (GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.BRONZE)
 			SoundManager.instance.PlayOneShotSound(SoundManager.instance.BRONZE, 1.0f);
 		
 		while (AchievementManager.instance.ShowNextAchievement())
