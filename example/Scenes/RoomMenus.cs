@@ -30,7 +30,7 @@ public static partial class RoomScene
 
 		// the achievement popup slides in from above; a tap on it sends AchievementPopUp
 		GameObject achievements = Gui("AchievementManager", ui, 0f, 0f, -15f);
-		GameObject popUp = Box(Look(Gui("AchievementPopUp", achievements.transform, 0f, 400f, -15f)), 400f, 100f);
+		GameObject popUp = Scenes.Button("AchievementPopUp", achievements.transform, new Vector3(0f, 400f, GuiZ - 15f), 400f, 100f);
 		popUp.GetComponent<BoxCollider>().enabled = false;
 		AchievementManager ac = achievements.AddComponent<AchievementManager>();
 		ac.popUp = popUp;
@@ -47,7 +47,7 @@ public static partial class RoomScene
 	static void BuildPlay(MenuManager menu, Transform ui)
 	{
 		// swipes over the zoomed photo (and the trophies) and the tap that enters a ramp
-		menu.colliderForDrag = Box(Look(Gui("ColliderForDrag", ui, 0f, -10f, 10f)), 800f, 380f);
+		menu.colliderForDrag = Scenes.Button("ColliderForDrag", ui, new Vector3(0f, -10f, GuiZ + 10f), 800f, 380f);
 		menu.colliderForDrag.active = false;
 		menu.unlockRamp = Button("UnlockRamp", ui, 300f, -160f, 140f, 50f);
 		Text(Gui("Price", menu.unlockRamp.transform, 300f, -160f), "x 0");
@@ -155,7 +155,7 @@ public static partial class RoomScene
 		camera.orthographic = true;
 		camera.orthographicSize = Screen.height / 2f;
 		camera.depth = 2f;
-		Box(Look(Gui("CFD2", listCamera.transform, 0f, -20f, 8f)), 700f, 300f);
+		Scenes.Button("CFD2", listCamera.transform, new Vector3(0f, -20f, GuiZ + 8f), 700f, 300f);
 		Inactive(listCamera);
 		menu.guicam2 = camera;
 	}
@@ -189,7 +189,7 @@ public static partial class RoomScene
 		Transform link = Gui("Link", menu.menuTheater.transform, 0f, 0f).transform;
 		menu.thumbnails = new GameObject[6];
 		for (int i = 0; i < 6; i++)
-			menu.thumbnails[i] = Box(Look(Gui(i.ToString(), link, -220f + 220f * (i % 3), 50f - 140f * (i / 3))), 190f, 120f);
+			menu.thumbnails[i] = Scenes.Button(i.ToString(), link, new Vector3(-220f + 220f * (i % 3), 50f - 140f * (i / 3), GuiZ), 190f, 120f);
 		Inactive(menu.menuTheater);
 
 		// game data: credits roll, progress, difficulty, social toggles

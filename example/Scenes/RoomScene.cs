@@ -109,7 +109,7 @@ public static partial class RoomScene
 				int m = 2 * k + j;
 				Vector3 side = right * (j == 0 ? -2.5f : 2.5f);
 				at[m] = Center + d * 8f + side;
-				Box(Look(Obj(Menus[m], room, at[m])), 3f, 3f, 3f);
+				Scenes.Button(Menus[m], room, at[m], 3f, 3f, 3f);
 				GameObject title = Obj("Title_" + Menus[m], room, at[m] + Vector3.up * 2.2f);
 				Sprite(title);
 				title.renderer.sharedMaterial.color = new Color(1f, 1f, 1f, k == 0 ? 1f : 0f);
@@ -220,19 +220,12 @@ public static partial class RoomScene
 		return go.AddComponent<PackedSprite>();
 	}
 
-	static GameObject Box(MeshRenderer r, float width, float height, float depth = 2f)
-	{
-		BoxCollider box = r.gameObject.AddComponent<BoxCollider>();
-		box.size = new Vector3(width, height, depth);
-		return r.gameObject;
-	}
-
-	// a GUI button: sprite and collider
+	// a GUI button: something to tap (Scenes.Button) that is a sprite
 	static GameObject Button(string name, Transform parent, float x, float y, float width, float height, float dz = 0f)
 	{
-		GameObject go = Gui(name, parent, x, y, dz);
-		Sprite(go);
-		return Box(go.GetComponent<MeshRenderer>(), width, height);
+		GameObject go = Scenes.Button(name, parent, new Vector3(x, y, GuiZ + dz), width, height);
+		go.AddComponent<PackedSprite>();
+		return go;
 	}
 
 	static GameObject Inactive(GameObject go)

@@ -75,11 +75,11 @@ public static class Scenes
 	}
 
 	// something to tap: drawn, with a collider of that size (pixels on a GUI)
-	public static GameObject Button(string name, Transform parent, Vector3 position, float width, float height)
+	public static GameObject Button(string name, Transform parent, Vector3 position, float width, float height, float depth = 2f)
 	{
 		GameObject go = Obj(name, parent, position);
 		Look(go);
-		go.AddComponent<BoxCollider>().size = new Vector3(width, height, 2f);
+		go.AddComponent<BoxCollider>().size = new Vector3(width, height, depth);
 		return go;
 	}
 
