@@ -10,7 +10,7 @@ using UnityEngine;
 
 public static class Prefabs
 {
-	static readonly string[] Pros = { "RiderOne", "RiderTwo", "RiderThree", "RiderFour", "RiderFive", "RiderSix" };
+	public static readonly string[] Pros = { "RiderOne", "RiderTwo", "RiderThree", "RiderFour", "RiderFive", "RiderSix" };
 	// child = its cloth material (ResourceManager's types and ids); legs and torsos also carry "body" and "pads_01"
 	const string Common = "helmet_01=helmet_01 helmet_02=helmet_02 shoes_01=shoes";
 	const string MaleAttire = "legs_01=pants_01 legs02=pants_02 legs03=pants_02 torso01=Shirt_01 torso02=Shirt_02 torso03=Shirt_02 torso04=Shirt_03 torso05=Shirt_03";

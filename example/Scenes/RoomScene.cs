@@ -76,9 +76,8 @@ public static partial class RoomScene
 		menu.chars = new GameObject[13];
 		for (int i = 0; i < 7; i++)
 			menu.chars[i] = i < 4 ? male : female;
-		string[] riders = { "RiderOne", "RiderTwo", "RiderThree", "RiderFour", "RiderFive", "RiderSix" };
-		for (int i = 0; i < riders.Length; i++)
-			menu.chars[7 + i] = Resources.Load(riders[i]) as GameObject;
+		for (int i = 0; i < Prefabs.Pros.Length; i++)
+			menu.chars[7 + i] = Resources.Load(Prefabs.Pros[i]) as GameObject;
 		menu.wfltex = new Texture2D { name = "wfl" };
 		menu.SplashLoading = new Texture2D { name = "SplashLoading" };
 		menu.sliderSensibility = 60f;
