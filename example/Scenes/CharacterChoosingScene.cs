@@ -50,8 +50,7 @@ public static class CharacterChoosingScene
 		chooser.thirdFemale = riders[5];
 		chooser._highlightedCharacter = chooser.secondMale;
 
-		chooser.Splash = Scenes.Look(Scenes.Obj("Splash", null, new Vector3(0f, 0f, GuiZ - 10f))).gameObject;
-		chooser.Splash.transform.localScale = new Vector3(Screen.width, Screen.height, 1f);
+		chooser.Splash = Scenes.Splash(new Vector3(0f, 0f, GuiZ - 10f));
 		chooser.Splash1 = Scenes.Tex("Splash1");
 		chooser.Splash2 = Scenes.Tex("Splash2");
 		chooser.Splash3 = Scenes.Tex("Splash3");

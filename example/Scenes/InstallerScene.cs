@@ -7,7 +7,7 @@ public static class InstallerScene
 	public static void Build()
 	{
 		Scenes.GuiCamera(Vector3.zero);
-		Scenes.Look(Scenes.Obj("Splash", null, Vector3.zero)).transform.localScale = new Vector3(Screen.width, Screen.height, 1f);
+		Scenes.Splash(Vector3.zero);
 
 		Installer installer = Scenes.Obj("Installer", null, Vector3.zero).AddComponent<Installer>();
 		installer.LoadingText = Scenes.Text(Scenes.Obj("LoadingText", null, new Vector3(0f, -180f, -1f)), string.Empty);

@@ -21,8 +21,7 @@ public static class PreloadScene
 	{
 		LevelLoader loader = Scenes.Obj("LevelLoader", null, Vector3.zero).AddComponent<LevelLoader>();
 		loader.guiCamera = Scenes.GuiCamera(Vector3.zero);
-		loader.splashScreen = Scenes.Look(Scenes.Obj("Splash", null, Vector3.zero)).gameObject;
-		loader.splashScreen.transform.localScale = new Vector3(Screen.width, Screen.height, 1f);
+		loader.splashScreen = Scenes.Splash(Vector3.zero);
 		loader.hint = Scenes.Look(Scenes.Obj("Hint", null, new Vector3(200f, 40f, -1f))).gameObject;
 		loader.hint.transform.localScale = new Vector3(300f, 200f, 1f);
 		loader.trickName = Scenes.Text(Scenes.Obj("TrickName", null, new Vector3(200f, -90f, -1f)), string.Empty);

@@ -7,7 +7,7 @@ public static class QuitScene
 	public static void Build()
 	{
 		Scenes.GuiCamera(Vector3.zero);
-		Scenes.Look(Scenes.Obj("Splash", null, Vector3.zero)).transform.localScale = new Vector3(Screen.width, Screen.height, 1f);
+		Scenes.Splash(Vector3.zero);
 		Scenes.Obj("Quit", null, Vector3.zero).AddComponent<Quit>();
 	}
 }

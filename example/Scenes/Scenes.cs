@@ -74,6 +74,15 @@ public static class Scenes
 		return t;
 	}
 
+	// the picture that fills the screen, drawn by the GUI camera
+	public static GameObject Splash(Vector3 position)
+	{
+		GameObject go = Obj("Splash", null, position);
+		Look(go);
+		go.transform.localScale = new Vector3(Screen.width, Screen.height, 1f);
+		return go;
+	}
+
 	// something to tap: drawn, with a collider of that size (pixels on a GUI)
 	public static GameObject Button(string name, Transform parent, Vector3 position, float width, float height, float depth = 2f)
 	{
