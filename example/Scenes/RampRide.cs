@@ -86,7 +86,7 @@ public class RampRide : MonoBehaviour
 		if (!body.isKinematic)
 		{
 			foreach (Collider trigger in _triggers)
-				if (Live(trigger) && _lastZ < trigger.transform.position.z && p.z >= trigger.transform.position.z)
+				if (Live(trigger) && Crossed(trigger.transform.position.z, p.z))
 					Engine.Contact(player.GetComponent<Collider>(), trigger);
 			Ride(body, p);
 		}
@@ -119,6 +119,7 @@ public class RampRide : MonoBehaviour
 		body.transform.position = new Vector3(p.x, Surface(p.z), p.z);
 	}
 
+	// the body passed z along the ramp since the last step
 	bool Crossed(float z, float now)
 	{
 		return _lastZ < z && now >= z;
