@@ -65,8 +65,7 @@ public static class CharacterChoosingScene
 		chooser.CG = Scenes.Button("GenderButton", null, new Vector3(-320f, -200f, GuiZ), 120f, 60f);
 		chooser.CG.AddComponent<PackedSprite>();
 		chooser.Confirm = Scenes.Look(Scenes.Obj("Confirm", null, new Vector3(0f, -200f, GuiZ))).gameObject;
-		chooser.PPP = Scenes.Look(Scenes.Obj("PPP", null, new Vector3(0f, -150f, GuiZ))).gameObject;
-		foreach (GameObject hidden in new[] { chooser.OKey, chooser.CG, chooser.Confirm, chooser.PPP })
+		foreach (GameObject hidden in new[] { chooser.OKey, chooser.CG, chooser.Confirm })
 			hidden.active = false;
 
 		// the popup slides in from above the screen

@@ -51,9 +51,7 @@ public static class RampCameras
 		ShadowCamera shadow = shadowCamera.AddComponent<ShadowCamera>();
 		shadow.ShadowCam = shadowCamera.GetComponent<Camera>();
 		shadow.replace = new Shader { name = "Shadow" };
-		shadowController controller = shadowCamera.AddComponent<shadowController>();
-		controller.Cam = shadowCamera.transform;
-		controller.Blob = Scenes.Obj("Shadow Projector", shadowCamera.transform, shadowCamera.transform.position).AddComponent<Projector>().transform;
+		shadowCamera.AddComponent<shadowController>();
 	}
 
 	// a rider prefab (Prefabs): its blob shadow follows the scene's marker

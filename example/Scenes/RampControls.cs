@@ -48,7 +48,6 @@ public static partial class RampScene
 			input.joystick = Button("Joystick", hud, 190f, -180f, 70f, 70f).AddComponent<JoystickButton>();
 			input.joystick.playerInput = input;
 			input.joystick.wheel = input.wheel;
-			input.joystick.joyStickMargin = 10f;
 			input.joystick.joyStickDamp = 10f;
 		}
 	}

@@ -50,7 +50,6 @@ public static partial class RampScene
 		input.guiCamera = gui;
 		input.rayCastDistance = 100f;
 		input.detectFingerTouch = touchArea;
-		input.grabTimeWindow = 0.5f;
 		input.rotateLeft = Button("RotateLeft", hud, -300f, -150f, 100f, 100f);
 		input.rotateRight = Button("RotateRight", hud, 300f, -150f, 100f, 100f);
 		input.trailObjects = new GameObject[2];
@@ -85,7 +84,6 @@ public static partial class RampScene
 		score.highScorePoints = Text("HighScore", score.scoreArea.transform, 300f, 185f);
 		score.scoreColor = Color.white;
 		score.scoreStep = 100;
-		score.updateScoreCycle = 0.05f;
 		string[] multipliers = new string[9];
 		for (int i = 0; i < multipliers.Length; i++)
 			multipliers[i] = "x" + (i + 2);
@@ -125,7 +123,6 @@ public static partial class RampScene
 		pros.guiCamera = gui;
 		pros.topMask = Shown("Blackmask Top", pros.transform, 0f, 220f);
 		pros.bottomMask = Shown("Blackmask Bottom", pros.transform, 0f, -220f);
-		pros.nameMask = Shown("NameMask", pros.transform, 100f, 150f);
 		pros.bioBg = Shown("Bio", pros.transform, 100f, 50f);
 		pros.textBio1 = Text("BioName", pros.bioBg.transform, 100f, 150f);
 		pros.textBio2 = Text("BioText", pros.bioBg.transform, 100f, 50f);
@@ -217,8 +214,7 @@ public static partial class RampScene
 				achievIdx = (Achievement.E_ACHIEV_IDX)index,
 				title = catalogue.achievements[index].id,
 				description = index < lines.Length ? lines[index] : string.Empty,
-				logo = Scenes.Tex("achievement " + index),
-				showTime = 3f
+				logo = Scenes.Tex("achievement " + index)
 			};
 		}
 	}

@@ -212,7 +212,6 @@ public static partial class RampScene
 		jump.maxTakeoffDistance = 5f;
 		jump.beginningCharacterConstraints = new[] { RigidbodyConstraints.FreezePositionX };
 		jump.endCharacterConstraints = new[] { RigidbodyConstraints.FreezePositionX };
-		jump.nextGamePhaseOnTrickFail = end;
 		SlowMotionManager slow = Scenes.Obj(name + " Slow Motion", null, position).AddComponent<SlowMotionManager>();
 		slow.enableSlowMotion = true;
 		slow.slowMotionDuration = 2f;

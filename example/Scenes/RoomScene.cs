@@ -46,7 +46,6 @@ public static partial class RoomScene
 		input.MoveTime = 1f;
 		input.StopMove = 0.6f;
 		input.FadeTime = 0.5f;
-		input.glowColor = Color.white;
 		menu.IHM = input;
 
 		menu.Eurostyle = new Font[3];
@@ -81,8 +80,6 @@ public static partial class RoomScene
 		menu.wfltex = new Texture2D { name = "wfl" };
 		menu.SplashLoading = new Texture2D { name = "SplashLoading" };
 		menu.sliderSensibility = 60f;
-		menu.playButOffset = 0f;
-		menu.playButMoveTime = 0.5f;
 		menu.playButStopTime = 0.5f;
 		menu.zoomFotoTime = 0.5f;
 		menu.fotoScaleSize = new Vector3(0.0006f, 0.0006f, 1f);
@@ -120,7 +117,6 @@ public static partial class RoomScene
 
 		// customize: the rider stands at CustomizePos; workshop: the board or bike turns at focusPoint
 		menu.CustomizePos = Obj("CustomizePos", room, new Vector3(at[6].x + 1.5f, 0f, at[6].z)).transform;
-		menu.WorkshopPos = Obj("WorkshopPos", room, new Vector3(at[7].x + 1.5f, 0f, at[7].z)).transform;
 		menu.focusPoint = Obj("FocusPoint", room, at[7] + new Vector3(1.5f, -0.4f, 0f)).transform;
 		for (int m = 0; m < 8; m++)
 		{
