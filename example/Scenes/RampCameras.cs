@@ -1,8 +1,8 @@
 // The cameras, shakes, flashes and shadows of the ramp scenes, put where their scripts look for them:
-// - MegarampCamera2 (on the Main Camera, built by RampScene) follows the rider's body at its preset's offset: "Idle"
-//   is the lane's view from the deck, "Game" (loaded by the drop) chases the rider down the ramp; the lanes' aims it
-//   looks at trail the rider (MySmoothFollow), until a bail or the end turns it to the rider's hips; ShakeCamera shakes
-//   the Main Camera around where the follow holds it;
+// - MegarampCamera2 (on the Main Camera, built with its presets by RampScene) follows the rider's body at its preset's
+//   offset: "Idle" is the lane's view from the deck, "Game" (loaded by the drop) chases the rider down the ramp; the
+//   lanes' aims it looks at trail the rider (MySmoothFollow), until a bail or the end turns it to the rider's hips;
+//   ShakeCamera shakes the Main Camera around where the follow holds it;
 // - MegarampCamera on a standby "Path Camera" (its Camera off, as it is no screen camera): looks at the rider, widens
 //   its view as the rider slows, and moves along its CameraPath when it is told to (StartMovingCamera, GoToPath);
 // - CameraFlashes on the crowd beside the landing: the flashes' material steps through its frames;
@@ -16,15 +16,12 @@ public static class RampCameras
 {
 	public static void Build(MegarampCamera2 camera, GameObject player, GameObject[] aims)
 	{
-		camera.shouldFollow = true;
 		foreach (GameObject aim in aims)
 		{
 			MySmoothFollow follow = aim.AddComponent<MySmoothFollow>();
 			follow.shouldFollowPosition = true;
 			follow.positionDamp = 3f;
 		}
-		camera.cameraSettings[0].positionOffset = new Vector3(12f, 4f, -11f);
-		camera.cameraSettings[1].positionOffset = new Vector3(8f, 6f, -14f);
 		ShakeCamera shake = camera.gameObject.AddComponent<ShakeCamera>();
 		shake.shakingIntensity = 20f;
 		shake.holdToPosTime = 0.1f;

@@ -63,11 +63,12 @@ public static partial class RampScene
 
 		animations.cameraAnim = rig;
 
+		camera.shouldFollow = true;
 		camera.shouldLookAt = true;
 		camera.targetToFollow = player;
 		camera.targetToLookAt = aims[0];
 		camera.axisToFollowRotation = Vector3.one;
-		camera.cameraSettings = new[] { CameraSettings("Idle", 60f), CameraSettings("Game", 70f) };
+		camera.cameraSettings = new[] { CameraSettings("Idle", 60f, new Vector3(12f, 4f, -11f)), CameraSettings("Game", 70f, new Vector3(8f, 6f, -14f)) };
 		camera.cameraAnimations = new[] { CameraAnimation("FlyBy"), CameraAnimation("Orbital"), CameraAnimation("Idle"), CameraAnimation("Run Skate"), CameraAnimation("Run BMX") };
 		camera.animatedCameraSettings = new AnimatedCameraSettings { maxDistance = 100f, maxCameraSpeed = 1.5f, minCameraSpeed = 0.2f, maxAcc = 10f, maxFov = 70f };
 		RampCameras.Build(camera, player, aims);
@@ -132,9 +133,9 @@ public static partial class RampScene
 		return new Vector3(Lanes[lane] + 12f, RampRide.DeckHeight + 4f, -12f);
 	}
 
-	static MegarampCameraSettings CameraSettings(string name, float fieldOfView)
+	static MegarampCameraSettings CameraSettings(string name, float fieldOfView, Vector3 positionOffset)
 	{
-		return new MegarampCameraSettings { settingsName = name, positionDamp = 2f, lookAtDamp = 4f, fieldOfView = fieldOfView, fovDamp = 1f };
+		return new MegarampCameraSettings { settingsName = name, positionDamp = 2f, lookAtDamp = 4f, fieldOfView = fieldOfView, fovDamp = 1f, positionOffset = positionOffset };
 	}
 
 	static MegarampAnimationSettings CameraAnimation(string name)
