@@ -4,7 +4,8 @@
 // children, every piece of attire a profile can name (PlayerPreferencesRevamp.SaveCharacter, the room's customizing)
 // with the materials the menu looks for; the skeleton under "Root" with the eyes on "Head"; the bike and board
 // controls; the physics roots; the shadow; and the Animation with the clips the room and the run play by name
-// (each run clip also "_mirror"). Art is blank; clips have no events.
+// (each run clip also "_mirror"); "Character Male" and "Character Female" are made ready for a run as well
+// (RampRide.PrepareRider: the run's clip events, the default clip, PlayerActions, the Root's body). Art is blank.
 using System;
 using UnityEngine;
 
@@ -33,7 +34,11 @@ public static class Prefabs
 	public static GameObject Build(string path)
 	{
 		if (path == "Character Male" || path == "Character Female")
-			return Rider(path, path == "Character Male");
+		{
+			GameObject rider = Rider(path, path == "Character Male");
+			RampRide.PrepareRider(rider);
+			return rider;
+		}
 		if (Array.IndexOf(Pros, path) < 0)
 			return null;
 		GameObject pro = Rider(path, true);

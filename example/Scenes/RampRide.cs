@@ -205,12 +205,10 @@ public class RampRide : MonoBehaviour
 	const string Mirrored = "Idle Down Down_To_Up Up_edited Fail01 Air_Idle Air_Idle_switch_edited Landing_Gap Landing_Quarter Drop_In_edited Roll_In_edited";
 	const string Single = "End_skate End_skate_mirror End_bike Down_To_Up_Bike Fail_01_Bike Air_Idle_Bike Landing_Bike frontside_360_end backside_360_end Roll_in_Bike_edited";
 
-	// "Character Male" and "Character Female": the clips and events of a run, the idle as the default clip, the
-	// clips' receiver on the Animation's object, and a body for the Root, that falls when the rider bails
+	// "Character Male" and "Character Female" (Prefabs): the clips and events of a run, the idle as the default clip,
+	// the clips' receiver on the Animation's object, and a body for the Root, that falls when the rider bails
 	public static void PrepareRider(GameObject rider)
 	{
-		if (rider == null || rider.GetComponent<PlayerActions>() != null)
-			return;
 		Animation animation = rider.animation;
 		foreach (string name in Mirrored.Split(' '))
 			Clips(animation, name, true);
@@ -253,9 +251,7 @@ public class RampRide : MonoBehaviour
 		animation.clip = animation.GetClip("Idle");
 		rider.AddComponent<PlayerActions>();
 
-		GameObject root = rider.transform.FindChild("Root").gameObject;
-		if (root.GetComponent<Rigidbody>() == null)
-			root.AddComponent<Rigidbody>().isKinematic = true;
+		rider.transform.FindChild("Root").gameObject.AddComponent<Rigidbody>().isKinematic = true;
 	}
 
 	// the rider made on the ramp: its Root follows the physics body and its idle plays (the room's rider stays put)

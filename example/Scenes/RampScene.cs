@@ -16,9 +16,6 @@ public static partial class RampScene
 
 	public static void Build(string sceneName)
 	{
-		RampRide.PrepareRider(Resources.Load("Character Male") as GameObject);
-		RampRide.PrepareRider(Resources.Load("Character Female") as GameObject);
-
 		Camera gui = Scenes.GuiCamera(new Vector3(0f, 0f, GuiZ));
 		Transform hud = Obj("GUI", null, 0f, 0f).transform;
 
