@@ -50,8 +50,7 @@ public static class CharacterChoosingScene
 		chooser.thirdFemale = riders[5];
 		chooser._highlightedCharacter = chooser.secondMale;
 
-		chooser.Splash = Scenes.Look(Scenes.Obj("Splash", null, new Vector3(0f, 0f, GuiZ - 10f))).gameObject;
-		chooser.Splash.transform.localScale = new Vector3(Screen.width, Screen.height, 1f);
+		chooser.Splash = Scenes.Splash(new Vector3(0f, 0f, GuiZ - 10f));
 		chooser.Splash1 = Scenes.Tex("Splash1");
 		chooser.Splash2 = Scenes.Tex("Splash2");
 		chooser.Splash3 = Scenes.Tex("Splash3");
@@ -66,8 +65,7 @@ public static class CharacterChoosingScene
 		chooser.CG = Scenes.Button("GenderButton", null, new Vector3(-320f, -200f, GuiZ), 120f, 60f);
 		chooser.CG.AddComponent<PackedSprite>();
 		chooser.Confirm = Scenes.Look(Scenes.Obj("Confirm", null, new Vector3(0f, -200f, GuiZ))).gameObject;
-		chooser.PPP = Scenes.Look(Scenes.Obj("PPP", null, new Vector3(0f, -150f, GuiZ))).gameObject;
-		foreach (GameObject hidden in new[] { chooser.OKey, chooser.CG, chooser.Confirm, chooser.PPP })
+		foreach (GameObject hidden in new[] { chooser.OKey, chooser.CG, chooser.Confirm })
 			hidden.active = false;
 
 		// the popup slides in from above the screen

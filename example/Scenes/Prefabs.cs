@@ -4,13 +4,14 @@
 // children, every piece of attire a profile can name (PlayerPreferencesRevamp.SaveCharacter, the room's customizing)
 // with the materials the menu looks for; the skeleton under "Root" with the eyes on "Head"; the bike and board
 // controls; the physics roots; the shadow; and the Animation with the clips the room and the run play by name
-// (each run clip also "_mirror"). Art is blank; clips have no events.
+// (each run clip also "_mirror"); "Character Male" and "Character Female" are made ready for a run as well
+// (RampRide.PrepareRider: the run's clip events, the default clip, PlayerActions, the Root's body). Art is blank.
 using System;
 using UnityEngine;
 
 public static class Prefabs
 {
-	static readonly string[] Pros = { "RiderOne", "RiderTwo", "RiderThree", "RiderFour", "RiderFive", "RiderSix" };
+	public static readonly string[] Pros = { "RiderOne", "RiderTwo", "RiderThree", "RiderFour", "RiderFive", "RiderSix" };
 	// child = its cloth material (ResourceManager's types and ids); legs and torsos also carry "body" and "pads_01"
 	const string Common = "helmet_01=helmet_01 helmet_02=helmet_02 shoes_01=shoes";
 	const string MaleAttire = "legs_01=pants_01 legs02=pants_02 legs03=pants_02 torso01=Shirt_01 torso02=Shirt_02 torso03=Shirt_02 torso04=Shirt_03 torso05=Shirt_03";
@@ -33,7 +34,11 @@ public static class Prefabs
 	public static GameObject Build(string path)
 	{
 		if (path == "Character Male" || path == "Character Female")
-			return Rider(path, path == "Character Male");
+		{
+			GameObject rider = Rider(path, path == "Character Male");
+			RampRide.PrepareRider(rider);
+			return rider;
+		}
 		if (Array.IndexOf(Pros, path) < 0)
 			return null;
 		GameObject pro = Rider(path, true);

@@ -16,9 +16,6 @@ public static partial class RampScene
 
 	public static void Build(string sceneName)
 	{
-		RampRide.PrepareRider(Resources.Load("Character Male") as GameObject);
-		RampRide.PrepareRider(Resources.Load("Character Female") as GameObject);
-
 		Camera gui = Scenes.GuiCamera(new Vector3(0f, 0f, GuiZ));
 		Transform hud = Obj("GUI", null, 0f, 0f).transform;
 
@@ -63,11 +60,12 @@ public static partial class RampScene
 
 		animations.cameraAnim = rig;
 
+		camera.shouldFollow = true;
 		camera.shouldLookAt = true;
 		camera.targetToFollow = player;
 		camera.targetToLookAt = aims[0];
 		camera.axisToFollowRotation = Vector3.one;
-		camera.cameraSettings = new[] { CameraSettings("Idle", 60f), CameraSettings("Game", 70f) };
+		camera.cameraSettings = new[] { CameraSettings("Idle", 60f, new Vector3(12f, 4f, -11f)), CameraSettings("Game", 70f, new Vector3(8f, 6f, -14f)) };
 		camera.cameraAnimations = new[] { CameraAnimation("FlyBy"), CameraAnimation("Orbital"), CameraAnimation("Idle"), CameraAnimation("Run Skate"), CameraAnimation("Run BMX") };
 		camera.animatedCameraSettings = new AnimatedCameraSettings { maxDistance = 100f, maxCameraSpeed = 1.5f, minCameraSpeed = 0.2f, maxAcc = 10f, maxFov = 70f };
 		RampCameras.Build(camera, player, aims);
@@ -132,9 +130,9 @@ public static partial class RampScene
 		return new Vector3(Lanes[lane] + 12f, RampRide.DeckHeight + 4f, -12f);
 	}
 
-	static MegarampCameraSettings CameraSettings(string name, float fieldOfView)
+	static MegarampCameraSettings CameraSettings(string name, float fieldOfView, Vector3 positionOffset)
 	{
-		return new MegarampCameraSettings { settingsName = name, positionDamp = 2f, lookAtDamp = 4f, fieldOfView = fieldOfView, fovDamp = 1f };
+		return new MegarampCameraSettings { settingsName = name, positionDamp = 2f, lookAtDamp = 4f, fieldOfView = fieldOfView, fovDamp = 1f, positionOffset = positionOffset };
 	}
 
 	static MegarampAnimationSettings CameraAnimation(string name)
@@ -212,7 +210,6 @@ public static partial class RampScene
 		jump.maxTakeoffDistance = 5f;
 		jump.beginningCharacterConstraints = new[] { RigidbodyConstraints.FreezePositionX };
 		jump.endCharacterConstraints = new[] { RigidbodyConstraints.FreezePositionX };
-		jump.nextGamePhaseOnTrickFail = end;
 		SlowMotionManager slow = Scenes.Obj(name + " Slow Motion", null, position).AddComponent<SlowMotionManager>();
 		slow.enableSlowMotion = true;
 		slow.slowMotionDuration = 2f;

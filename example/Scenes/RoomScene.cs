@@ -46,7 +46,6 @@ public static partial class RoomScene
 		input.MoveTime = 1f;
 		input.StopMove = 0.6f;
 		input.FadeTime = 0.5f;
-		input.glowColor = Color.white;
 		menu.IHM = input;
 
 		menu.Eurostyle = new Font[3];
@@ -76,14 +75,11 @@ public static partial class RoomScene
 		menu.chars = new GameObject[13];
 		for (int i = 0; i < 7; i++)
 			menu.chars[i] = i < 4 ? male : female;
-		string[] riders = { "RiderOne", "RiderTwo", "RiderThree", "RiderFour", "RiderFive", "RiderSix" };
-		for (int i = 0; i < riders.Length; i++)
-			menu.chars[7 + i] = Resources.Load(riders[i]) as GameObject;
+		for (int i = 0; i < Prefabs.Pros.Length; i++)
+			menu.chars[7 + i] = Resources.Load(Prefabs.Pros[i]) as GameObject;
 		menu.wfltex = new Texture2D { name = "wfl" };
 		menu.SplashLoading = new Texture2D { name = "SplashLoading" };
 		menu.sliderSensibility = 60f;
-		menu.playButOffset = 0f;
-		menu.playButMoveTime = 0.5f;
 		menu.playButStopTime = 0.5f;
 		menu.zoomFotoTime = 0.5f;
 		menu.fotoScaleSize = new Vector3(0.0006f, 0.0006f, 1f);
@@ -109,7 +105,7 @@ public static partial class RoomScene
 				int m = 2 * k + j;
 				Vector3 side = right * (j == 0 ? -2.5f : 2.5f);
 				at[m] = Center + d * 8f + side;
-				Box(Look(Obj(Menus[m], room, at[m])), 3f, 3f, 3f);
+				Scenes.Button(Menus[m], room, at[m], 3f, 3f, 3f);
 				GameObject title = Obj("Title_" + Menus[m], room, at[m] + Vector3.up * 2.2f);
 				Sprite(title);
 				title.renderer.sharedMaterial.color = new Color(1f, 1f, 1f, k == 0 ? 1f : 0f);
@@ -121,7 +117,6 @@ public static partial class RoomScene
 
 		// customize: the rider stands at CustomizePos; workshop: the board or bike turns at focusPoint
 		menu.CustomizePos = Obj("CustomizePos", room, new Vector3(at[6].x + 1.5f, 0f, at[6].z)).transform;
-		menu.WorkshopPos = Obj("WorkshopPos", room, new Vector3(at[7].x + 1.5f, 0f, at[7].z)).transform;
 		menu.focusPoint = Obj("FocusPoint", room, at[7] + new Vector3(1.5f, -0.4f, 0f)).transform;
 		for (int m = 0; m < 8; m++)
 		{
@@ -220,19 +215,12 @@ public static partial class RoomScene
 		return go.AddComponent<PackedSprite>();
 	}
 
-	static GameObject Box(MeshRenderer r, float width, float height, float depth = 2f)
-	{
-		BoxCollider box = r.gameObject.AddComponent<BoxCollider>();
-		box.size = new Vector3(width, height, depth);
-		return r.gameObject;
-	}
-
-	// a GUI button: sprite and collider
+	// a GUI button: something to tap (Scenes.Button) that is a sprite
 	static GameObject Button(string name, Transform parent, float x, float y, float width, float height, float dz = 0f)
 	{
-		GameObject go = Gui(name, parent, x, y, dz);
-		Sprite(go);
-		return Box(go.GetComponent<MeshRenderer>(), width, height);
+		GameObject go = Scenes.Button(name, parent, new Vector3(x, y, GuiZ + dz), width, height);
+		go.AddComponent<PackedSprite>();
+		return go;
 	}
 
 	static GameObject Inactive(GameObject go)
