@@ -111,6 +111,8 @@ public class CameraTests : RampTest
 		Assert.True(Camera2.shouldFollow);
 		Do("wait 3");
 		Assert.False(Camera2.shouldFollow || Camera2.shouldLookAt);
+		// the shake's own jitter (System.Random, seeded by the clock) is no part of the follow
+		Camera2.GetComponent<ShakeCamera>().enabled = false;
 		Vector3 stopped = Camera2.transform.position;
 		Do("wait 1");
 		Assert.InRange(Vector3.Distance(stopped, Camera2.transform.position), 0f, 0.5f);
