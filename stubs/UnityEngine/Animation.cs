@@ -11,10 +11,7 @@ namespace UnityEngine
 	{
 		Default = 0,
 		Once = 1,
-		Clamp = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
+		Loop = 2
 	}
 
 	public enum QueueMode
@@ -35,9 +32,6 @@ namespace UnityEngine
 	{
 		public string functionName { get; set; }
 		public float time { get; set; }
-		public string stringParameter { get; set; }
-		public float floatParameter { get; set; }
-		public int intParameter { get; set; }
 		public AnimationState animationState { get; internal set; }
 	}
 
@@ -53,7 +47,6 @@ namespace UnityEngine
 
 	public sealed class AnimationState : TrackedReference
 	{
-		internal Animation Owner;
 		internal float FadeTarget = 1f;
 		internal float FadeSpeed;
 		internal bool Queued;
@@ -67,27 +60,11 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public bool enabled { get; set; }
 		public float weight { get; set; }
-		public WrapMode wrapMode { get; set; }
 		public float length { get { return clip.length; } }
-
-		public float normalizedTime
-		{
-			get { return length > 0f ? time / length : 0f; }
-			set { time = value * length; }
-		}
-
-		internal WrapMode Wrap
-		{
-			get
-			{
-				WrapMode mode = wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode;
-				return mode != WrapMode.Default ? mode : Owner.wrapMode;
-			}
-		}
 
 		internal AnimationState Copy(string newName)
 		{
-			return new AnimationState { Owner = Owner, clip = clip, name = newName, speed = speed, layer = layer, wrapMode = wrapMode };
+			return new AnimationState { clip = clip, name = newName, speed = speed, layer = layer };
 		}
 	}
 
@@ -96,7 +73,6 @@ namespace UnityEngine
 		List<AnimationState> _states = new List<AnimationState>();
 
 		public AnimationClip clip { get; set; }
-		public WrapMode wrapMode { get; set; }
 
 		internal override void Copied()
 		{
@@ -104,11 +80,7 @@ namespace UnityEngine
 			_states = new List<AnimationState>();
 			foreach (AnimationState s in original)
 				if (!s.Queued)
-				{
-					AnimationState copy = s.Copy(s.name);
-					copy.Owner = this;
-					_states.Add(copy);
-				}
+					_states.Add(s.Copy(s.name));
 		}
 
 		public IEnumerator GetEnumerator() { return _states.ToArray().GetEnumerator(); }
@@ -130,23 +102,12 @@ namespace UnityEngine
 			AnimationState old = this[newName];
 			if (old != null)
 				_states.Remove(old);
-			_states.Add(new AnimationState { Owner = this, clip = clip, name = newName });
+			_states.Add(new AnimationState { clip = clip, name = newName });
 			if (this.clip == null)
 				this.clip = clip;
 		}
 
 		public AnimationClip GetClip(string name) { return this[name]?.clip; }
-
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in _states)
-					if (s.enabled)
-						return true;
-				return false;
-			}
-		}
 
 		// that state or one of its queued copies plays
 		public bool IsPlaying(string name)
@@ -275,7 +236,7 @@ namespace UnityEngine
 				}
 				float from = s.time;
 				s.time += deltaTime * s.speed;
-				WrapMode wrap = s.Wrap;
+				WrapMode wrap = s.clip.wrapMode;
 				bool ends = (wrap == WrapMode.Once || wrap == WrapMode.Default) && s.time >= s.length;
 				SendEvents(s, from, ends ? s.length : s.time);
 				if (ends && s.enabled)
@@ -301,8 +262,6 @@ namespace UnityEngine
 			if (s.clip.Events.Count == 0 || to <= from || length <= 0f)
 				return;
 			int first = (int)Math.Floor(from / length), last = (int)Math.Floor(to / length);
-			if (s.Wrap == WrapMode.ClampForever)
-				first = last = 0;
 			for (int cycle = first; cycle <= last; cycle++)
 				foreach (AnimationEvent e in s.clip.Events.ToArray())
 				{
@@ -323,12 +282,6 @@ namespace UnityEngine
 			return p =>
 			{
 				Type t = p.ParameterType;
-				if (t == typeof(float))
-					return e.floatParameter;
-				if (t == typeof(int))
-					return e.intParameter;
-				if (t == typeof(string))
-					return e.stringParameter;
 				if (t == typeof(AnimationEvent))
 					return e;
 				return t.IsValueType ? Activator.CreateInstance(t) : null;
