@@ -216,7 +216,6 @@ namespace UnityEngine
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get; }
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
-		public byte[] bytes { get { return _bytes ?? new byte[0]; } }
 		public string text { get { return _bytes == null ? "" : Encoding.UTF8.GetString(_bytes); } }
 		public Texture2D texture { get { return new Texture2D { name = Path.GetFileNameWithoutExtension(url) }; } }
 	}

@@ -37,7 +37,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
@@ -77,7 +76,6 @@ namespace UnityEngine
 				Touch t = _touches[i];
 				fingers.Add(t.fingerId);
 				t.phase = TouchPhase.Stationary;
-				t.deltaPosition = Vector2.zero;
 				if (_queued.TryGetValue(t.fingerId, out var queue) && queue.Count > 0)
 				{
 					var e = queue.Dequeue();
@@ -86,7 +84,6 @@ namespace UnityEngine
 					else if (e.Value != t.position)
 					{
 						t.phase = TouchPhase.Moved;
-						t.deltaPosition = e.Value - t.position;
 						t.position = e.Value;
 					}
 				}
@@ -175,7 +172,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Engine.Log(LogType.Log, message?.ToString() ?? "Null"); }
 		public static void LogError(object message) { Engine.Log(LogType.Error, message?.ToString() ?? "Null"); }
-		public static void LogWarning(object message) { Engine.Log(LogType.Warning, message?.ToString() ?? "Null"); }
 	}
 
 	// nothing is drawn

@@ -151,8 +151,6 @@ namespace UnityEngine
 			return AngleAxis(euler.y, Vector3.up) * AngleAxis(euler.x, Vector3.right) * AngleAxis(euler.z, Vector3.forward);
 		}
 
-		internal static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
-
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			Vector3 n = axis.normalized;
@@ -226,13 +224,6 @@ namespace UnityEngine
 				q = new Quaternion((f.x + r.z) / s, (f.y + u.z) / s, 0.25f * s, (r.y - u.x) / s);
 			}
 			return Normalize(q);
-		}
-
-		// degrees between two rotations
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float dot = Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w);
-			return dot > 0.999999f ? 0f : (float)Math.Acos(Math.Min(dot, 1f)) * 2f * Mathf.Rad2Deg;
 		}
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
@@ -326,9 +317,6 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-
-		public Vector3 center { get; set; }
-		public Vector3 size { get; set; }
+		public Vector3 size { get; internal set; }
 	}
 }

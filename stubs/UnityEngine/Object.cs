@@ -25,8 +25,6 @@ namespace UnityEngine
 		internal virtual string NameOf() { return _name; }
 		internal virtual void Rename(string value) { _name = value; }
 
-		public int GetInstanceID() { return _id; }
-
 		// a destroyed object, or a component that was never attached, compares equal to null
 		internal virtual bool IsAlive { get { return !_destroyed; } }
 

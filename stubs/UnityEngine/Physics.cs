@@ -15,19 +15,6 @@ namespace UnityEngine
 		public float depth { get; set; }
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-		// tagged MainCamera, else the first enabled camera
-		public static Camera main
-		{
-			get
-			{
-				Camera[] cameras = allCameras;
-				foreach (Camera c in cameras)
-					if (c.gameObject.tag == "MainCamera")
-						return c;
-				return cameras.Length > 0 ? cameras[0] : null;
-			}
-		}
-
 		// enabled cameras of active objects
 		public static Camera[] allCameras
 		{
@@ -117,15 +104,14 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 
 		// slab test in the box's own space, where the transform's rotation and scale are undone
 		internal override float Hit(Ray ray)
 		{
 			Transform t = transform;
-			Vector3 origin = t.InverseTransformPoint(ray.origin) - center;
-			Vector3 direction = t.InverseTransformPoint(ray.origin + ray.direction) - center - origin;
+			Vector3 origin = t.InverseTransformPoint(ray.origin);
+			Vector3 direction = t.InverseTransformPoint(ray.origin + ray.direction) - origin;
 			float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
 			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z }, h = { size.x * 0.5f, size.y * 0.5f, size.z * 0.5f };
 			for (int i = 0; i < 3; i++)
@@ -148,8 +134,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider?.BodyTransform; } }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public static class Physics
@@ -173,7 +157,7 @@ namespace UnityEngine
 					if (d >= 0f && d <= distance && d < nearest)
 					{
 						nearest = d;
-						hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * d, distance = d };
+						hitInfo = new RaycastHit { collider = c };
 					}
 				}
 			}

@@ -24,9 +24,9 @@ namespace UnityEngine
 
 		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
 
+		// nothing is drawn: the shader is not kept
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			_made.Add(new WeakReference<Material>(this));
 		}
 
@@ -39,9 +39,8 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Material(Material source) : this(source.shader)
+		public Material(Material source) : this((Shader)null)
 		{
-			shader = source.shader;
 			color = source.color;
 			mainTexture = source.mainTexture;
 			name = source.name;
@@ -49,7 +48,6 @@ namespace UnityEngine
 				_offsets[pair.Key] = pair.Value;
 		}
 
-		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
 
@@ -98,8 +96,8 @@ namespace UnityEngine
 					_materials[i] = new Material(_materials[i]) { name = _materials[i].name + " (Instance)" };
 		}
 
-		// a unit mesh placed by the transform
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		// a unit mesh scaled by the transform
+		public Bounds bounds { get { return new Bounds { size = transform.lossyScale }; } }
 	}
 
 	public class MeshRenderer : Renderer
