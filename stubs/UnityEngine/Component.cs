@@ -40,6 +40,9 @@ namespace UnityEngine
 		// a component made with new and never attached compares equal to null
 		internal override bool IsAlive { get { return !_destroyed && !ReferenceEquals(_gameObject, null) && !_gameObject._destroyed; } }
 
+		// not destroyed, on an object that is in the scene and active
+		internal bool Live { get { return IsAlive && _gameObject.Live; } }
+
 		internal override string NameOf() { return ReferenceEquals(_gameObject, null) ? base.NameOf() : _gameObject.name; }
 		internal override void Rename(string value) { if (ReferenceEquals(_gameObject, null)) base.Rename(value); else _gameObject.name = value; }
 

@@ -129,7 +129,7 @@ namespace UnityEngine
 					Time.deltaTime = Time.fixedDeltaTime;
 					Send("FixedUpdate");
 					foreach (Component c in _components.ToArray())
-						if (c is Rigidbody body && body.IsAlive && body.gameObject.Live)
+						if (c is Rigidbody body && body.Live)
 							body.Step(Time.fixedDeltaTime);
 				}
 				Time.deltaTime = deltaTime;
@@ -154,7 +154,7 @@ namespace UnityEngine
 
 				foreach (Component c in _components.ToArray())
 				{
-					if (!c.IsAlive || !c.gameObject.Live)
+					if (!c.Live)
 						continue;
 					if (c is Animation animation && animation.enabled)
 						animation.Advance(Time.deltaTime);
@@ -165,7 +165,7 @@ namespace UnityEngine
 				Send("LateUpdate");
 
 				foreach (Component c in _components.ToArray())
-					if (c is Camera camera && camera.IsAlive && camera.enabled && camera.gameObject.Live)
+					if (c is Camera camera && camera.Live && camera.enabled)
 						foreach (Component other in camera.gameObject.ComponentList.ToArray())
 							if (other is MonoBehaviour b && Runs(b) && b._started)
 								Call(b, "OnPostRender");
@@ -226,7 +226,7 @@ namespace UnityEngine
 					yield return b;
 		}
 
-		static bool Runs(MonoBehaviour b) { return b.IsAlive && b.enabled && b._awoken && b.gameObject.Live; }
+		static bool Runs(MonoBehaviour b) { return b.Live && b.enabled && b._awoken; }
 
 		static void StartBehaviour(MonoBehaviour b)
 		{
@@ -324,7 +324,7 @@ namespace UnityEngine
 			{
 				MonoBehaviour b = _toAwake[0];
 				_toAwake.RemoveAt(0);
-				if (!b._awoken && b.IsAlive && b.gameObject.Live)
+				if (!b._awoken && b.Live)
 				{
 					b._awoken = true;
 					Call(b, "Awake");
@@ -515,7 +515,7 @@ namespace UnityEngine
 			{
 				if (c.Finished)
 					continue;
-				if (!c.Owner.IsAlive || !c.Owner.gameObject.Live)
+				if (!c.Owner.Live)
 				{
 					End(c);
 					continue;
