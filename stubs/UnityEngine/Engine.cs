@@ -324,11 +324,8 @@ namespace UnityEngine
 			{
 				MonoBehaviour b = _toAwake[0];
 				_toAwake.RemoveAt(0);
-				if (!b._awoken && b.Live)
-				{
-					b._awoken = true;
-					Call(b, "Awake");
-				}
+				if (b.Live)
+					Awake(b);
 			}
 		}
 
