@@ -97,9 +97,8 @@ namespace UnityEngine
 				if (e.Key != TouchPhase.Ended)
 					_touches.Add(new Touch { fingerId = pair.Key, position = e.Value, phase = TouchPhase.Began });
 			}
-			foreach (Touch t in _touches)
-				if (t.fingerId == 0)
-					_mousePosition = t.position;
+			if (Finger0 is Touch finger)
+				_mousePosition = finger.position;
 
 			_up = _down;
 			_down = new HashSet<KeyCode>(_pressed);
@@ -121,21 +120,21 @@ namespace UnityEngine
 		public static int touchCount { get { return _touches.Count; } }
 		public static Vector3 acceleration { get { return Engine.Acceleration; } }
 
-		static TouchPhase? Finger0
+		// finger 0 drives the mouse
+		static Touch? Finger0
 		{
 			get
 			{
 				foreach (Touch t in _touches)
 					if (t.fingerId == 0)
-						return t.phase;
+						return t;
 				return null;
 			}
 		}
 
-		// finger 0 drives the mouse
-		public static bool GetMouseButtonDown(int button) { return button == 0 && Finger0 == TouchPhase.Began; }
-		public static bool GetMouseButton(int button) { return button == 0 && Finger0 != null && Finger0 != TouchPhase.Ended; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && Finger0 == TouchPhase.Ended; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && Finger0?.phase == TouchPhase.Began; }
+		public static bool GetMouseButton(int button) { return button == 0 && Finger0 is Touch t && t.phase != TouchPhase.Ended; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && Finger0?.phase == TouchPhase.Ended; }
 		public static Vector3 mousePosition { get { return _mousePosition; } }
 
 		public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
