@@ -22,8 +22,6 @@ namespace UnityEngine
 		// every material made, for Resources.Load by name
 		static readonly List<WeakReference<Material>> _made = new List<WeakReference<Material>>();
 
-		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
-
 		// nothing is drawn: the shader is not kept
 		public Material(Shader shader)
 		{
@@ -44,14 +42,13 @@ namespace UnityEngine
 			color = source.color;
 			mainTexture = source.mainTexture;
 			name = source.name;
-			foreach (var pair in source._offsets)
-				_offsets[pair.Key] = pair.Value;
 		}
 
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
 
-		public void SetTextureOffset(string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
+		// nothing is drawn: the offset is not kept (nothing reads it)
+		public void SetTextureOffset(string propertyName, Vector2 offset) { }
 	}
 
 	public class Renderer : Component
