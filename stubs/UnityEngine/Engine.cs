@@ -48,7 +48,6 @@ namespace UnityEngine
 		static int _asyncFrame;
 		internal static readonly Dictionary<string, int> LevelIndices = new Dictionary<string, int>();
 		internal static string LevelName = "";
-		internal static bool BuildingAsset;
 		internal static readonly CoroutineRunner Coroutines = new CoroutineRunner();
 		internal static readonly List<Invoke> Invokes = new List<Invoke>();
 
@@ -391,26 +390,20 @@ namespace UnityEngine
 			o._destroyed = true;
 		}
 
-		// a template from PrefabBuilder: out of the scene, without Awake; its copies come in active
+		// a template from PrefabBuilder: taken out of the scene before the Awake held back while it was built, which an
+		// asset never gets; its copies come in active
 		internal static GameObject BuildPrefab(string path)
 		{
-			if (PrefabBuilder == null)
-				return null;
-			GameObject template;
-			BuildingAsset = true;
-			try
+			GameObject template = null;
+			DeferAwake(() =>
 			{
-				template = PrefabBuilder(path);
-			}
-			finally
-			{
-				BuildingAsset = false;
-			}
-			if (template != null)
-			{
-				MakeAsset(template);
-				template._active = true;
-			}
+				template = PrefabBuilder?.Invoke(path);
+				if (template != null)
+				{
+					MakeAsset(template);
+					template._active = true;
+				}
+			});
 			return template;
 		}
 

@@ -27,10 +27,8 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			base.name = name;
-			_isAsset = Engine.BuildingAsset;
 			_transform = (Transform)Attach(typeof(Transform));
-			if (!_isAsset)
-				Engine.Register(this);
+			Engine.Register(this);
 		}
 
 		public Transform transform { get { return _transform; } }
