@@ -32,7 +32,7 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			var operation = new AsyncOperation();
-			Engine.LoadLevel(name, operation);
+			Engine.LoadLevelAsync(name, operation);
 			return operation;
 		}
 

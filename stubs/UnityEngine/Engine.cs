@@ -60,20 +60,18 @@ namespace UnityEngine
 
 		// ---- scenes
 
-		public static void LoadLevel(string name) { LoadLevel(name, null); }
-
-		internal static void LoadLevel(string name, AsyncOperation operation)
+		public static void LoadLevel(string name)
 		{
-			if (operation != null)
-			{
-				// an asynchronous load takes the rest of this frame and the next, as on the phone
-				_loadOperations.Add(operation);
-				_asyncLevel = name;
-				return;
-			}
 			_pendingLevel = name;
 			if (!_inFrame && !_loading)
 				LoadPending();
+		}
+
+		// an asynchronous load takes the rest of this frame and the next, as on the phone
+		internal static void LoadLevelAsync(string name, AsyncOperation operation)
+		{
+			_loadOperations.Add(operation);
+			_asyncLevel = name;
 		}
 
 		static void LoadPending()
