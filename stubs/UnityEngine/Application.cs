@@ -12,14 +12,11 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2
 	}
 
 	public enum ThreadPriority
 	{
-		Low = 0,
-		BelowNormal = 1,
 		Normal = 2,
 		High = 4
 	}

@@ -56,12 +56,9 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return _gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return _gameObject.rigidbody; } }
-		public Animation animation { get { return _gameObject.animation; } }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 

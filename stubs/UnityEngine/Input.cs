@@ -29,8 +29,7 @@ namespace UnityEngine
 		Began = 0,
 		Moved = 1,
 		Stationary = 2,
-		Ended = 3,
-		Canceled = 4
+		Ended = 3
 	}
 
 	public struct Touch
