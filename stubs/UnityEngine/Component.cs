@@ -152,6 +152,6 @@ namespace UnityEngine
 	// Application.LoadLevelAsync, Resources.UnloadUnusedAssets
 	public class AsyncOperation
 	{
-		public bool isDone { get; internal set; }
+		internal bool isDone { get; set; }
 	}
 }

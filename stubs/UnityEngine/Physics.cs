@@ -11,9 +11,8 @@ namespace UnityEngine
 		public float fov { get { return fieldOfView; } set { fieldOfView = value; } }
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public float nearClipPlane { get; set; } = 0.3f;
 		public float depth { get; set; }
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
+		internal float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		// enabled cameras of active objects
 		public static Camera[] allCameras
@@ -31,6 +30,8 @@ namespace UnityEngine
 		}
 
 		public void SetReplacementShader(Shader shader, string replacementTag) { }
+
+		const float NearClipPlane = 0.3f;
 
 		// half the view's extent at distance 1 (perspective) or in world units (orthographic)
 		Vector2 HalfExtent
@@ -54,7 +55,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Transform t = transform;
-			Vector3 near = t.position + t.rotation * CameraPoint(position, nearClipPlane);
+			Vector3 near = t.position + t.rotation * CameraPoint(position, NearClipPlane);
 			Vector3 direction = orthographic ? t.forward : near - t.position;
 			return new Ray(near, direction);
 		}

@@ -37,7 +37,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Material(Material source) : this((Shader)null)
+		internal Material(Material source) : this((Shader)null)
 		{
 			color = source.color;
 			mainTexture = source.mainTexture;
