@@ -115,7 +115,7 @@ namespace UnityEngine
 				Time.frameCount++;
 				Input.NextFrame();
 
-				foreach (MonoBehaviour b in Behaviours())
+				foreach (MonoBehaviour b in Components<MonoBehaviour>())
 					if (Runs(b) && !b._started)
 						StartBehaviour(b);
 
@@ -125,8 +125,8 @@ namespace UnityEngine
 					Time.fixedTime += Time.fixedDeltaTime;
 					Time.deltaTime = Time.fixedDeltaTime;
 					Send("FixedUpdate");
-					foreach (Component c in _components.ToArray())
-						if (c is Rigidbody body && body.Live)
+					foreach (Rigidbody body in Components<Rigidbody>())
+						if (body.Live)
 							body.Step(Time.fixedDeltaTime);
 				}
 				Time.deltaTime = deltaTime;
@@ -161,8 +161,8 @@ namespace UnityEngine
 
 				Send("LateUpdate");
 
-				foreach (Component c in _components.ToArray())
-					if (c is Camera camera && camera.Live && camera.enabled)
+				foreach (Camera camera in Components<Camera>())
+					if (camera.Live && camera.enabled)
 						foreach (Component other in camera.gameObject.ComponentList.ToArray())
 							if (other is MonoBehaviour b && Runs(b) && b._started)
 								Call(b, "OnPostRender");
@@ -216,11 +216,12 @@ namespace UnityEngine
 			TouchScreenKeyboard.Current = null;
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours()
+		// the scene's components of a kind, as they were when the walk began
+		static IEnumerable<T> Components<T>() where T : Component
 		{
 			foreach (Component c in _components.ToArray())
-				if (c is MonoBehaviour b)
-					yield return b;
+				if (c is T t)
+					yield return t;
 		}
 
 		static bool Runs(MonoBehaviour b) { return b.Live && b.enabled && b._awoken; }
@@ -233,7 +234,7 @@ namespace UnityEngine
 
 		static void Send(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Components<MonoBehaviour>())
 			{
 				if (!Runs(b))
 					continue;
