@@ -12,14 +12,11 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2
 	}
 
 	public enum ThreadPriority
 	{
-		Low = 0,
-		BelowNormal = 1,
 		Normal = 2,
 		High = 4
 	}
@@ -32,7 +29,7 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			var operation = new AsyncOperation();
-			Engine.LoadLevel(name, operation);
+			Engine.LoadLevelAsync(name, operation);
 			return operation;
 		}
 
@@ -216,7 +213,6 @@ namespace UnityEngine
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get; }
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
-		public byte[] bytes { get { return _bytes ?? new byte[0]; } }
 		public string text { get { return _bytes == null ? "" : Encoding.UTF8.GetString(_bytes); } }
 		public Texture2D texture { get { return new Texture2D { name = Path.GetFileNameWithoutExtension(url) }; } }
 	}

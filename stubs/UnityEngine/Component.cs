@@ -40,6 +40,9 @@ namespace UnityEngine
 		// a component made with new and never attached compares equal to null
 		internal override bool IsAlive { get { return !_destroyed && !ReferenceEquals(_gameObject, null) && !_gameObject._destroyed; } }
 
+		// not destroyed, on an object that is in the scene and active
+		internal bool Live { get { return IsAlive && _gameObject.Live; } }
+
 		internal override string NameOf() { return ReferenceEquals(_gameObject, null) ? base.NameOf() : _gameObject.name; }
 		internal override void Rename(string value) { if (ReferenceEquals(_gameObject, null)) base.Rename(value); else _gameObject.name = value; }
 
@@ -53,12 +56,9 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return _gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return _gameObject.rigidbody; } }
-		public Animation animation { get { return _gameObject.animation; } }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 
@@ -152,7 +152,6 @@ namespace UnityEngine
 	// Application.LoadLevelAsync, Resources.UnloadUnusedAssets
 	public class AsyncOperation
 	{
-		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
+		internal bool isDone { get; set; }
 	}
 }

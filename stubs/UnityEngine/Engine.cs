@@ -48,7 +48,6 @@ namespace UnityEngine
 		static int _asyncFrame;
 		internal static readonly Dictionary<string, int> LevelIndices = new Dictionary<string, int>();
 		internal static string LevelName = "";
-		internal static bool BuildingAsset;
 		internal static readonly CoroutineRunner Coroutines = new CoroutineRunner();
 		internal static readonly List<Invoke> Invokes = new List<Invoke>();
 
@@ -61,20 +60,18 @@ namespace UnityEngine
 
 		// ---- scenes
 
-		public static void LoadLevel(string name) { LoadLevel(name, null); }
-
-		internal static void LoadLevel(string name, AsyncOperation operation)
+		public static void LoadLevel(string name)
 		{
-			if (operation != null)
-			{
-				// an asynchronous load takes the rest of this frame and the next, as on the phone
-				_loadOperations.Add(operation);
-				_asyncLevel = name;
-				return;
-			}
 			_pendingLevel = name;
 			if (!_inFrame && !_loading)
 				LoadPending();
+		}
+
+		// an asynchronous load takes the rest of this frame and the next, as on the phone
+		internal static void LoadLevelAsync(string name, AsyncOperation operation)
+		{
+			_loadOperations.Add(operation);
+			_asyncLevel = name;
 		}
 
 		static void LoadPending()
@@ -118,7 +115,7 @@ namespace UnityEngine
 				Time.frameCount++;
 				Input.NextFrame();
 
-				foreach (MonoBehaviour b in Behaviours())
+				foreach (MonoBehaviour b in Components<MonoBehaviour>())
 					if (Runs(b) && !b._started)
 						StartBehaviour(b);
 
@@ -128,8 +125,8 @@ namespace UnityEngine
 					Time.fixedTime += Time.fixedDeltaTime;
 					Time.deltaTime = Time.fixedDeltaTime;
 					Send("FixedUpdate");
-					foreach (Component c in _components.ToArray())
-						if (c is Rigidbody body && body.IsAlive && body.gameObject.Live)
+					foreach (Rigidbody body in Components<Rigidbody>())
+						if (body.Live)
 							body.Step(Time.fixedDeltaTime);
 				}
 				Time.deltaTime = deltaTime;
@@ -154,7 +151,7 @@ namespace UnityEngine
 
 				foreach (Component c in _components.ToArray())
 				{
-					if (!c.IsAlive || !c.gameObject.Live)
+					if (!c.Live)
 						continue;
 					if (c is Animation animation && animation.enabled)
 						animation.Advance(Time.deltaTime);
@@ -164,8 +161,8 @@ namespace UnityEngine
 
 				Send("LateUpdate");
 
-				foreach (Component c in _components.ToArray())
-					if (c is Camera camera && camera.IsAlive && camera.enabled && camera.gameObject.Live)
+				foreach (Camera camera in Components<Camera>())
+					if (camera.Live && camera.enabled)
 						foreach (Component other in camera.gameObject.ComponentList.ToArray())
 							if (other is MonoBehaviour b && Runs(b) && b._started)
 								Call(b, "OnPostRender");
@@ -219,14 +216,15 @@ namespace UnityEngine
 			TouchScreenKeyboard.Current = null;
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours()
+		// the scene's components of a kind, as they were when the walk began
+		static IEnumerable<T> Components<T>() where T : Component
 		{
 			foreach (Component c in _components.ToArray())
-				if (c is MonoBehaviour b)
-					yield return b;
+				if (c is T t)
+					yield return t;
 		}
 
-		static bool Runs(MonoBehaviour b) { return b.IsAlive && b.enabled && b._awoken && b.gameObject.Live; }
+		static bool Runs(MonoBehaviour b) { return b.Live && b.enabled && b._awoken; }
 
 		static void StartBehaviour(MonoBehaviour b)
 		{
@@ -236,7 +234,7 @@ namespace UnityEngine
 
 		static void Send(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Components<MonoBehaviour>())
 			{
 				if (!Runs(b))
 					continue;
@@ -324,11 +322,8 @@ namespace UnityEngine
 			{
 				MonoBehaviour b = _toAwake[0];
 				_toAwake.RemoveAt(0);
-				if (!b._awoken && b.IsAlive && b.gameObject.Live)
-				{
-					b._awoken = true;
-					Call(b, "Awake");
-				}
+				if (b.Live)
+					Awake(b);
 			}
 		}
 
@@ -394,26 +389,20 @@ namespace UnityEngine
 			o._destroyed = true;
 		}
 
-		// a template from PrefabBuilder: out of the scene, without Awake; its copies come in active
+		// a template from PrefabBuilder: taken out of the scene before the Awake held back while it was built, which an
+		// asset never gets; its copies come in active
 		internal static GameObject BuildPrefab(string path)
 		{
-			if (PrefabBuilder == null)
-				return null;
-			GameObject template;
-			BuildingAsset = true;
-			try
+			GameObject template = null;
+			DeferAwake(() =>
 			{
-				template = PrefabBuilder(path);
-			}
-			finally
-			{
-				BuildingAsset = false;
-			}
-			if (template != null)
-			{
-				MakeAsset(template);
-				template._active = true;
-			}
+				template = PrefabBuilder?.Invoke(path);
+				if (template != null)
+				{
+					MakeAsset(template);
+					template._active = true;
+				}
+			});
 			return template;
 		}
 
@@ -515,7 +504,7 @@ namespace UnityEngine
 			{
 				if (c.Finished)
 					continue;
-				if (!c.Owner.IsAlive || !c.Owner.gameObject.Live)
+				if (!c.Owner.Live)
 				{
 					End(c);
 					continue;

@@ -29,15 +29,13 @@ namespace UnityEngine
 		Began = 0,
 		Moved = 1,
 		Stationary = 2,
-		Ended = 3,
-		Canceled = 4
+		Ended = 3
 	}
 
 	public struct Touch
 	{
 		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
@@ -77,7 +75,6 @@ namespace UnityEngine
 				Touch t = _touches[i];
 				fingers.Add(t.fingerId);
 				t.phase = TouchPhase.Stationary;
-				t.deltaPosition = Vector2.zero;
 				if (_queued.TryGetValue(t.fingerId, out var queue) && queue.Count > 0)
 				{
 					var e = queue.Dequeue();
@@ -86,7 +83,6 @@ namespace UnityEngine
 					else if (e.Value != t.position)
 					{
 						t.phase = TouchPhase.Moved;
-						t.deltaPosition = e.Value - t.position;
 						t.position = e.Value;
 					}
 				}
@@ -100,9 +96,8 @@ namespace UnityEngine
 				if (e.Key != TouchPhase.Ended)
 					_touches.Add(new Touch { fingerId = pair.Key, position = e.Value, phase = TouchPhase.Began });
 			}
-			foreach (Touch t in _touches)
-				if (t.fingerId == 0)
-					_mousePosition = t.position;
+			if (Finger0 is Touch finger)
+				_mousePosition = finger.position;
 
 			_up = _down;
 			_down = new HashSet<KeyCode>(_pressed);
@@ -124,21 +119,21 @@ namespace UnityEngine
 		public static int touchCount { get { return _touches.Count; } }
 		public static Vector3 acceleration { get { return Engine.Acceleration; } }
 
-		static TouchPhase? Finger0
+		// finger 0 drives the mouse
+		static Touch? Finger0
 		{
 			get
 			{
 				foreach (Touch t in _touches)
 					if (t.fingerId == 0)
-						return t.phase;
+						return t;
 				return null;
 			}
 		}
 
-		// finger 0 drives the mouse
-		public static bool GetMouseButtonDown(int button) { return button == 0 && Finger0 == TouchPhase.Began; }
-		public static bool GetMouseButton(int button) { return button == 0 && Finger0 != null && Finger0 != TouchPhase.Ended; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && Finger0 == TouchPhase.Ended; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && Finger0?.phase == TouchPhase.Began; }
+		public static bool GetMouseButton(int button) { return button == 0 && Finger0 is Touch t && t.phase != TouchPhase.Ended; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && Finger0?.phase == TouchPhase.Ended; }
 		public static Vector3 mousePosition { get { return _mousePosition; } }
 
 		public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
@@ -175,7 +170,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Engine.Log(LogType.Log, message?.ToString() ?? "Null"); }
 		public static void LogError(object message) { Engine.Log(LogType.Error, message?.ToString() ?? "Null"); }
-		public static void LogWarning(object message) { Engine.Log(LogType.Warning, message?.ToString() ?? "Null"); }
 	}
 
 	// nothing is drawn

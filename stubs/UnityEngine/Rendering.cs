@@ -22,11 +22,9 @@ namespace UnityEngine
 		// every material made, for Resources.Load by name
 		static readonly List<WeakReference<Material>> _made = new List<WeakReference<Material>>();
 
-		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
-
+		// nothing is drawn: the shader is not kept
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			_made.Add(new WeakReference<Material>(this));
 		}
 
@@ -39,21 +37,18 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Material(Material source) : this(source.shader)
+		internal Material(Material source) : this((Shader)null)
 		{
-			shader = source.shader;
 			color = source.color;
 			mainTexture = source.mainTexture;
 			name = source.name;
-			foreach (var pair in source._offsets)
-				_offsets[pair.Key] = pair.Value;
 		}
 
-		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
 
-		public void SetTextureOffset(string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
+		// nothing is drawn: the offset is not kept (nothing reads it)
+		public void SetTextureOffset(string propertyName, Vector2 offset) { }
 	}
 
 	public class Renderer : Component
@@ -98,8 +93,8 @@ namespace UnityEngine
 					_materials[i] = new Material(_materials[i]) { name = _materials[i].name + " (Instance)" };
 		}
 
-		// a unit mesh placed by the transform
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		// a unit mesh scaled by the transform
+		public Bounds bounds { get { return new Bounds { size = transform.lossyScale }; } }
 	}
 
 	public class MeshRenderer : Renderer
