@@ -33,8 +33,6 @@ namespace UnityEngine
 		public static Vector3 Acceleration;
 		public static event Action<AudioSource, AudioClip> SoundStarted; // the source and the clip it began
 		public static event Action<LogType, string> Logged;
-		public static bool Quit;
-
 		static readonly List<GameObject> _scene = new List<GameObject>();
 		static readonly List<Component> _components = new List<Component>();
 		static readonly List<Object> _toDestroy = new List<Object>();
@@ -184,12 +182,6 @@ namespace UnityEngine
 				_asyncFrame = 0;
 			}
 			LoadPending();
-		}
-
-		public static void Run(float seconds)
-		{
-			for (float passed = 0f; passed < seconds - 1E-05f; passed += FrameTime)
-				Frame();
 		}
 
 		public static void Reset()
