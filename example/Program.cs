@@ -23,8 +23,9 @@ public static class Program
 }
 
 // The player's actions, the frames they run and what the screen shows after each frame:
-// "level <name>", "text <object>: <text>" as an active TextMesh shows a new text, "sound <clip>", "url <url>",
-// "exception <what> (<where>)", with --verbose "log|warning|error <message>"; "> " echoes an action, "? " refuses one.
+// "level <name>", "text <object>: <text>" as an active TextMesh shows a new text, "sound <clip>" as a source that is
+// not muted starts it, "url <url>", "exception <what> (<where>)", with --verbose "log|warning|error <message>";
+// "> " echoes an action, "? " refuses one.
 public static class Player
 {
 	static readonly Dictionary<string, Vector2> Directions = new Dictionary<string, Vector2>
@@ -51,7 +52,7 @@ public static class Player
 			Engine.SceneBuilder = Scenes.Build;
 			Engine.PrefabBuilder = Prefabs.Build;
 			Engine.LevelLoaded += name => Show("level " + name);
-			Engine.SoundStarted += (source, clip) => Show("sound " + clip.name);
+			Engine.SoundStarted += (source, clip) => { if (!source.mute) Show("sound " + clip.name); };
 			Engine.Logged += Logged;
 		}
 		Engine.LoadLevel(level);
