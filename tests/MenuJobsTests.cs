@@ -35,12 +35,14 @@ public class MenuJobsTests : GameTest
 	{
 		Room(p => { }, "wait 2", "swipe left", "wait 1", "tap trickology", "wait 2", "tap Back", "wait 1.5", "swipe left", "wait 1",
 			"tap gamedata", "wait 2", "key Escape", "wait 1.5", "swipe right 400 300", "wait 1", "swipe right", "wait 1", "tap play", "wait 2",
-			"tap Back", "wait 1.5", "tap Back", "tap PopupNo", "key Escape", "tap PopupYes", "wait 3");
+			"tap ColliderForDrag", "wait 1", "key Escape", "wait 1.5", "list", "tap Back", "wait 1.5", "tap Back", "tap PopupNo", "key Escape",
+			"tap PopupYes", "wait 3");
 		AssertShown("text Message: Swipe to turn to the next corner\\nof the room", "text Message: Tap an object in the room\\nto open its menu",
 			"> tap trickology", "sound TRICKOLOGY", "text Message: Switch between air tricks\\nand takeoff tricks", "> tap Back",
 			"text Message: Swipe to turn to the next corner\\nof the room", "> tap gamedata", "sound GAMEDATA", "> key Escape",
 			"text Message: Swipe to turn to the next corner\\nof the room", "> tap play", "sound PLAY", "text Message: Swipe to browse the ramps",
-			"> tap Back", "text Text: Are you sure\\nyou want to quit?", "> key Escape", "text Text: Are you sure\\nyou want to quit?",
+			"> key Escape", "tappable GUI Camera: Back, ShoppingCart, SwitchSkate, ColliderForDrag", "> tap Back",
+			"text Text: Are you sure\\nyou want to quit?", "> key Escape", "text Text: Are you sure\\nyou want to quit?",
 			"> tap PopupYes", "level level_preload", "level megaramp_quit");
 		Assert.Contains(Shown.Split('\n'), l => l == "sound Bring Back The Boom" || l == "sound Shake The Ground");
 	}
@@ -185,10 +187,13 @@ public class MenuJobsTests : GameTest
 		Room(p => p.language = ManagerLanguage.ELANG.PT, "tap trophies", "wait 3", "tap TrophiesTrophies", "wait 1", "tap Back", "wait 2",
 			"tap TrophiesAchievs", "wait 1", "tap Back", "wait 1", "tap Back", "wait 1", "tap ShoppingCart", "wait 1", "tap SwitchTakeoff", "wait 1",
 			"tap ShoppingCart", "wait 1", "swipe left", "wait 1", "swipe left 400 300", "wait 1", "tap gamedata", "wait 2", "tap Progress", "wait 1",
-			"tap Back", "wait 1", "tap Back", "wait 1", "tap Back");
+			"tap Back", "wait 1", "tap ChangeLang", "tap Back", "wait 1", "tap Back");
 		AssertShown("text Message: Desliza para virar para o canto\\nseguinte do quarto", "> tap TrophiesTrophies",
 			"text TrophyText: ORGULHOSO DONO DE UM SONY XPERIA", "> tap TrophiesAchievs", "text Description: Ganha 5 medalhas de bronze em desafios de Skate",
-			"> tap SwitchTakeoff", "text Title: COMPRAR CRÉDITOS", "> tap Progress", "text GP: PROGRESSO DO JOGO", "text Text: Queres mesmo sair?");
+			"> tap SwitchTakeoff", "text Title: COMPRAR CRÉDITOS", "> tap Progress", "text GP: PROGRESSO DO JOGO", "> tap ChangeLang",
+			"text Message: Swipe to turn to the next corner\\nof the room", "text Text: Are you sure\\nyou want to quit?");
+		Engine.Reset();
+		Assert.Equal((int)ManagerLanguage.ELANG.EN, PlayerPrefs.GetInt("Language"));
 	}
 
 	// every reader takes as many lines as it needs, in both languages

@@ -90,6 +90,15 @@ public class RunTests : RampTest
 		Assert.Equal(180, GameprayData.TOTAR_ROTATION);
 	}
 
+	// on BMX each turn at the kicker adds 2000 to the takeoff (the rotation is doubled): two turns, 4000 + 4 x 2000
+	[Fact]
+	public void J23_ABmxSpinAtTheKickerAddsToTheTakeoffsScore()
+	{
+		string[] halfTurn = { "down 400 100", "move 600 240", "move 350 380", "up" };
+		Play(SaveRider(11, 1000, true), "woodward_west_bmx_01", 11, DropIn, new[] { "swipe up" }, halfTurn, halfTurn, halfTurn, halfTurn, new[] { "wait 3" });
+		AssertShown("text Score: 12000");
+	}
+
 	[Fact]
 	public void J24_GrabTweakLandOnTwoFingersAndDoItAgainOnTheQuarter()
 	{

@@ -200,6 +200,7 @@ public static partial class RoomScene
 		roll.transform.localPosition = new Vector3(0f, 345f, 0f);
 		Text(roll, "MEGARAMP - THE GAME");
 		Button("Progress", nonSocial, -150f, -30f, 220f, 70f);
+		Button("ChangeLang", nonSocial, -150f, -120f, 220f, 70f);
 		menu.dif = Button("Difficulty", menu.gamedataMenu.transform, 150f, 60f, 220f, 70f);
 		Transform social = Gui("Social", menu.gamedataMenu.transform, 0f, 0f).transform;
 		Button("FB", social, 100f, -30f, 100f, 70f);

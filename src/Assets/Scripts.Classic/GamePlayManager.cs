@@ -437,15 +437,14 @@ public class GamePlayManager : MonoBehaviour
 		
 		instance.ExtendCurrentJumpTime();
 		
+		int score = _trickManager.GetScoreForTakeoffTrickWithRotation(nameOfTakeOffTrickPerformed, 2.0f * rotation);
+		ScoreDisplayManager.instance.AddToExistingScore(score);
 		slowMotionManagers[slowMotionIdx].StartSlowMotion();
 		PhysicsManager.instance.characterModel.GetComponent<PlayerActions>().StartCheckingHeight();
 		
 		PhysicsManager.instance.targetEulerAngles += new Vector3(0.0f, Mathf.Clamp(rotation, -1080.0f, 1080.0f), 0.0f);
 		
 		AnimationManager.instance.ResumePausedAnimations();
-		
-		int score = _trickManager.GetScoreForTakeoffTrickWithRotation(nameOfTakeOffTrickPerformed, 2.0f * rotation);
-		ScoreDisplayManager.instance.AddToExistingScore(score);
 	}
 	
 	public void PerformTweak(string tweak)

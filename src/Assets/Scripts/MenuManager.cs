@@ -579,7 +579,7 @@ public class MenuManager : MonoBehaviour
 	
 	void CallBackButton() {
 		InputHandlerMenu.EMENU menu = IHM.menu;
-		if((int)menu > 9) {
+		if(menu >= InputHandlerMenu.EMENU.challenge) {
 			Invoke ("Back" + menu.ToString(), 0f);
 		}
 		else {
@@ -3624,6 +3624,10 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	void ChangeLang() {
+		_cs.language = _cs.language == ManagerLanguage.ELANG.EN ? ManagerLanguage.ELANG.PT : ManagerLanguage.ELANG.EN;
+		_cs.Save();
+		ManagerLanguage.Translate(_cs.rm.trophies, _cs.language);
+		ManagerLanguage.Translate(hints, _cs.language);
 	}
 	
 	void Backchallenge() {
