@@ -2,8 +2,8 @@
 // builders, the boot scene "megaramp_installer" is loaded, and frames run only as the player's actions on standard
 // input say (one action a line, see README); what the screen would show is printed. The settings come from the
 // environment through UnityEngine.Engine: MEGARAMP_PREFS (the PlayerPrefs folder, default ./profile),
-// MEGARAMP_CONTENT (what WWW serves, default the copied example/content), MEGARAMP_OFFLINE=1 (no network).
-// --verbose also prints the Debug log.
+// MEGARAMP_CONTENT (what WWW serves, default the copied example/content), MEGARAMP_OFFLINE=1 (no network); the start
+// reads MEGARAMP_SCREEN=WIDTHxHEIGHT (the phone's screen, default 800x480). --verbose also prints the Debug log.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,6 +14,8 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		string[] screen = (Environment.GetEnvironmentVariable("MEGARAMP_SCREEN") ?? "800x480").Split('x');
+		Engine.SetScreen(int.Parse(screen[0]), int.Parse(screen[1]));
 		Player.Start(Console.Out, Array.IndexOf(args, "--verbose") >= 0, "megaramp_installer");
 		string line;
 		while ((line = Console.ReadLine()) != null)

@@ -26,6 +26,12 @@ public class BootTests : GameTest
 		Boot();
 		AssertShown("level level_preload", "level megaramp_quarto");
 		Assert.DoesNotContain("characterchoosing", Shown);
+		// the content pack fetched once is kept: offline, the next start still reaches the room
+		Engine.Reset();
+		Engine.Reachability = NetworkReachability.NotReachable;
+		int mark = Shown.Length;
+		Boot();
+		AssertShownAfter(mark, "level level_preload", "level megaramp_quarto");
 	}
 
 	[Fact]

@@ -305,5 +305,6 @@ public class RunTests : RampTest
 		AssertShownAfter(mark, "level level_preload", "level megaramp_woodward_west");
 		Assert.Equal(1, Global.CURRENT_NUMBER_OF_RUNS);
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
+		Assert.DoesNotContain("exception", Shown);
 	}
 }

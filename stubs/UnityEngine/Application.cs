@@ -1,6 +1,7 @@
 // Part of the plain UnityEngine stand-in: stands in for Application (levels, URLs, reachability), Resources (files
 // under Engine.ResourcesFolder, the host's prefabs, blank placeholders), PlayerPrefs (one file in Engine.PrefsFolder),
-// WWW (files under Engine.ContentFolder, nothing reaches the network), TextAsset and SystemInfo.
+// WWW (files under Engine.ContentFolder, nothing reaches the network; the phone's cache beside PlayerPrefs), TextAsset
+// and SystemInfo.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -206,7 +207,27 @@ namespace UnityEngine
 			isDone = true;
 		}
 
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+		// the phone's cache: what was fetched once, per URL and version, is kept beside the saved profile and served from there
+		public static WWW LoadFromCacheOrDownload(string url, int version)
+		{
+			string cached = Path.Combine(Engine.PrefsFolder, "Cache", Uri.EscapeDataString(url) + "." + version);
+			if (System.IO.File.Exists(cached))
+				return new WWW(url, System.IO.File.ReadAllBytes(cached));
+			WWW download = new WWW(url);
+			if (download.error == null)
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(cached));
+				System.IO.File.WriteAllBytes(cached, download._bytes);
+			}
+			return download;
+		}
+
+		WWW(string url, byte[] bytes)
+		{
+			this.url = url;
+			_bytes = bytes;
+			isDone = true;
+		}
 
 		internal string url { get; }
 		public bool isDone { get; }

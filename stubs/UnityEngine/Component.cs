@@ -83,6 +83,7 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool _awoken;
 		[NonSerialized] internal bool _started;
+		[NonSerialized] internal bool _destroyedInAwake;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
 

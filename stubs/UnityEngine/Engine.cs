@@ -216,7 +216,7 @@ namespace UnityEngine
 					yield return t;
 		}
 
-		static bool Runs(MonoBehaviour b) { return b.Live && b.enabled && b._awoken; }
+		static bool Runs(MonoBehaviour b) { return b.Live && b.enabled && b._awoken && !b._destroyedInAwake; }
 
 		static void StartBehaviour(MonoBehaviour b)
 		{
@@ -330,6 +330,9 @@ namespace UnityEngine
 			}
 			b._awoken = true;
 			Call(b, "Awake");
+			// as in Unity, a behaviour whose object was destroyed in its Awake gets no Start and no Update
+			for (Transform t = b.transform; !b._destroyedInAwake && t != null; t = t.parent)
+				b._destroyedInAwake = _toDestroy.Contains(b) || _toDestroy.Contains(t.gameObject);
 		}
 
 		internal static void Activated(GameObject go)
