@@ -127,8 +127,10 @@ public abstract class RampTest : GameTest
 {
 	// a tap skips the cinematic, two fingers drop in, letting go 3.4 s later is PERFECT
 	protected static readonly string[] DropIn = { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 3.4", "up", "release" };
+	// a half circle: a frontside 180
+	protected static readonly string[] HalfTurn = { "down 400 100", "move 600 240", "move 350 380", "up" };
 	// a swipe up picks the Ollie, a half circle adds a frontside 180
-	protected static readonly string[] Ollie180 = { "swipe up", "down 400 100", "move 600 240", "move 350 380", "up" };
+	protected static readonly string[] Ollie180 = { "swipe up", HalfTurn[0], HalfTurn[1], HalfTurn[2], HalfTurn[3] };
 	// two fingers held until the rider is down on the landing; letting go picks the quarter's takeoff
 	protected static readonly string[] LandGap = { "wait 4", "down 200 240", "hold 600 240", "wait 3.2", "up", "release" };
 	protected static readonly string[] LandQuarter = { "wait 4", "down 200 240", "hold 600 240", "wait 4", "up", "release", "wait 3" };

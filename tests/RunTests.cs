@@ -94,8 +94,7 @@ public class RunTests : RampTest
 	[Fact]
 	public void J23_ABmxSpinAtTheKickerAddsToTheTakeoffsScore()
 	{
-		string[] halfTurn = { "down 400 100", "move 600 240", "move 350 380", "up" };
-		Play(SaveRider(11, 1000, true), "woodward_west_bmx_01", 11, DropIn, new[] { "swipe up" }, halfTurn, halfTurn, halfTurn, halfTurn, new[] { "wait 3" });
+		Play(SaveRider(11, 1000, true), "woodward_west_bmx_01", 11, DropIn, Ollie180, HalfTurn, HalfTurn, HalfTurn, new[] { "wait 3" });
 		AssertShown("text Score: 12000");
 	}
 

@@ -331,8 +331,9 @@ namespace UnityEngine
 			b._awoken = true;
 			Call(b, "Awake");
 			// as in Unity, a behaviour whose object was destroyed in its Awake gets no Start and no Update
+			b._destroyedInAwake = _toDestroy.Contains(b);
 			for (Transform t = b.transform; !b._destroyedInAwake && t != null; t = t.parent)
-				b._destroyedInAwake = _toDestroy.Contains(b) || _toDestroy.Contains(t.gameObject);
+				b._destroyedInAwake = _toDestroy.Contains(t.gameObject);
 		}
 
 		internal static void Activated(GameObject go)
