@@ -103,7 +103,6 @@ public class RunRulesTests : RampTest
 		Assert.Equal(new[] { 180, 360, 540, 720, 900, 900 }, caps);
 		Assert.Equal(540, tricks.GetTrickCapRotation(E_GAME_PHASE.PRE_QUARTER, "Ollie_Qtr_edited", false, TrickManagerV2.E_ROTATION_DIRECTION.CW));
 		Assert.Equal(0, tricks.GetTrickCapRotation(E_GAME_PHASE.GAP, "Ollie_edited", false, TrickManagerV2.E_ROTATION_DIRECTION.CW));
-		Assert.Equal(360, tricks.GetTrickCapRotation(E_GAME_PHASE.TAKE_OFF, "PopShuveIt_edited", false, TrickManagerV2.E_ROTATION_DIRECTION.CW));
 	}
 
 	[Fact]

@@ -98,6 +98,15 @@ public class RunTests : RampTest
 		AssertShown("text Score: 12000");
 	}
 
+	// a Pop Shove-It turns up to its own cap, 360, though the megas would let a trick turn 540
+	[Fact]
+	public void J23_APopShoveItSpinsUpToItsOwnCap()
+	{
+		Play(SaveRider(1, 1000), "woodward_west_skate_01", 1, DropIn, new[] { "swipe right" }, HalfTurn, HalfTurn, HalfTurn, new[] { "wait 3" });
+		AssertShown("text TrickName: Pop Shove It", "text TrickRotation:  360", "text Score: 12000");
+		Assert.DoesNotContain("TrickRotation:  540", Shown);
+	}
+
 	[Fact]
 	public void J24_GrabTweakLandOnTwoFingersAndDoItAgainOnTheQuarter()
 	{

@@ -31,6 +31,7 @@ public class TrickManagerV2
             {"Heelflip_edited False -", 360},
             {"Nollie_Kickflip_edited False -", 360},
             {"Nollie_Heelflip_edited False -", 360},
+            {"PopShuveIt_edited False -", 360},
 
             {"Ollie_edited True +", 900},
             {"Nollie_edited True +", 540},
