@@ -30,6 +30,30 @@ public class ControlsTests : RampTest
 		Do("up", "down 200 240", "hold 600 240", "wait 3");
 		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
 		Assert.False(Game.Bailed);
+		// over the quarter the same snap is a Mute too, the name the score and tweak tables know
+		Do("up", "release", "wait 5", "down Right Joystick", "move 650 190", "wait 0.3");
+		Assert.Equal("Mute", Game.Grab);
+	}
+
+	// the left stick snapped south-west grabs a Stalefish over the gap and again over the quarter
+	[Fact]
+	public void J32_TheLeftStickSnappedTheSameWayGrabsAgainOnTheNextJump()
+	{
+		string[] stalefish = { "down Left Joystick", "move 200 40", "wait 0.3", "up" };
+		RideWith("sticks", DropIn, new[] { "wait 4" }, stalefish, new[] { "down 200 240", "hold 600 240", "wait 3", "up", "release", "wait 5" }, stalefish);
+		Assert.Equal("Stalefish", Game.Grab);
+		Assert.Equal(2, GameprayData.NUMBARO_GURABUSU);
+	}
+
+	// the joystick (right of the screen's middle, below it) snaps the way a long swipe went: left, then up
+	[Fact]
+	public void J32_TheJoystickSnapsTheWayALongSwipeWent()
+	{
+		RideWith("buttons", DropIn, new[] { "hold SkateButton1", "down Joystick", "move 100 60", "up", "wait 0.1" });
+		Transform stick = Named("Joystick");
+		Assert.True(stick.localPosition.x < 190f, "snaps left");
+		Do("wait 0.5", "down Joystick", "move 590 460", "up", "wait 0.1");
+		Assert.True(stick.localPosition.y > -180f, "snaps up");
 	}
 
 	[Fact]
@@ -72,7 +96,7 @@ public class ControlsTests : RampTest
 		Assert.Equal("Stalefish", tricks.GetTrick("Left Joystick SW "));
 		Assert.Equal(string.Empty, tricks.GetTrick("Left Joystick N "));
 		tricks.LoadTricks(E_GAME_PHASE.QUARTER);
-		Assert.Equal("MuteAir", tricks.GetTrick("Right Joystick NE "));
+		Assert.Equal("Mute", tricks.GetTrick("Right Joystick NE "));
 		tricks.LoadTricks(E_GAME_PHASE.TAKE_OFF);
 		Assert.Equal("Backflip_edited", tricks.GetTrick("Right Joystick S Left Joystick S "));
 

@@ -55,7 +55,9 @@ public class RunTests : RampTest
 	[Fact]
 	public void J22_LettingGoOnTimeIsPerfectGivesTheOptimalSpeedAndAMultiplier()
 	{
-		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, new[] { "wait 2" });
+		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, new[] { "wait 1" });
+		Assert.True(ScoreDisplayManager.instance.multiplier.transform.localScale.x > 3f, "the multiplier bounces up toward 7 times its size");
+		Moves(new[] { "wait 1" });
 		AssertShown("text MessageText: RELEASE", "text Multiplier: x2", "text SpeedBarFeedback: PERFECT");
 		Assert.Equal(E_GAME_PHASE.TAKE_OFF, Game.GamePhase);
 		Assert.False(Game.playerShouldBail);
@@ -96,6 +98,14 @@ public class RunTests : RampTest
 	{
 		Play(SaveRider(11, 1000, true), "woodward_west_bmx_01", 11, DropIn, Ollie180, HalfTurn, HalfTurn, HalfTurn, new[] { "wait 3" });
 		AssertShown("text Score: 12000");
+	}
+
+	// without a spin the BMX takeoff earns no spin points: 4000 alone
+	[Fact]
+	public void J23_ABmxTakeoffWithoutASpinEarnsNoSpinPoints()
+	{
+		Play(SaveRider(11, 1000, true), "woodward_west_bmx_01", 11, DropIn, new[] { "swipe up", "wait 3" });
+		Assert.Equal(4000, ScoreDisplayManager.instance.TargetScore);
 	}
 
 	// a Pop Shove-It turns up to its own cap, 360, though the megas would let a trick turn 540
@@ -228,6 +238,17 @@ public class RunTests : RampTest
 		Moves(LandQuarter);
 		Assert.All(steps, s => Assert.Equal(0.8f, s.challengeStepBackground.renderer.material.color.a));
 		AssertShown("text Medal: GOLD");
+	}
+
+	// Tutorial 2's arrow at the switch button floats 40 up from its place
+	[Fact]
+	public void J27_TheTutorialsSwitchArrowFloatsUp()
+	{
+		Play(SaveRider(2), "woodward_west_skate_02", 2, new[] { "wait 1" });
+		Transform arrow = Game.challengeManager.switchArrow.transform;
+		float y = arrow.localPosition.y;
+		Do("tap 400 240", "wait 0.7");
+		Assert.True(arrow.localPosition.y > y + 30f, "the arrow floats up");
 	}
 
 	// every challenge a player reaches loads with its name over its steps: Staples Center's BMX data stands under

@@ -322,8 +322,8 @@ public class PhysicsManager : MonoBehaviour
 
 		if(GamePlayManager.instance.GamePhase == E_GAME_PHASE.GAP && GameInputManager.instance.PlayerRotation != 0)
 		{
-			Vector3 rot = characterPhysics.transform.rotation.eulerAngles;;
-			targetRotation.x = GamePlayManager.instance.gapXRotation;
+			Vector3 rot = Vector3.zero;
+			rot.x = Mathf.DeltaAngle(characterPhysics.transform.rotation.eulerAngles.x, GamePlayManager.instance.gapXRotation);
 			PhysicsManager.instance.AddRotationToObject(PhysicsManager.instance.characterPhysics, rot, 0.5f);
 		}
 	}
@@ -766,7 +766,7 @@ public class PhysicsManager : MonoBehaviour
 			if(alreadySwitched)
 			{
 				obj.transform.localScale = Vector3.Lerp(obj.transform.localScale, targetScale, 0.05f);
-				alreadySwitched = Vector3.Distance(obj.transform.localScale, targetScale) < 0.01f;
+				alreadySwitched = Vector3.Distance(obj.transform.localScale, targetScale) >= 0.01f;
 			}
 			else
 			{
@@ -811,7 +811,7 @@ public class PhysicsManager : MonoBehaviour
 			if(lerpToFinalPos)
 			{
 				obj.transform.localPosition = Vector3.Lerp(obj.transform.localPosition, finalPos, 5 * Time.fixedDeltaTime);
-				lerpToFinalPos = Vector3.Distance(obj.transform.localPosition, finalPos) <= 0.1f;
+				lerpToFinalPos = Vector3.Distance(obj.transform.localPosition, finalPos) > 0.1f;
 			}
 			else
 			{

@@ -242,6 +242,7 @@ public class JoystickManager : MonoBehaviour
         rightJoystick.shouldHighlight = true;
         rightJoystick.generateDirectionsForTrick = false;
         _lastDirRight = JoystickWithSnap.E_DIRECTIONS.NULL;
+        _lastDirLeft = JoystickWithSnap.E_DIRECTIONS.NULL;
     }
 
     //This method boils down to accepting or ignoring snaps from joysticks.

@@ -52,9 +52,19 @@ public class AnimationManager : MonoBehaviour
 	{
 		if (_cameraAnimationName != null && Time.time >= _cameraAnimationTime)
 			PlayCameraAnimationNow();
+		
+		// last frame's twist is taken back before the animations pose the rider again (bones no clip poses keep it)
+		if (playerUpperBody != null && playerLowerBody != null && _upperBodyAngle != 0.0f)
+		{
+			foreach (Transform t in playerUpperBody)
+				t.Rotate(new Vector3(0.0f, -_upperBodyAngle, 0.0f));
+			
+			foreach (Transform t in playerLowerBody)
+				t.Rotate(new Vector3(0.0f, _upperBodyAngle, 0.0f));
+		}
 	}
 	
-	// the upper body turns against the lower body after the animations have posed the rider
+	// the upper body turns against the lower body after the animations have posed the rider: the whole twist, every frame
 	void LateUpdate()
 	{
 		if (_checkingRotation && !GamePlayManager.instance.CharacterIsRotating)
@@ -63,7 +73,7 @@ public class AnimationManager : MonoBehaviour
 			_targetUpperBodyAngle = 0.0f;
 		}
 		
-		if (playerUpperBody == null || playerLowerBody == null || _upperBodyAngle == _targetUpperBodyAngle)
+		if (playerUpperBody == null || playerLowerBody == null || (_upperBodyAngle == 0.0f && _targetUpperBodyAngle == 0.0f))
 			return;
 		
 		float angle = Mathf.Lerp(_upperBodyAngle, _targetUpperBodyAngle, Mathf.Clamp(upperBodyRotationSpeed * Time.deltaTime, 0.0f, 1.0f));
@@ -72,10 +82,10 @@ public class AnimationManager : MonoBehaviour
 			angle = _targetUpperBodyAngle;
 		
 		foreach (Transform t in playerUpperBody)
-			t.Rotate(new Vector3(0.0f, angle - _upperBodyAngle, 0.0f));
+			t.Rotate(new Vector3(0.0f, angle, 0.0f));
 		
 		foreach (Transform t in playerLowerBody)
-			t.Rotate(new Vector3(0.0f, _upperBodyAngle - angle, 0.0f));
+			t.Rotate(new Vector3(0.0f, -angle, 0.0f));
 		
 		_upperBodyAngle = angle;
 	}

@@ -413,7 +413,7 @@ public class TrickManagerV2
         {
             if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.TAKE_OFF)
             {
-                rotationMultiplier = rotation > 0 ? (int)(rotation / 360) : 1;
+                rotationMultiplier = rotation > 0 ? (int)(rotation / 360) : 0;
                 var trickScoreRotation = (int)(rotationMultiplier * 2000);
 
                 trickScoreWithRotationMultiplier = GetScoreForTakeoffTrick(takeoffTrickName) + trickScoreRotation;
@@ -433,7 +433,7 @@ public class TrickManagerV2
         }
         else
         {
-            rotationMultiplier = rotation > 0 ? (int)(rotation / 180) : 1;
+            rotationMultiplier = rotation >= 180 ? (int)(rotation / 180) : 1;
 
             trickScoreWithRotationMultiplier = (int)(GetScoreForTakeoffTrick(takeoffTrickName) * rotationMultiplier * currentMultiplier);
         }

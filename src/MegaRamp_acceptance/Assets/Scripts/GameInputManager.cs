@@ -968,6 +968,7 @@ public class GameInputManager : MonoBehaviour
         _alreadyTweaked = false;
         _alreadyUpdatedRotation = false;
         _ignoredFirstInputEndOnPreQuarter = false;
+        _ignoredFirstInputEndOnSecondTakeoff = false;
         _rotationDirection = TrickManagerV2.E_ROTATION_DIRECTION.NONE;
         _preparingRotation = false;
         _playerRotation = 0f;

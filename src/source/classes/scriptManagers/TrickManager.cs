@@ -151,7 +151,7 @@ public class TrickManager
             {"Right Joystick S ", "Ollie_edited"},
             {"Right Joystick SW ", "Kickflip_edited"},
             {"Right Joystick SW E ", "Treflip_edited"},
-            {"Right Joystick SW NE", "KickflipVarial_edited"},
+            {"Right Joystick SW NE ", "KickflipVarial_edited"},
             {"Right Joystick W ", "FS_PopShuvIt_edited"},
             {"Right Joystick E ", "PopShuveIt_edited"},
             {"Right Joystick SE ", "Heelflip_edited"},
@@ -177,7 +177,7 @@ public class TrickManager
             {"Right Joystick S ", "Ollie_Qtr_edited"},
             {"Right Joystick SW ", "Kickflip_Qtr_edited"},
             {"Right Joystick SW E ", "Treflip_Qtr_edited"},
-            {"Right Joystick SW NE", "KickflipVarial_Qtr_edited"},
+            {"Right Joystick SW NE ", "KickflipVarial_Qtr_edited"},
             {"Right Joystick W ", "FS_PopShuvIt_Qtr_edited"},
             {"Right Joystick E ", "PopShuvIt_Qtr_edited"},
             {"Right Joystick SE ", "Heelflip_Qtr_edited"},
@@ -199,7 +199,7 @@ public class TrickManager
             {"Left Joystick NE ", "Backside"},
             {"Left Joystick SW ", "Stalefish"},
             {"Right Joystick N ", "Nosegrab"},
-            {"Right Joystick NE ", "MuteAir"},
+            {"Right Joystick NE ", "Mute"},
             {"Right Joystick E ", "Indy"},
             {"Right Joystick S ", "Tailgrab"}
         };
@@ -279,7 +279,7 @@ public class TrickManager
     public static int GetScoreForTakeoffTrickWithRotation(string takeoffTrickName, float rotation)
     {
         rotation = Mathf.Abs(rotation);
-        float rotationMultiplier = rotation > 0 ? (int) (rotation / 180) : 1;
+        float rotationMultiplier = rotation >= 180 ? (int) (rotation / 180) : 1;
         int score = (int)(GetScoreForTakeoffTrick(takeoffTrickName) * rotationMultiplier);
         return score;
     }

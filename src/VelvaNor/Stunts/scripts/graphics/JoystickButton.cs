@@ -53,7 +53,7 @@ public class JoystickButton : MonoBehaviour
         float yDiff = Mathf.Abs(releasePos.y - joyStickCenter.y);
         
         if(xDiff > xMargin && xDiff > yDiff) {
-            if(Mathf.Abs(releasePos.x) - Mathf.Abs(finalPos.x) >= 0) {
+            if(releasePos.x - finalPos.x >= 0) {
                 finalPos.x += offset;
                 directions.AddLast(JoystickDirection.RIGHT);            
             }else {
@@ -61,7 +61,7 @@ public class JoystickButton : MonoBehaviour
                 directions.AddLast(JoystickDirection.LEFT);
             }
         }else if(yDiff > yMargin && yDiff >= xDiff){
-            if(Mathf.Abs(releasePos.y) - Mathf.Abs(finalPos.y) >= 0){
+            if(finalPos.y - releasePos.y >= 0){
                 finalPos.y -= offset;
                 directions.AddLast(JoystickDirection.DOWN);
             }else{
