@@ -54,7 +54,7 @@ public class RunRulesTests : RampTest
 		var takeoffs = Swipes(tricks.GetGapSkateTakeOffTrickName, true).Union(Swipes(tricks.GetQuarterSkateTakeOffTrickName, true)).ToList();
 		var grabs = Swipes(tricks.GetSkateGrabTrickName, false).ToList();
 		var tweaks = grabs.SelectMany(grab => Swipes(direction => tricks.GetSkateTweakTrickName(grab + direction), false)).ToList();
-		Assert.Equal(17 + 14, takeoffs.Count);
+		Assert.Equal(17 + 15, takeoffs.Count);
 		Assert.Equal(6, grabs.Count);
 		Assert.Equal(12, tweaks.Count);
 		foreach (string trick in takeoffs.Concat(grabs).Concat(tweaks))

@@ -190,7 +190,7 @@ public class RampRide : MonoBehaviour
 	static readonly string[] Takeoffs = { "Ollie", "Nollie", "Kickflip", "Heelflip", "PopShuveIt", "FS_PopShuveIt", "Nollie_Kickflip",
 		"Nollie_Heelflip", "Treflip", "Heelflip_Varial", "Nollie_Kickflip_Varial", "Nollie_Heelflip_Varial", "Nollie_FS_ShuveIt",
 		"Nollie_PopShuveIt", "Kickflip_Varial", "Frontflip", "Backflip" };
-	const int QuarterTakeoffs = 14;
+	const int QuarterTakeoffs = 15;
 	static readonly string[] BikeTakeoffs = { "Takeoff_Bike_edited", "Frontflip_Bike_edited", "Backflip_Bike_edited",
 		"Double_Frontflip_Bike_edited", "Double_Backflip_Bike_edited", "Flair_edited" };
 	// grabs and tweaks play "_start", "_loop" and "_end"

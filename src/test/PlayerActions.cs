@@ -89,7 +89,7 @@ public class PlayerActions : MonoBehaviour {
 	public void StartCheckingHeight() {
 		MyDebug.Log("Going to check height...");	
 		_storedY = transform.position.y;
-		_shouldCheckHeight = true;
+		_shouldCheckHeight = false;
 		Invoke("DelayedStartCheckingHeight", 0.2f*Time.timeScale);
 	}
 	

@@ -67,8 +67,9 @@ public class PlayerGameInput : MonoBehaviour {
 					}
 				}
 			}
-			else if (touch.phase == TouchPhase.Ended && !_idleMode)
+			else if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && !_idleMode)
 			{
+			_idleStartTime = Time.realtimeSinceStartup;
 			foreach (string key in _buttonTouches.Keys)
 			{
 				foreach (Touch t in _buttonTouches[key]) {
@@ -90,7 +91,6 @@ public class PlayerGameInput : MonoBehaviour {
 					}
 				}
 			}
-			_idleStartTime = Time.realtimeSinceStartup;
 			} else if (touch.phase == TouchPhase.Moved && !_idleMode) {
 				foreach (Touch t in _buttonTouches[joystick.transform.name]) {
 					if (touch.fingerId == t.fingerId && _buttonCounter == 1) joystick.Moved(guiCamera.ScreenToWorldPoint(touch.position));

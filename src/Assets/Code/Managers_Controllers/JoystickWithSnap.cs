@@ -234,7 +234,7 @@ public class JoystickWithSnap : MonoBehaviour
 					MoveJoystickTo(pos);
 				}
 			}
-			else if(touch.phase == TouchPhase.Ended)
+			else if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
 				if(touch.fingerId == _touch.fingerId && !_frontsideAndBacksideMode)
 				{
@@ -390,7 +390,7 @@ public class JoystickWithSnap : MonoBehaviour
 
 	void HighlightSlice(Vector3 snapPos)
 	{
-		if(shouldHighlight && _rotationCounter < _maxSlices)
+		if(shouldHighlight && Mathf.Abs(_rotationCounter) < _maxSlices)
 		{
 			Slice slice = GetSlice(snapPos);
 			slice.obj.active = true;
@@ -401,7 +401,7 @@ public class JoystickWithSnap : MonoBehaviour
 
 	void HighlightSliceFaded(Vector3 pos)
 	{
-		if(shouldHighlight && _rotationCounter < _maxSlices)
+		if(shouldHighlight && Mathf.Abs(_rotationCounter) < _maxSlices)
 		{
 			Slice slice = GetSlice(pos);
 			sliceFaded.obj.transform.rotation = slice.obj.transform.rotation;

@@ -277,7 +277,7 @@ public class TrickManagerV2
             {E_SWIPE_DIRECTION.SE + " " + E_SWIPE_DIRECTION.NONE, "Nollie_Heelflip_Qtr_edited"},
 
             {E_SWIPE_DIRECTION.W + " " + E_SWIPE_DIRECTION.W, "Treflip_Qtr_edited"},
-            {E_SWIPE_DIRECTION.NE + " " + E_SWIPE_DIRECTION.NE, "Kickflip_Varial_edited"},
+            {E_SWIPE_DIRECTION.NE + " " + E_SWIPE_DIRECTION.NE, "Kickflip_Varial_Qtr_edited"},
             {E_SWIPE_DIRECTION.NW + " " + E_SWIPE_DIRECTION.NW, "Heelflip_Varial_Qtr_edited"},
 
             {E_SWIPE_DIRECTION.SW + " " + E_SWIPE_DIRECTION.SW, "Nollie_Kickflip_Varial_Qtr_edited"},

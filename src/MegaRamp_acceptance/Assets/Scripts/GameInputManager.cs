@@ -224,6 +224,7 @@ public class GameInputManager : MonoBehaviour
                         break;
                     }
                 case TouchPhase.Ended:
+                case TouchPhase.Canceled:
                     {
                         Ray ray = guiCamera.ScreenPointToRay(touch.position);
                         ray = guiCamera.ScreenPointToRay(touch.position);
