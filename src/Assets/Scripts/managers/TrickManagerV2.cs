@@ -277,7 +277,7 @@ public class TrickManagerV2
             {E_SWIPE_DIRECTION.SE + " " + E_SWIPE_DIRECTION.NONE, "Nollie_Heelflip_Qtr_edited"},
 
             {E_SWIPE_DIRECTION.W + " " + E_SWIPE_DIRECTION.W, "Treflip_Qtr_edited"},
-            {E_SWIPE_DIRECTION.NE + " " + E_SWIPE_DIRECTION.NE, "Kickflip_Varial_edited"},
+            {E_SWIPE_DIRECTION.NE + " " + E_SWIPE_DIRECTION.NE, "Kickflip_Varial_Qtr_edited"},
             {E_SWIPE_DIRECTION.NW + " " + E_SWIPE_DIRECTION.NW, "Heelflip_Varial_Qtr_edited"},
 
             {E_SWIPE_DIRECTION.SW + " " + E_SWIPE_DIRECTION.SW, "Nollie_Kickflip_Varial_Qtr_edited"},
@@ -413,7 +413,7 @@ public class TrickManagerV2
         {
             if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.TAKE_OFF)
             {
-                rotationMultiplier = rotation > 0 ? (int)(rotation / 360) : 1;
+                rotationMultiplier = rotation > 0 ? (int)(rotation / 360) : 0;
                 var trickScoreRotation = (int)(rotationMultiplier * 2000);
 
                 trickScoreWithRotationMultiplier = GetScoreForTakeoffTrick(takeoffTrickName) + trickScoreRotation;
@@ -433,7 +433,7 @@ public class TrickManagerV2
         }
         else
         {
-            rotationMultiplier = rotation > 0 ? (int)(rotation / 180) : 1;
+            rotationMultiplier = rotation >= 180 ? (int)(rotation / 180) : 1;
 
             trickScoreWithRotationMultiplier = (int)(GetScoreForTakeoffTrick(takeoffTrickName) * rotationMultiplier * currentMultiplier);
         }

@@ -224,6 +224,7 @@ public class GameInputManager : MonoBehaviour
                         break;
                     }
                 case TouchPhase.Ended:
+                case TouchPhase.Canceled:
                     {
                         Ray ray = guiCamera.ScreenPointToRay(touch.position);
                         ray = guiCamera.ScreenPointToRay(touch.position);
@@ -968,6 +969,7 @@ public class GameInputManager : MonoBehaviour
         _alreadyTweaked = false;
         _alreadyUpdatedRotation = false;
         _ignoredFirstInputEndOnPreQuarter = false;
+        _ignoredFirstInputEndOnSecondTakeoff = false;
         _rotationDirection = TrickManagerV2.E_ROTATION_DIRECTION.NONE;
         _preparingRotation = false;
         _playerRotation = 0f;
