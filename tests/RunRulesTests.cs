@@ -161,7 +161,7 @@ public class RunRulesTests : RampTest
 		Assert.True(challenge.ChallengeCompleted(1));
 	}
 
-	// a challenge of at least one trick list is not completed by a list it leaves empty
+	// a challenge of at least one trick list is not completed by a list it leaves empty, nor after its last run
 	[Fact]
 	public void AChallengeOfAtLeastOneTrickIsNotCompletedByItsEmptyLists()
 	{
@@ -171,6 +171,7 @@ public class RunRulesTests : RampTest
 		Assert.False(challenge.ChallengeCompleted(1));
 		challenge.OnTakeoff("Ollie_edited", 180, E_TRICK_SWITCH.NO_SWITCH);
 		Assert.True(challenge.ChallengeCompleted(1));
+		Assert.False(challenge.ChallengeCompleted(2));
 	}
 
 	// each step is ticked by the trick it names, and only its own step: names as the tables give them, in the list
@@ -188,6 +189,9 @@ public class RunRulesTests : RampTest
 	[InlineData("eco_cup_bmx_01", 171, "grab", "LookBack", 0, 1)]
 	[InlineData("times_square_bmx_07", 57, "grab", "Tobbogan", 0, 6)]
 	[InlineData("staples_center_bmx_03", 153, "tweak", "FrontPegGrab_OneFoot", 0, 1)]
+	[InlineData("woodward_west_bmx_05", 15, "tweak", "Xup_OneFoot", 0, 1)]
+	[InlineData("santiago_bmx_05", 135, "grab", "SupermanSitgrab", 540, 1)]
+	[InlineData("woodward_east_skate_04", 24, "takeoff", "Ollie_edited", 0, 0)]
 	public void EachChallengeStepIsTickedByTheTrickItNames(string challengeName, int index, string kind, string trick, int rotation, int step)
 	{
 		Ramp(challengeName, index);

@@ -230,6 +230,14 @@ public class RunTests : RampTest
 		AssertShown("text Medal: GOLD");
 	}
 
+	// the sixth tutorial shows the Indy Tuck Knee's two swipes over the gap
+	[Fact]
+	public void J27_TheSixthTutorialShowsItsTweakOverTheGap()
+	{
+		Play(SaveRider(6), "woodward_west_skate_06", 6, DropIn, new[] { "swipe up", "wait 2.6" });
+		Assert.True(DisplayTricksManager.instance.twoFingers.renderer.enabled);
+	}
+
 	// every challenge a player reaches loads with its name over its steps: Staples Center's BMX data stands under
 	// la_stadium, two placeholders had an empty name that StartAux waits for
 	[Theory]
@@ -275,7 +283,8 @@ public class RunTests : RampTest
 		Assert.Equal(0, GameprayData.TOTAR_ROTATION);
 	}
 
-	// the figures the achievements read are the profile's, kept over a restart: ten takeoffs win Mind the Gap, 36000 degrees Spin Doctor
+	// the figures the achievements read are the profile's, kept over a restart: ten takeoffs win Mind the Gap, 36000 degrees
+	// Spin Doctor, once
 	[Fact]
 	public void J28_TheRunsFiguresAreKeptOverARestartAndWinTheirAchievements()
 	{
@@ -284,8 +293,12 @@ public class RunTests : RampTest
 		profile.rotation = 36000 - 360;
 		Play(profile, "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
 		Global.playerPrefsRevamp = Reloaded();
-		Play("woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 1.6", "up", "release", "wait 12" });
+		string[] bail = { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait 1.6", "up", "release", "wait 12" };
+		Play("woodward_west_skate_01", 1, bail);
 		AssertShown("text AchievementTitle: Spin Doctor", "text AchievementTitle: Mind the Gap");
+		int mark = Shown.Length;
+		Play("woodward_west_skate_01", 1, bail);
+		Assert.DoesNotContain("Spin Doctor", Shown.Substring(mark));
 	}
 
 	[Fact]

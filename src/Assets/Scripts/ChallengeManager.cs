@@ -713,8 +713,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Backside 180", "Frontside 180" };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast(new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast(new MegarampTrick (string.Empty, 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast(new MegarampTrick (string.Empty, 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast(new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Tutorial 2", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -865,7 +865,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "FS 720", "Backside Air" };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Backside_Grab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Santa Rosa Skate 2", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
@@ -1177,7 +1177,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		airTricks.AddLast (new MegarampTrick ("Barspin", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		airTricks.AddLast (new MegarampTrick ("Suicide_NoHander", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
+		airTricks.AddLast (new MegarampTrick ("Suicide_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("LA Stadium BMX 4", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
 	
@@ -1404,7 +1404,7 @@ public class ChallengeManager : MonoBehaviour
 		airTricks.AddLast (new MegarampTrick ("TurnDown_OneHand", -720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		airTricks.AddLast (new MegarampTrick ("Toboggan_OneFooter", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
 		airTricks.AddLast (new MegarampTrick ("Toboggan_OneHander", -720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{5}));
-		_currentChallenge = new TrickChallenge ("Mexico BMX 7", takeOffTricks, airTricks, airTricks, false, 2, 50);
+		_currentChallenge = new TrickChallenge ("Mexico BMX 8", takeOffTricks, airTricks, airTricks, false, 2, 50);
 	}
 	
 	void mexico_bmx_09_Load_Challenge()
@@ -1549,7 +1549,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "BS 720 Superman Seat Grab ", "BS 540 Superman Seat Grab " };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("SupermanSitgrab", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("SupermanSitgrab", 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("SupermanSitgrab", 540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Chile BMX 5", takeOffTricks, airTricks, airTricks, false, 1, 50);
 	}
 	
@@ -1558,7 +1558,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "BS 720 ", "FS 360 ", "Backflip ", "FS 540 ", "Nac Nac Seat Grab " };
 		FillChallengeSteps (descriptions);
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 720, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		takeOffTricks.AddLast (new MegarampTrick ("Backflip_Bike_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -540, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{3}));
 		airTricks.AddLast (new MegarampTrick ("NacNacSeatGrab", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{4}));
@@ -1614,8 +1614,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Backside 180", "Frontside 180" };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Tutorial 2", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -1900,8 +1900,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "FS 360 ", "BS 360 ", "FS 180 " };
 		FillChallengeSteps (descriptions);
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 360, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
 		_currentChallenge = new TrickChallenge ("Times Square BMX 5", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
@@ -2161,7 +2161,7 @@ public class ChallengeManager : MonoBehaviour
 		GameInputManager.instance.ShowRotationIcon(false, false);
 	}
 	
-	void woodward_west_skate_04_On_PreQuarter()
+	void woodward_west_skate_04_On_Pre_Quarter()
 	{
 		DisplayTricksManager.instance.HideMessage ();
 		DisplayTricksManager.instance.DisplayTrickTutorial ("Ollie_edited");
@@ -2201,7 +2201,7 @@ public class ChallengeManager : MonoBehaviour
 		DisplayTricksManager.instance.ClearImage ();
 	}
 	
-	void woodward_west_skate_05_On_PreQuarter()
+	void woodward_west_skate_05_On_Pre_Quarter()
 	{
 		DisplayTricksManager.instance.HideMessage ();
 		DisplayTricksManager.instance.DisplayTrickTutorial ("Ollie_edited");
@@ -2399,7 +2399,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "X-Up One Hand", "X-Up One Footer" };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Xup_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("Xup_OneHand", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("Xup_OneFoot", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Tutorial 5", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -2456,7 +2456,7 @@ public class ChallengeManager : MonoBehaviour
 		takeOffTricks.AddLast (new MegarampTrick ("Ollie_edited", -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick ("Ollie_edited", -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		airTricks.AddLast (new MegarampTrick ("Indy_Tuck_Knee", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{2}));
-		_currentChallenge = new TrickChallenge ("Woodward East Skate 2", takeOffTricks, airTricks, airTricks, false, 1, 25);
+		_currentChallenge = new TrickChallenge ("Woodward East Skate 1", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
 	void woodward_east_skate_02_Load_Challenge()
@@ -2465,7 +2465,7 @@ public class ChallengeManager : MonoBehaviour
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("Indy_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
 		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 0, E_TRICK_PHASE.LANDING, -1, E_TRICK_SWITCH.YES, new int[]{1}));
-		_currentChallenge = new TrickChallenge ("Woodward East Skate 3", takeOffTricks, airTricks, airTricks, false, 1, 25);
+		_currentChallenge = new TrickChallenge ("Woodward East Skate 2", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
 	void woodward_east_skate_03_Load_Challenge()
@@ -2481,8 +2481,8 @@ public class ChallengeManager : MonoBehaviour
 	{
 		string[] descriptions = { "Ollie ", "Kickflip " };
 		FillChallengeSteps (descriptions);
-		airTricks.AddLast (new MegarampTrick ("Indy_Nosebone", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		takeOffTricks.AddLast (new MegarampTrick (string.Empty, 0, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		takeOffTricks.AddLast (new MegarampTrick ("Ollie_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
+		takeOffTricks.AddLast (new MegarampTrick ("Kickflip_edited", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Woodward East Skate 4", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	
@@ -2582,7 +2582,7 @@ public class ChallengeManager : MonoBehaviour
 		string[] descriptions = { "Can Can ", "FS 180 Can Can " };
 		FillChallengeSteps (descriptions);
 		airTricks.AddLast (new MegarampTrick ("CanCan", -1, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{0}));
-		airTricks.AddLast (new MegarampTrick ("CanCan", 180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
+		airTricks.AddLast (new MegarampTrick ("CanCan", -180, E_TRICK_PHASE.AIR, -1, E_TRICK_SWITCH.YES, new int[]{1}));
 		_currentChallenge = new TrickChallenge ("Woodward East BMX 5", takeOffTricks, airTricks, airTricks, false, 1, 25);
 	}
 	

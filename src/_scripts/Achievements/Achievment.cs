@@ -144,8 +144,8 @@ public class Achievement
 	public bool CheckForCompletion(AchievementData achievementData)
 	{
 		int currentIdx = Global.CHALLENGE_IDX;
-		int rampIndex = currentIdx/18;
-		int rampStartIdx = rampIndex * 18;
+		int rampIndex = currentIdx/(Global.NUMCHALLRAMP*2);
+		int rampStartIdx = rampIndex * Global.NUMCHALLRAMP*2;
 
 		Dictionary<int,E_ACHIEV_IDX> achievDic = new Dictionary<int,E_ACHIEV_IDX>();
 		bool completed = false;
@@ -234,7 +234,7 @@ public class Achievement
 				achievIdx = achievDic[targetValue];
 			}
 			return (achievementData.goldMedalsBmx == targetValue && achievDic.ContainsKey(targetValue) 
-			&& !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
+			&& GameprayData.WON_GORD_MEDAR && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 		
 			
 		
@@ -349,8 +349,8 @@ public class Achievement
 			&& GameprayData.WON_SIRVA_MEDAR && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 			
 		case E_ACHIEVEMENT.SPIN_DOCTOR:
-
-			return (achievementData.rotation == targetValue);
+			achievIdx = E_ACHIEV_IDX.SPIN_DOCTOR;
+			return (achievementData.rotation == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)achievIdx));
 		
 		case E_ACHIEVEMENT.TRAVEL_THE_WORLD:
 			break;
@@ -374,7 +374,7 @@ public class Achievement
 			return completed;
 
 		case E_ACHIEVEMENT.UNLOCK_ALL_BMX_TRICKS:
-			completed = (achievementData.skateTweaks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)31));
+			completed = (achievementData.megasBmx >= targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)31));
 			
 			if(completed)
 			{
@@ -383,7 +383,7 @@ public class Achievement
 			return completed;
 			
 		case E_ACHIEVEMENT.UNLOCK_ALL_SKATE_TRICKS:
-			completed = (achievementData.skateTweaks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)30));
+			completed = (achievementData.megasSkate >= targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)30));
 			
 			if(completed)
 			{
@@ -399,7 +399,7 @@ public class Achievement
 			for(int i = rampStartIdx;i<rampStartIdx + Global.NUMCHALLRAMP;i++)
 			{
 				//completed!
-				if(Global.playerPrefsRevamp.rm.challenges[i].medal != GameprayData.E_MEDAR_TYPE.NONE || i == currentIdx)
+				if(Global.playerPrefsRevamp.rm.challenges[i].medal > GameprayData.E_MEDAR_TYPE.NONE || i == currentIdx && GameprayData.COMPURITADO_CHARENGE)
 				{
 					num++;
 				}
@@ -409,10 +409,10 @@ public class Achievement
 		case E_ACHIEVEMENT.RAMP_BMX_TROPHY:
 			
 			int bmxNum = 0;
-			for(int i = rampStartIdx;i<rampStartIdx + Global.NUMCHALLRAMP;i++)
+			for(int i = rampStartIdx + Global.NUMCHALLRAMP;i<rampStartIdx + Global.NUMCHALLRAMP*2;i++)
 			{
 				//completed!
-				if(Global.playerPrefsRevamp.rm.challenges[i].medal != GameprayData.E_MEDAR_TYPE.NONE || i == currentIdx)
+				if(Global.playerPrefsRevamp.rm.challenges[i].medal > GameprayData.E_MEDAR_TYPE.NONE || i == currentIdx && GameprayData.COMPURITADO_CHARENGE)
 				{
 					bmxNum++;
 				}

@@ -205,11 +205,11 @@ public class TrickChallenge : IMegarampChallenge
 
     public bool ChallengeCompleted(int numberOfRunsDone)
     {
-        return numberOfRunsDone <= _maxNumberOfRuns && _mustCompleteAtLeastOne
+        return numberOfRunsDone <= _maxNumberOfRuns && (_mustCompleteAtLeastOne
             ? (_takeOffTricks.Count > 0 && CompletedTakeoffTricks() || _gapTricks.Count > 0 && CompletedGapTricks() ||
                _quarterTricks.Count > 0 && CompletedQuarterTricks())
             : (CompletedTakeoffTricks() && CompletedGapTricks() &&
-               CompletedQuarterTricks());
+               CompletedQuarterTricks()));
     }
 
     private bool CompletedTakeoffTricks()
