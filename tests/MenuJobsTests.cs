@@ -132,6 +132,15 @@ public class MenuJobsTests : GameTest
 		Assert.True(list.position.y > top);
 	}
 
+	// no trophy yet: the empty shelf says so and Back leaves it
+	[Fact]
+	public void J12_NoTrophiesYetThenBack()
+	{
+		Room(p => p.GetTrophy("mount_sony").unlocked = false, "tap trophies", "wait 3", "tap TrophiesTrophies", "wait 1", "tap Back", "wait 2", "list");
+		AssertShown("text NoTrophies: NO TROPHIES YET", "> tap Back", "tappable GUI Camera: Back, ShoppingCart, SwitchSkate, TrophiesTrophies, TrophiesAchievs");
+		Assert.DoesNotContain("exception", Shown);
+	}
+
 	[Fact]
 	public void J13_TrickListsLightWhatTheMegasUnlock()
 	{

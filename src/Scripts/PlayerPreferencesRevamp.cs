@@ -1018,7 +1018,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + 1].unlocked = true;
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + 1].medal = GameprayData.E_MEDAR_TYPE.NONE;
 					newStuff[12]=true;	
-				}else if(!rm.levels[ramp+1].unlockedBMX){
+				}else if(type == EType.BMX && !rm.levels[ramp+1].unlockedBMX){
 					rm.levels[ramp+1].unlockedBMX = true;
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + Global.NUMCHALLRAMP ].unlocked = true;
 					

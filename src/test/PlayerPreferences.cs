@@ -5,6 +5,7 @@ public class PlayerPreferences : MonoBehaviour {
 	public bool playingAsMale;
 
 	private static PlayerPreferences _instance = null;
+	public PlayerPreferences () { _instance = this; }
 	public static PlayerPreferences instance
 	{
 		get

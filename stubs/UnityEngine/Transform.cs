@@ -110,6 +110,8 @@ namespace UnityEngine
 
 		public int childCount { get { return Children.Count; } }
 
+		public void DetachChildren() { foreach (Transform child in Children.ToArray()) child.parent = null; }
+
 		public IEnumerator GetEnumerator() { return Children.ToArray().GetEnumerator(); }
 
 		// moves along the object's own axes

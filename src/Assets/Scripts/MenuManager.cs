@@ -362,7 +362,7 @@ public class MenuManager : MonoBehaviour
 				yield return new WaitForSeconds (0.5f);
 			}
 			
-			if (_xmlfeed.isDone) {
+			if (_xmlfeed.error == null) {
 				_xmlreader = new XMLReader (_xmlfeed.text);
 				_xmlitems = new XMLTag[6];
 				_urls = new string[6];
@@ -378,6 +378,9 @@ public class MenuManager : MonoBehaviour
 				if (idx > 0) {
 					idx = 0;
 					foreach(XMLTag xItem in _xmlitems) {
+						if(xItem == null) {
+							break;
+						}
 						foreach(XMLTag xt in xItem.children) {
 							if(xt.name.Equals("link")) {
 								_urls[idx] = xt.content;
@@ -416,6 +419,9 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	void WatchVideo() {
+		if(_urls == null) {
+			return;
+		}
 		int idx = Int32.Parse (IHM.hitGO.name);
 		string url = _urls[idx];
 		Application.OpenURL(url);
@@ -1300,7 +1306,7 @@ public class MenuManager : MonoBehaviour
 	
 	int RampMissingChall(int currRamp) {
 		float diff = (float)(((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f);
-		int start = (int)diff + ((currRamp-1) * Global.NUMCHALLRAMP * 2);
+		int start = (int)diff + ((currRamp-1) * Global.NUMCHALLRAMP * 2) + 1;
 		int mis = 0;
 		for(int idx = start; idx < start+Global.NUMCHALLTOUNLOCKRAMP; idx++) {
 			ResourceChallenge r = _cs.rm.challenges[idx];
@@ -1607,9 +1613,11 @@ public class MenuManager : MonoBehaviour
 	void Switchtrophs() {
 		Transform t = BG.transform.FindChild("Trophies");
 		Transform trophy_circles = t.FindChild("Points");
+		_trophyCircles = trophy_circles.gameObject;
 		foreach(Transform child in trophy_circles) {
 			DestroyObject(child.gameObject);
 		}
+		trophy_circles.DetachChildren();
 		
 		if(_availableTrophies.Count > 0) {
 			BG.transform.FindChild("NoTrophies").gameObject.active = false;
@@ -3197,7 +3205,7 @@ public class MenuManager : MonoBehaviour
 			helmGO = FindActivate(_char.transform, helmetId);
 			Material[] helmMat = helmGO.GetComponent<SkinnedMeshRenderer>().materials;
 			foreach(Material m in helmMat) {
-				if(m.name.Equals(helmetId)) {
+				if(m.name.Equals(helmetId + " (Instance)")) {
 					m.mainTexture = Resources.Load("Helmet/" + _helmets[_helmetIdx].id) as Texture;
 					break;
 				}

@@ -132,7 +132,7 @@ public class Installer : MonoBehaviour {
 					"mb of free space.Quiting now.", new object[0]);
 				
 				StartCoroutine("WaitForQuit");
-				StopCoroutine("Wait");
+				yield break;
 			}
 			else
 			{
@@ -152,7 +152,7 @@ public class Installer : MonoBehaviour {
 										"Internet connection. Quiting now.", new object[0]);
 									
 									StartCoroutine("WaitForQuit");
-									StopCoroutine("Wait");
+									yield break;
 								}
 							}
 				}
