@@ -45,7 +45,7 @@ public class MySmoothFollow : MonoBehaviour
 			}
 			else
 			{
-				newEulerAngles.x *= rotationOffset.x;
+				newEulerAngles.x += rotationOffset.x;
 			}
 
 			if (followRotY == false)

@@ -65,6 +65,12 @@ public class CameraTests : RampTest
 		Assert.Equal(20f, path.GetComponent<Camera>().fieldOfView, 0);
 		Assert.Equal(Rider.position + new Vector3(0f, 3f, 0f), Named("Blob Shadow Projector").position);
 		Near(new Vector3(0f, -1f, 0f), Named("Blob Shadow Projector").forward);
+
+		// down from the gap the rider's body pitches with the physics body it follows
+		Do("wait 4.75");
+		float pitch = PhysicsManager.instance.characterToFollow.transform.eulerAngles.x;
+		Assert.InRange(pitch, 10f, 20f);
+		Assert.InRange(PhysicsManager.instance.characterModel.transform.eulerAngles.x, pitch - 2f, pitch);
 	}
 
 	// the cinematic flies by, a touch shows the lane, a player who waits gets the orbit, the drop runs with the rider and
@@ -111,15 +117,22 @@ public class CameraTests : RampTest
 		Assert.True(Camera2.shouldFollow);
 		Do("wait 3");
 		Assert.False(Camera2.shouldFollow || Camera2.shouldLookAt);
+		// the shake goes on around where the camera stopped
+		Vector3 stopped = Camera2.transform.position;
+		for (int i = 0; i < 10; i++)
+		{
+			Do("wait 0.5");
+			Assert.InRange(Vector3.Distance(stopped, Camera2.transform.position), 0f, 0.15f);
+		}
 		// the shake's own jitter (System.Random, seeded by the clock) is no part of the follow
 		Camera2.GetComponent<ShakeCamera>().enabled = false;
-		Vector3 stopped = Camera2.transform.position;
+		stopped = Camera2.transform.position;
 		Do("wait 1");
 		Assert.InRange(Vector3.Distance(stopped, Camera2.transform.position), 0f, 0.5f);
 	}
 
 	// moved along its path, the camera passes each node at its share of the path's time, stops on the last node, or
-	// starts over when the path loops; a pause holds it where it is
+	// starts over when the path loops; each pause holds it where it is
 	[Fact]
 	public void MegarampCamera_MovesThroughItsPathsNodesStopsOnTheLastOrLoopsAndPauses()
 	{
@@ -146,7 +159,12 @@ public class CameraTests : RampTest
 		camera.PauseCamera(false);
 		Do("wait 1");
 		Near(nodes[1], camera.transform.position);
-		Do("wait 7.6");
+		camera.PauseCamera(true);
+		Do("wait 2");
+		camera.PauseCamera(false);
+		Do("wait 2.5");
+		Near(nodes[2], camera.transform.position);
+		Do("wait 5.1");
 		Near(nodes[0], camera.transform.position, 2f);
 		Do("wait 2.4");
 		Near(nodes[1], camera.transform.position, 2f);

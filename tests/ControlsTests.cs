@@ -41,10 +41,15 @@ public class ControlsTests : RampTest
 		Assert.Equal(0.25f * 10f * 180f / 540f, wheel.rigidbody.angularVelocity.z, 3);
 		Do("wait 0.5");
 		Assert.True(wheel.eulerAngles.z > 185f, "the wheel spins on");
+		// a button drawn in two parts: each keeps its material, both light and fade out together
+		Transform button = GameObject.Find("SkateButton1").transform;
+		Renderer glow = Scenes.Look(Scenes.Obj("Glow", button, button.position));
 		Do("hold SkateButton1");
 		Assert.Equal(1f, GameObject.Find("SkateButton1").renderer.material.color.a);
+		Assert.NotSame(glow.material, button.renderer.material);
 		Do("release", "wait 1.5");
 		Assert.Equal(0f, GameObject.Find("SkateButton1").renderer.material.color.a);
+		Assert.Equal(0f, glow.material.color.a);
 	}
 
 	// a finger dragged from the right stick's centre that way: the stick follows it and snaps where it passes

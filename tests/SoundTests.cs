@@ -45,7 +45,8 @@ public class SoundTests : RampTest
 	}
 
 	// three effect channels: an effect takes the first free one, a fourth opens a new channel; a channel is stopped
-	// only for the sound it plays; paused effects keep their channels; nothing starts while the application is paused
+	// only for the sound it plays, also while paused; paused effects keep their channels; nothing starts while the
+	// application is paused
 	[Fact]
 	public void SoundPlayer_EffectsTakeTheFirstFreeChannel()
 	{
@@ -68,8 +69,11 @@ public class SoundTests : RampTest
 		player.EffectPauseAll();
 		Assert.Equal(0, player.EffectIsPlaying(ESOUND.DROP_IN_2));
 		Assert.Equal(1, player.EffectPlay(ESOUND.BRONZE));
+		player.EffectStopPlay(0, ESOUND.DROP_IN_2);
+		Assert.Equal(-1, player.EffectIsPlaying(ESOUND.DROP_IN_2));
 		player.EffectResumeAll();
 		Assert.True(player.EffectSoundPlayer.GetComponents<AudioSource>()[2].isPlaying);
+		Assert.False(player.EffectSoundPlayer.GetComponents<AudioSource>()[0].isPlaying);
 		player.OnApplicationPause(true);
 		Assert.Equal(-1, player.EffectPlay(ESOUND.UNLOCK));
 	}
@@ -107,13 +111,17 @@ public class SoundTests : RampTest
 		Assert.True(second.GetComponent<AudioLowPassFilter>().enabled && second.GetComponent<AudioHighPassFilter>().enabled);
 	}
 
-	// a queued clip starts where the current one ends and becomes the current one; playing the current clip again
-	// does not restart it
+	// a queued clip starts where the current one ends and becomes the current one (at once if none was played);
+	// playing the current clip again does not restart it
 	[Fact]
 	public void SoundPlayer_AQueuedClipFollowsTheCurrentOne()
 	{
 		Ride(1, 0, false, "wait 1.1");
 		SoundPlayer player = SoundPlayer.GetInstance();
+		player.ThemeQueueClip(ESOUND.SONG_1, 0.5f, true);
+		Do("wait 0.1");
+		Assert.True(player.ThemeIsPlaying(ESOUND.SONG_1));
+		player.ThemeStop();
 		player.ThemePlay(ESOUND.DROP_IN_1, 1f, false);
 		player.ThemeQueueClip(ESOUND.LANDING_SKATE_1, 0.7f, true);
 		Do("wait 0.5");

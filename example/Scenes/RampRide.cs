@@ -262,7 +262,7 @@ public class RampRide : MonoBehaviour
 		follow.followRotX = follow.followRotY = follow.followRotZ = true;
 		follow.positionDamp = 30f;
 		follow.rotationDamp = 8f;
-		follow.rotationOffset = Vector3.one;
+		follow.rotationOffset = Vector3.zero;
 		rider.animation.Play(rider.animation.clip.name);
 	}
 

@@ -10,6 +10,7 @@ public class ShakeCamera : MonoBehaviour {
 	private System.Random _random;
 	private int _shakeIdx;
 	private int _upperBound;
+	private Vector3 _shakeOffset;
 	
 	void Start()
 	{
@@ -30,9 +31,11 @@ public class ShakeCamera : MonoBehaviour {
 			startShakeTime = Time.time;
 		}
 		Vector3 shakingDisplacement = cameraPositions[_shakeIdx];
-		Vector3 desiredPosition = new Vector3(base.transform.localPosition.x + shakingDisplacement.x,
-										   base.transform.localPosition.y + shakingDisplacement.y,
-										   base.transform.localPosition.z);
+		Vector3 origin = base.transform.localPosition - _shakeOffset;
+		Vector3 desiredPosition = new Vector3(origin.x + shakingDisplacement.x,
+										   origin.y + shakingDisplacement.y,
+										   origin.z);
 		base.transform.localPosition = Vector3.Lerp(base.transform.localPosition,desiredPosition,intensity);
+		_shakeOffset = base.transform.localPosition - origin;
 	}
 }

@@ -99,7 +99,7 @@ public class SoundManager : MonoBehaviour {
 		audioSourceOneShot.Stop();
 		audioSourceOneShot.clip = clip;
 		audioSourceOneShot.volume = volume;
-		audioSourceOneShot.PlayOneShot(clip,volume);
+		audioSourceOneShot.PlayOneShot(clip,1f);
 	}
 	
 	public void StopOneShot() {

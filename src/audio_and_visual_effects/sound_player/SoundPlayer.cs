@@ -145,7 +145,7 @@ public class SoundPlayer : MonoBehaviour
             {
                 _resetDelayForQueued = false;
 
-                _queueSource.Play((ulong)((_currentSource.clip.length - _currentSource.time) * _currentSource.clip.frequency));
+                _queueSource.Play((ulong)((_currentSource.clip.length - _currentSource.time) * 44100));
             }
 
             //If current ended, and queued is playing, then switch.
@@ -232,7 +232,7 @@ public class SoundPlayer : MonoBehaviour
     /// <param name="sound">only stop the sound playing on the channel if it matches this sound</param>
     public void EffectStopPlay(int channel, ESOUND sound)
     {
-        if (_effectAudioSources[channel].isPlaying && _effectAudioSources[channel].clip.name == sound.ToString())
+        if ((_effectAudioSources[channel].isPlaying || _pausedAudioSources.Contains(_effectAudioSources[channel])) && _effectAudioSources[channel].clip.name == sound.ToString())
         {
             _effectAudioSources[channel].Stop();
             _pausedAudioSources.Remove(_effectAudioSources[channel]);
@@ -498,7 +498,7 @@ public class SoundPlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Add a sound to the queue to be played when the current one is done (only if one is playing)
+    /// Add a sound to the queue to be played when the current one is done (at once if no theme was played yet)
     /// </summary>
     /// <param name="sound"></param>
     /// <param name="time"></param>
@@ -520,7 +520,7 @@ public class SoundPlayer : MonoBehaviour
         _queueSource.volume = targetVolume;
         _queueSource.time = 0;
 
-        _queueSource.Play((ulong)((_currentSource.clip.length - _currentSource.time) * 44100));
+        _queueSource.Play(_currentSource.clip == null ? 0 : (ulong)((_currentSource.clip.length - _currentSource.time) * 44100));
 
     }
 

@@ -22,6 +22,7 @@ public class MegarampCamera : MonoBehaviour
 	
 	private float _startTime;
 	private float _pausedTime;
+	private float _pauseStartTime;
 	
 	private CRSpline _curve;
 	
@@ -111,7 +112,7 @@ public class MegarampCamera : MonoBehaviour
 						
 						CRSpline path = new CRSpline(p.nodes);
 						for(float t = 0; path.bezierPoints.Length > 0 && t < 1.0f; t += 0.1f)
-							Gizmos.DrawLine(path.Interp(t), path.Interp(t+0.5f));
+							Gizmos.DrawLine(path.Interp(t), path.Interp(t+0.1f));
 					}
 				}
 			}
@@ -140,11 +141,11 @@ public class MegarampCamera : MonoBehaviour
 		if(_paused)
 		{
 			_moveCamera = false;
-			_pausedTime = Time.time;
+			_pauseStartTime = Time.time;
 		}
 		else
 		{
-			_pausedTime = Time.time - _pausedTime;
+			_pausedTime += Time.time - _pauseStartTime;
 			_moveCamera = true;
 		}
 	}

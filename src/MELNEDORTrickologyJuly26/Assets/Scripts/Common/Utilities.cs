@@ -12,7 +12,7 @@ public class Utilites : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new Utilites();         
+                _instance = new GameObject("Utilities").AddComponent<Utilites>();
             }
             return _instance;
         }
@@ -45,7 +45,7 @@ public class Utilites : MonoBehaviour
     {
         foreach (GameObject go in _objectsBeingProcessed)
         {
-            if (go.name.Equals(obj.name))
+            if (go == obj)
                 return true;
         }
 
@@ -57,7 +57,7 @@ public class Utilites : MonoBehaviour
         GameObject actualObjectInList = null;
         foreach (GameObject go in _objectsBeingProcessed)
         {
-            if (go.name.Equals (obj.name))
+            if (go == obj)
             {
                 actualObjectInList = go;
                 break;
@@ -71,31 +71,35 @@ public class Utilites : MonoBehaviour
     {
         Renderer[] rends = obj.GetComponentsInChildren<Renderer>();
 
+        if (durationInSeconds > 0)
+        {
+            float interval = 0.01f;
+            int numberOfIntervals = (int)(durationInSeconds / interval);
+            for (int i = 0; i < numberOfIntervals; i++)
+            {
+                foreach (Renderer rend in rends)
+                {
+                    Material mat = rend.material;
+                    Color c = mat.color;
+                    float alphaDif = Mathf.Abs(rend.material.color.a - targetAlpha);
+                    float alphaPerInterval = (float) (alphaDif / (numberOfIntervals - i));
+                    float signal = (rend.material.color.a < targetAlpha) ? 1 : -1;
+                    c.a = mat.color.a + alphaPerInterval * signal;
+                    mat.color = c;
+                    rend.material = mat;
+                }
+
+                yield return new WaitForSeconds(interval*Time.timeScale);
+            }
+        }
+
         foreach (Renderer rend in rends)
         {
             Material mat = rend.material;
             Color c = mat.color;
-
-            if (durationInSeconds > 0)
-            {
-                float alphaDif = Mathf.Abs(rend.material.color.a - targetAlpha);
-                float interval = 0.01f;
-                int numberOfIntervals = (int)(durationInSeconds / interval);
-                float alphaPerInterval = (float) (alphaDif / numberOfIntervals);
-                float signal = (rend.material.color.a < targetAlpha) ? 1 : -1;
-                for (int i = 0; i < numberOfIntervals; i++)
-                {
-                    c.a = mat.color.a + alphaPerInterval * signal;
-                    mat.color = c;
-                    obj.transform.renderer.material = mat;
-
-                    yield return new WaitForSeconds(interval*Time.timeScale);
-                }
-            }
-
             c.a = targetAlpha;
             mat.color = c;
-            obj.transform.renderer.material = mat;
+            rend.material = mat;
         }
 
         RemoveObjectFromList(obj);

@@ -42,6 +42,7 @@ public class XMLReader
     public void SetNewXML(string newXmlString)
     {
         _xmlString = newXmlString;
+        _idx = 0;
     }
 
     public List<XMLTag> ReadAll()
@@ -126,7 +127,7 @@ public class XMLReader
 			attribIdx = str.IndexOf("=", attribIdx);
 		}
 
-		tagName = str.Split (' ')[0];
+		tagName = str.Split (' ')[0].TrimEnd ('/');
 
 		_idx = endIdx;
 

@@ -193,6 +193,7 @@ public class TrickologyGameplay : MonoBehaviour
                 airSkate.SetActiveRecursively(false);
             }
 
+            _storedPosition = _currentList.transform.position;
             _displayingTakeoff = true;
             _displayingAir = false;
         }
@@ -216,6 +217,7 @@ public class TrickologyGameplay : MonoBehaviour
                 airSkate.SetActiveRecursively(true);
             }
 
+            _storedPosition = _currentList.transform.position;
             _displayingTakeoff = false;
             _displayingAir = true;
         }
