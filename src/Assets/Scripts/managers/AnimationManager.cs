@@ -55,13 +55,7 @@ public class AnimationManager : MonoBehaviour
 		
 		// last frame's twist is taken back before the animations pose the rider again (bones no clip poses keep it)
 		if (playerUpperBody != null && playerLowerBody != null && _upperBodyAngle != 0.0f)
-		{
-			foreach (Transform t in playerUpperBody)
-				t.Rotate(new Vector3(0.0f, -_upperBodyAngle, 0.0f));
-			
-			foreach (Transform t in playerLowerBody)
-				t.Rotate(new Vector3(0.0f, _upperBodyAngle, 0.0f));
-		}
+			Twist(-_upperBodyAngle);
 	}
 	
 	// the upper body turns against the lower body after the animations have posed the rider: the whole twist, every frame
@@ -81,13 +75,18 @@ public class AnimationManager : MonoBehaviour
 		if (Mathf.Abs(_targetUpperBodyAngle - angle) < 0.1f)
 			angle = _targetUpperBodyAngle;
 		
+		Twist(angle);
+		_upperBodyAngle = angle;
+	}
+	
+	// the upper body turns by angle, the lower body against it
+	private void Twist(float angle)
+	{
 		foreach (Transform t in playerUpperBody)
 			t.Rotate(new Vector3(0.0f, angle, 0.0f));
 		
 		foreach (Transform t in playerLowerBody)
 			t.Rotate(new Vector3(0.0f, -angle, 0.0f));
-		
-		_upperBodyAngle = angle;
 	}
 	
 	private string MirrorName(string animationName, bool mirror)
