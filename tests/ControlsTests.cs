@@ -25,8 +25,8 @@ public class ControlsTests : RampTest
 		Do("list", "hold Tweak Up", "release");
 		AssertShown("tappable GUI Camera: Touch Area, RetryButton, Tweak Up, Tweak Down, Tweak Left, Tweak Right, Right Joystick", "text MultiplierText: x5");
 		Assert.Equal("Mute_Japan", Game.Grab);
-		Assert.Equal(1, GameprayData.NUMBARO_GURABUSU);
-		Assert.Equal(1, GameprayData.NUMBARO_TWEAKSO);
+		Assert.Equal(1, GameprayData.NUMBER_GRABS);
+		Assert.Equal(1, GameprayData.NUMBER_TWEAKS);
 		Do("up", "down 200 240", "hold 600 240", "wait 3");
 		Assert.Equal(E_GAME_PHASE.PRE_QUARTER, Game.GamePhase);
 		Assert.False(Game.Bailed);
@@ -42,7 +42,7 @@ public class ControlsTests : RampTest
 		string[] stalefish = { "down Left Joystick", "move 200 40", "wait 0.3", "up" };
 		RideWith("sticks", DropIn, new[] { "wait 4" }, stalefish, new[] { "down 200 240", "hold 600 240", "wait 3", "up", "release", "wait 5" }, stalefish);
 		Assert.Equal("Stalefish", Game.Grab);
-		Assert.Equal(2, GameprayData.NUMBARO_GURABUSU);
+		Assert.Equal(2, GameprayData.NUMBER_GRABS);
 	}
 
 	// the joystick (right of the screen's middle, below it) snaps the way a long swipe went: left, then up

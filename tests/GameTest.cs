@@ -24,9 +24,9 @@ public abstract class GameTest : IDisposable
 		Global.SHOULD_PLAY_CINEMATIC = false;
 		GameprayData.RAMP_NAME = string.Empty;
 		// what a run abandoned by an earlier test counted
-		GameprayData.NUMBARO_TAKEOFFSO = GameprayData.NUMBARO_GURABUSU = GameprayData.NUMBARO_TWEAKSO = 0;
-		GameprayData.TOTAR_ROTATION = GameprayData.ROST_BAIR_SCOLE = GameprayData.BEST_COMBO = GameprayData.ACHIEVED_HEIGHT = 0;
-		GameprayData.MAXIMUM_ACHIEVED_HEIGHTO = 0f;
+		GameprayData.NUMBER_TAKEOFFS = GameprayData.NUMBER_GRABS = GameprayData.NUMBER_TWEAKS = 0;
+		GameprayData.TOTAL_ROTATION = GameprayData.LOST_BAIL_SCORE = GameprayData.BEST_COMBO = GameprayData.ACHIEVED_HEIGHT = 0;
+		GameprayData.MAXIMUM_ACHIEVED_HEIGHT = 0f;
 	}
 
 	public void Dispose()
@@ -149,7 +149,7 @@ public abstract class RampTest : GameTest
 		Global.CURRENT_SCORE = 0;
 		Global.completedChallengeSteps.Clear();
 		Global.CHALLENGE_IDX = index;
-		GameprayData.CHARENJO = challenge;
+		GameprayData.CHALLENGE = challenge;
 		GameprayData.RAMP_NAME = "megaramp_" + challenge.Substring(0, challenge.LastIndexOf(challenge.Contains("_bmx_") ? "_bmx_" : "_skate_"));
 	}
 

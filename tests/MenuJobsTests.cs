@@ -57,7 +57,7 @@ public class MenuJobsTests : GameTest
 		Do("tap chall_02", "wait 1", "tap Back", "wait 1", "tap chall_01", "wait 1", "tap PlayInChall");
 		AssertShown("text ChallTitle: WOODWARD WEST ", "> tap chall_02", "text Steps: SWITCH OLLIE\\n", "> tap chall_01",
 			"text Steps: DROP IN\\nOLLIE\\nLANDING AFTER GAP\\nOLLIE\\nLANDING AFTER QUARTER\\n", "text Value: 25", "> tap PlayInChall", "level level_preload");
-		Assert.Equal("woodward_west_skate_01", GameprayData.CHARENJO);
+		Assert.Equal("woodward_west_skate_01", GameprayData.CHALLENGE);
 		Assert.Equal("megaramp_woodward_west", GameprayData.RAMP_NAME);
 	}
 

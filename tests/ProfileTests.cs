@@ -9,15 +9,15 @@ public class ProfileTests : GameTest
 	// the figures a run leaves for the profile (EndRunScreen.SaveData), then the profile takes them
 	static void RunEnds(PlayerPreferencesRevamp profile, int challenge, Medal medal, int score)
 	{
-		GameprayData.COMPURITADO_CHARENGE = medal != Medal.NONE;
-		GameprayData.MEDAR_WON = medal;
-		GameprayData.SUCCESSFURU = true;
-		GameprayData.GAMO_SUKORO = score;
+		GameprayData.COMPLETED_CHALLENGE = medal != Medal.NONE;
+		GameprayData.MEDAL_WON = medal;
+		GameprayData.SUCCESSFUL = true;
+		GameprayData.GAME_SCORE = score;
 		GameprayData.BEST_COMBO = score / 2;
 		GameprayData.BEST_COMBO_NAME = "Kickflip";
-		GameprayData.MAXIMUM_ACHIEVED_HEIGHTO = score / 100f;
-		GameprayData.NUMBARO_TAKEOFFSO = GameprayData.NUMBARO_GURABUSU = GameprayData.NUMBARO_TWEAKSO = 0;
-		GameprayData.TOTAR_ROTATION = GameprayData.ROST_BAIR_SCOLE = 0;
+		GameprayData.MAXIMUM_ACHIEVED_HEIGHT = score / 100f;
+		GameprayData.NUMBER_TAKEOFFS = GameprayData.NUMBER_GRABS = GameprayData.NUMBER_TWEAKS = 0;
+		GameprayData.TOTAL_ROTATION = GameprayData.LOST_BAIL_SCORE = 0;
 		profile.ManageRun(challenge);
 	}
 

@@ -109,7 +109,7 @@ public class RunRulesTests : RampTest
 	public void TakeoffScoresGrowWithHalfTurnsAndTheMultiplierBetweenTwoAndTen()
 	{
 		Ramp("woodward_west_skate_00", 0);
-		GameprayData.ROST_BAIR_SCOLE = 0;
+		GameprayData.LOST_BAIL_SCORE = 0;
 		TrickManagerV2 tricks = new TrickManagerV2();
 		ScoreDisplayManager score = ScoreDisplayManager.instance;
 		Assert.Equal(1000, tricks.GetScoreForTakeoffTrickWithRotation("Ollie_edited", 0f));
@@ -124,7 +124,7 @@ public class RunRulesTests : RampTest
 		score.AddToExistingScore(2500);
 		score.RemoveLastEarnedScore();
 		Assert.Equal(4000, score.TargetScore);
-		Assert.Equal(2500, GameprayData.ROST_BAIR_SCOLE);
+		Assert.Equal(2500, GameprayData.LOST_BAIL_SCORE);
 	}
 
 	// (a step may name the quarter's trick, "_Qtr" and all)
@@ -219,12 +219,12 @@ public class RunRulesTests : RampTest
 			ScoreDisplayManager.instance.AddToExistingScore(runScore);
 			challenge.OnEnd();
 			Game.endRunScreen.SaveData();
-			medals.Add(GameprayData.MEDAR_WON);
+			medals.Add(GameprayData.MEDAL_WON);
 		}
 		Assert.Equal(new[] { GameprayData.E_MEDAR_TYPE.NONE, GameprayData.E_MEDAR_TYPE.NONE, GameprayData.E_MEDAR_TYPE.BRONZE }, medals);
 		Global.CURRENT_NUMBER_OF_RUNS = 2;
 		Game.endRunScreen.SaveData();
-		Assert.Equal(GameprayData.E_MEDAR_TYPE.SILVER, GameprayData.MEDAR_WON);
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.SILVER, GameprayData.MEDAL_WON);
 	}
 
 	// medal and score achievements are won at their counts: the fifth silver medal, 25,000 points
@@ -233,9 +233,9 @@ public class RunRulesTests : RampTest
 	{
 		Ramp("woodward_west_skate_07", 7);
 		Global.playerPrefsRevamp.SkateSilver = 4;
-		GameprayData.WON_GORD_MEDAR = GameprayData.WON_BURONZO_MEDAR = false;
-		GameprayData.WON_SIRVA_MEDAR = true;
-		GameprayData.GAMO_SUKORO = 25000;
+		GameprayData.WON_GOLD_MEDAL = GameprayData.WON_BRONZE_MEDAL = false;
+		GameprayData.WON_SILVER_MEDAL = true;
+		GameprayData.GAME_SCORE = 25000;
 		Assert.True(AchievementManager.instance.CheckForCompletedAchievements());
 		Assert.True(Global.playerPrefsRevamp.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.SKATE_SILVER_5));
 		Assert.True(Global.playerPrefsRevamp.isAchievCompleted((int)Achievement.E_ACHIEV_IDX.SCORE_25K));
@@ -249,7 +249,7 @@ public class RunRulesTests : RampTest
 		Global.CURRENT_NUMBER_OF_RUNS = 1;
 		Assert.True(Game.challengeManager.CurrentChallenge.ChallengeCompleted(1));
 		Game.endRunScreen.SaveData();
-		Assert.False(GameprayData.COMPURITADO_CHARENGE);
-		Assert.Equal(GameprayData.E_MEDAR_TYPE.NONE, GameprayData.MEDAR_WON);
+		Assert.False(GameprayData.COMPLETED_CHALLENGE);
+		Assert.Equal(GameprayData.E_MEDAR_TYPE.NONE, GameprayData.MEDAL_WON);
 	}
 }

@@ -1,5 +1,5 @@
 // J21-J29 from the start: a ramp scene built by RampScene as the start builds it, entered the way the room's
-// PlayInChall enters it (GameprayData.RAMP_NAME and CHARENJO, Global.CHALLENGE_IDX, then level_preload), played with
+// PlayInChall enters it (GameprayData.RAMP_NAME and CHALLENGE, Global.CHALLENGE_IDX, then level_preload), played with
 // the player's actions through the example's Player; what the screen shows, the game's state and what the profile
 // keeps. Each test has its own PlayerPrefs folder.
 using System.Linq;
@@ -88,8 +88,8 @@ public class RunTests : RampTest
 		Assert.Equal(E_GAME_PHASE.GAP, Game.GamePhase);
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.Equal("Ollie_edited", Game.nameOfTakeOffTrickPerformed);
-		Assert.Equal(1, GameprayData.NUMBARO_TAKEOFFSO);
-		Assert.Equal(180, GameprayData.TOTAR_ROTATION);
+		Assert.Equal(1, GameprayData.NUMBER_TAKEOFFS);
+		Assert.Equal(180, GameprayData.TOTAL_ROTATION);
 	}
 
 	// on BMX each turn at the kicker adds 2000 to the takeoff (the rotation is doubled): two turns, 4000 + 4 x 2000
@@ -188,7 +188,7 @@ public class RunTests : RampTest
 		Assert.Equal(2, saved.SkateTOTricks);
 		Assert.Equal(360, Global.playerPrefsRevamp.rotation);
 		Assert.InRange(saved.height, 15f, 25f);
-		Assert.Equal(0, GameprayData.NUMBARO_TAKEOFFSO);
+		Assert.Equal(0, GameprayData.NUMBER_TAKEOFFS);
 		Moves(new[] { "tap Continue", "wait 3" });
 		AssertShown("level megaramp_quarto");
 	}
@@ -300,8 +300,8 @@ public class RunTests : RampTest
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5", "tap RetryButton", "tap Next", "tap Play", "wait 1" });
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
-		Assert.Equal(0, GameprayData.NUMBARO_TAKEOFFSO);
-		Assert.Equal(0, GameprayData.TOTAR_ROTATION);
+		Assert.Equal(0, GameprayData.NUMBER_TAKEOFFS);
+		Assert.Equal(0, GameprayData.TOTAL_ROTATION);
 	}
 
 	// the figures the achievements read are the profile's, kept over a restart: ten takeoffs win Mind the Gap, 36000 degrees

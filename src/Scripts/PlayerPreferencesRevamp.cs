@@ -944,7 +944,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	}
 	
 	private void checkMedal(int chall){
-		GameprayData.E_MEDAR_TYPE won=GameprayData.MEDAR_WON;
+		GameprayData.E_MEDAR_TYPE won=GameprayData.MEDAL_WON;
 		
 		if(rm.challenges[chall].medal < won){
 			GameprayData.E_MEDAR_TYPE oldM = rm.challenges[chall].medal;
@@ -1149,7 +1149,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public void ManageRun(int challIdx, bool skip){
 		int ramp = challIdx/(Global.NUMCHALLRAMP*2);
-		if(GameprayData.COMPURITADO_CHARENGE ){
+		if(GameprayData.COMPLETED_CHALLENGE ){
 			if(rm.challenges[challIdx].medal == GameprayData.E_MEDAR_TYPE.NONE){
 				AddChallCompleted(challIdx);
 				checkMedal(challIdx);
@@ -1167,14 +1167,14 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				CheckNewTricksBMX();
 			}
 		}
-		if(GameprayData.SUCCESSFURU){
+		if(GameprayData.SUCCESSFUL){
 			rm.levels[ramp].successful = true;
 			checkHS(challIdx);
 		}
 		if(!skip){
 			AddTricks();
-			rotation+=GameprayData.TOTAR_ROTATION;
-			bailScore+=GameprayData.ROST_BAIR_SCOLE;
+			rotation+=GameprayData.TOTAL_ROTATION;
+			bailScore+=GameprayData.LOST_BAIL_SCORE;
 		}
 		GameprayData.CHANGED = false;
 	}
@@ -1480,12 +1480,12 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public void checkHS(int chall){
 		_rm.challenges[chall].highScore = UnityEngine.PlayerPrefs.GetInt(_rm.challenges[chall].id+"_score",0);
-		_rm.challenges[chall].highScore = _rm.challenges[chall].highScore < GameprayData.GAMO_SUKORO? GameprayData.GAMO_SUKORO:_rm.challenges[chall].highScore;
-		_height=_height<GameprayData.MAXIMUM_ACHIEVED_HEIGHTO?GameprayData.MAXIMUM_ACHIEVED_HEIGHTO:_height;
+		_rm.challenges[chall].highScore = _rm.challenges[chall].highScore < GameprayData.GAME_SCORE? GameprayData.GAME_SCORE:_rm.challenges[chall].highScore;
+		_height=_height<GameprayData.MAXIMUM_ACHIEVED_HEIGHT?GameprayData.MAXIMUM_ACHIEVED_HEIGHT:_height;
 
 		if(type == EType.Skate){
-			if(_bestScoreSkate < GameprayData.GAMO_SUKORO){
-				_bestScoreSkate = GameprayData.GAMO_SUKORO;
+			if(_bestScoreSkate < GameprayData.GAME_SCORE){
+				_bestScoreSkate = GameprayData.GAME_SCORE;
 				_bestScoreRampSkate = GameprayData.RAMP_NAME;
 			}
 			if(_bestTrickSkate < GameprayData.BEST_COMBO){
@@ -1494,8 +1494,8 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			}
 		} 
 		else if(type == EType.BMX){
-			if(_bestScoreBMX < GameprayData.GAMO_SUKORO){
-				_bestScoreBMX = GameprayData.GAMO_SUKORO;
+			if(_bestScoreBMX < GameprayData.GAME_SCORE){
+				_bestScoreBMX = GameprayData.GAME_SCORE;
 				_bestScoreRampBMX = GameprayData.RAMP_NAME;
 			}
 			if(_bestTrickBMX < GameprayData.BEST_COMBO){
@@ -1507,12 +1507,12 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public void AddTricks(){
 		if(_type == EType.Skate){
-			_skateTOTricks+=GameprayData.NUMBARO_TAKEOFFSO;
-			_skateAirTricks+=GameprayData.NUMBARO_GURABUSU;
-			_skateTweakTricks+=GameprayData.NUMBARO_TWEAKSO;
+			_skateTOTricks+=GameprayData.NUMBER_TAKEOFFS;
+			_skateAirTricks+=GameprayData.NUMBER_GRABS;
+			_skateTweakTricks+=GameprayData.NUMBER_TWEAKS;
 		}else{
-			_bmxAirTricks+=GameprayData.NUMBARO_GURABUSU;
-			_bmxTweakTricks+=GameprayData.NUMBARO_TWEAKSO;
+			_bmxAirTricks+=GameprayData.NUMBER_GRABS;
+			_bmxTweakTricks+=GameprayData.NUMBER_TWEAKS;
 		}
 	}
 	

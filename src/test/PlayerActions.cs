@@ -26,8 +26,8 @@ public class PlayerActions : MonoBehaviour {
 				float height = Mathf.Abs(transform.position.y - GamePlayManager.instance.GetPreviousJump().baseHeight)*3.5f;
 				float heightInM = height*0.3048f; // 1 m = 3.28 feet
 				Debug.Log("Jump height: " + height + " ft / " + heightInM + " meters");
-				if (height > GameprayData.MAXIMUM_ACHIEVED_HEIGHTO) GameprayData.MAXIMUM_ACHIEVED_HEIGHTO = height;
-				GameprayData.ACHIEVED_HEIGHT = (int)GameprayData.MAXIMUM_ACHIEVED_HEIGHTO;
+				if (height > GameprayData.MAXIMUM_ACHIEVED_HEIGHT) GameprayData.MAXIMUM_ACHIEVED_HEIGHT = height;
+				GameprayData.ACHIEVED_HEIGHT = (int)GameprayData.MAXIMUM_ACHIEVED_HEIGHT;
 
 				if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.QUARTER) {
 					float scorePerUnit = GamePlayManager.instance.TrickManager.GetScoreForTakeoffTrickWithRotation(GamePlayManager.instance.nameOfTakeOffTrickPerformed, GameInputManager.instance.PlayerRotation);

@@ -171,9 +171,9 @@ public class GamePlayManager : MonoBehaviour
 		if (Global.MUTE)
 			AudioListener.volume = 0.0f;
 		
-		GameprayData.MEDAR_WON = GameprayData.E_MEDAR_TYPE.NONE;
-		GameprayData.SUCCESSFURU = false;
-		GameprayData.COMPURITADO_CHARENGE = false;
+		GameprayData.MEDAL_WON = GameprayData.E_MEDAR_TYPE.NONE;
+		GameprayData.SUCCESSFUL = false;
+		GameprayData.COMPLETED_CHALLENGE = false;
 		
 		if (Global.playerPrefsRevamp != null)
 			_playingWithBike = Global.playerPrefsRevamp.type == PlayerPreferencesRevamp.EType.BMX;
@@ -358,7 +358,7 @@ public class GamePlayManager : MonoBehaviour
 		
 		_alreadyGrabbed = true;
 		canPerformGrab = false;
-		GameprayData.NUMBARO_GURABUSU++;
+		GameprayData.NUMBER_GRABS++;
 		
 		if (GamePhase == E_GAME_PHASE.GAP)
 			challengeManager.OnGrabOnGap(trickName, GameInputManager.instance.PlayerRotation);
@@ -432,8 +432,8 @@ public class GamePlayManager : MonoBehaviour
 		nameOfTakeOffTrickPerformed = trickName;
 		PlayerLanded = false;
 		takeoffPerformed = true;
-		GameprayData.NUMBARO_TAKEOFFSO++;
-		GameprayData.TOTAR_ROTATION += (int)Mathf.Abs(rotation);
+		GameprayData.NUMBER_TAKEOFFS++;
+		GameprayData.TOTAL_ROTATION += (int)Mathf.Abs(rotation);
 		
 		instance.ExtendCurrentJumpTime();
 		
@@ -456,7 +456,7 @@ public class GamePlayManager : MonoBehaviour
 		}
 		
 		_tweakAlreadyPerformed = true;
-		GameprayData.NUMBARO_TWEAKSO++;
+		GameprayData.NUMBER_TWEAKS++;
 		
 		MyDebug.Log("Performed tweak: " + tweak);
 		

@@ -46,7 +46,7 @@ public class ChallengeManager : MonoBehaviour
 		
 		string rampNameWithoutMega = GameprayData.RAMP_NAME.Replace("megaramp_", string.Empty);
 		string challengeNameToLoad =
-			(GameprayData.CHARENJO.Length > 0 ? GameprayData.CHARENJO :
+			(GameprayData.CHALLENGE.Length > 0 ? GameprayData.CHALLENGE :
 			(GamePlayManager.instance.PlayingWithBike ? rampNameWithoutMega + "_bmx_01" : rampNameWithoutMega + "_skate_01"));
 		
 		IMegarampChallenge previousRuns = _currentChallenge;
@@ -274,7 +274,7 @@ public class ChallengeManager : MonoBehaviour
 	void FillChallengeSteps(string[] descriptions)
 	{
 		stepDescriptions = descriptions;
-		if (GameprayData.ROAD_CHARENGO_DONT_ROAD_PREFAB)
+		if (GameprayData.LOAD_CHALLENGE_DONT_LOAD_PREFAB)
 		{
 			return;
 		}

@@ -44,18 +44,18 @@ public class EndRunScreen : MonoBehaviour
 		bool completed = profile.rm.challenges[Global.CHALLENGE_IDX].challType != ResourceChallenge.CType.FreeRun &&
 						 GamePlayManager.instance.challengeManager.CurrentChallenge.ChallengeCompleted(runs);
 		
-		GameprayData.GAMO_SUKORO = ScoreDisplayManager.instance.TargetScore;
-		Global.CURRENT_SCORE = GameprayData.GAMO_SUKORO;
+		GameprayData.GAME_SCORE = ScoreDisplayManager.instance.TargetScore;
+		Global.CURRENT_SCORE = GameprayData.GAME_SCORE;
 		
-		GameprayData.COMPURITADO_CHARENGE = completed;
-		GameprayData.SUCCESSFURU = !GamePlayManager.instance.Bailed;
-		GameprayData.MEDAR_WON = !completed ? GameprayData.E_MEDAR_TYPE.NONE :
+		GameprayData.COMPLETED_CHALLENGE = completed;
+		GameprayData.SUCCESSFUL = !GamePlayManager.instance.Bailed;
+		GameprayData.MEDAL_WON = !completed ? GameprayData.E_MEDAR_TYPE.NONE :
 								 (runs <= 1 ? GameprayData.E_MEDAR_TYPE.GOLD :
 								 (runs == 2 ? GameprayData.E_MEDAR_TYPE.SILVER : GameprayData.E_MEDAR_TYPE.BRONZE));
 		
-		GameprayData.WON_GORD_MEDAR = GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.GOLD;
-		GameprayData.WON_SIRVA_MEDAR = GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.SILVER;
-		GameprayData.WON_BURONZO_MEDAR = GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.BRONZE;
+		GameprayData.WON_GOLD_MEDAL = GameprayData.MEDAL_WON == GameprayData.E_MEDAR_TYPE.GOLD;
+		GameprayData.WON_SILVER_MEDAL = GameprayData.MEDAL_WON == GameprayData.E_MEDAR_TYPE.SILVER;
+		GameprayData.WON_BRONZE_MEDAL = GameprayData.MEDAL_WON == GameprayData.E_MEDAR_TYPE.BRONZE;
 		
 		// the achievements compare the profile as it was before this run with the run's medal
 		AchievementManager.instance.CheckForCompletedAchievements();
@@ -69,14 +69,14 @@ public class EndRunScreen : MonoBehaviour
 	// the counters of the run are handed over, or the run is abandoned: the next run counts from zero
 	public static void ClearRunFigures()
 	{
-		GameprayData.NUMBARO_TAKEOFFSO = 0;
-		GameprayData.NUMBARO_GURABUSU = 0;
-		GameprayData.NUMBARO_TWEAKSO = 0;
-		GameprayData.TOTAR_ROTATION = 0;
-		GameprayData.ROST_BAIR_SCOLE = 0;
+		GameprayData.NUMBER_TAKEOFFS = 0;
+		GameprayData.NUMBER_GRABS = 0;
+		GameprayData.NUMBER_TWEAKS = 0;
+		GameprayData.TOTAL_ROTATION = 0;
+		GameprayData.LOST_BAIL_SCORE = 0;
 		GameprayData.BEST_COMBO = 0;
 		GameprayData.BEST_COMBO_NAME = string.Empty;
-		GameprayData.MAXIMUM_ACHIEVED_HEIGHTO = 0.0f;
+		GameprayData.MAXIMUM_ACHIEVED_HEIGHT = 0.0f;
 		GameprayData.ACHIEVED_HEIGHT = 0;
 	}
 	
@@ -94,7 +94,7 @@ public class EndRunScreen : MonoBehaviour
 		
 		GamePlayManager.instance.guiManager.ShowRetryButton(false);
 		
-		scoreText.text = GameprayData.GAMO_SUKORO + string.Empty;
+		scoreText.text = GameprayData.GAME_SCORE + string.Empty;
 		megasText.text = (profile.type == PlayerPreferencesRevamp.EType.Skate ? profile.megasSkate : profile.megasBMX) + string.Empty;
 		medal.PlayAnim((int)challenge.medal);
 		
@@ -105,15 +105,15 @@ public class EndRunScreen : MonoBehaviour
 	private IEnumerator PlayResult(ResourceChallenge challenge)
 	{
 		if (challenge.challType != ResourceChallenge.CType.FreeRun)
-			SoundManager.instance.PlayOneShotSound(GameprayData.COMPURITADO_CHARENGE ? SoundManager.instance.COMPLETE : SoundManager.instance.FAIL, 1.0f);
+			SoundManager.instance.PlayOneShotSound(GameprayData.COMPLETED_CHALLENGE ? SoundManager.instance.COMPLETE : SoundManager.instance.FAIL, 1.0f);
 		
 		yield return new WaitForSeconds(1.5f);
 		
-		if (GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.GOLD)
+		if (GameprayData.MEDAL_WON == GameprayData.E_MEDAR_TYPE.GOLD)
 			SoundManager.instance.PlayOneShotSound(SoundManager.instance.GOLD, 1.0f);
-		else if (GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.SILVER)
+		else if (GameprayData.MEDAL_WON == GameprayData.E_MEDAR_TYPE.SILVER)
 			SoundManager.instance.PlayOneShotSound(SoundManager.instance.SILVER, 1.0f);
-		else if (GameprayData.MEDAR_WON == GameprayData.E_MEDAR_TYPE.BRONZE)
+		else if (GameprayData.MEDAL_WON == GameprayData.E_MEDAR_TYPE.BRONZE)
 			SoundManager.instance.PlayOneShotSound(SoundManager.instance.BRONZE, 1.0f);
 		
 		while (AchievementManager.instance.ShowNextAchievement())

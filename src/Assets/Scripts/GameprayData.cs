@@ -14,27 +14,27 @@ public static class GameprayData
 	}
 
 	public static string RAMP_NAME = string.Empty;
-	public static string ROADING_TO_DISPRAY = string.Empty;
-	public static string CHARENJO = string.Empty;
-	public static bool ROAD_CHARENGO_DONT_ROAD_PREFAB;
-	public static HashSet<string> UNROCKED_TURIKUSU;
-	public static int POSSIBURU_ROTATION;
+	public static string LOADING_TO_DISPLAY = string.Empty;
+	public static string CHALLENGE = string.Empty;
+	public static bool LOAD_CHALLENGE_DONT_LOAD_PREFAB;
+	public static HashSet<string> UNLOCKED_TRICKS;
+	public static int POSSIBLE_ROTATION;
 
-	public static E_MEDAR_TYPE MEDAR_WON = E_MEDAR_TYPE.NONE;
-	public static bool WON_BURONZO_MEDAR;
-	public static bool WON_SIRVA_MEDAR;
-	public static bool WON_GORD_MEDAR;
-	public static bool SUCCESSFURU;
-	public static bool COMPURITADO_CHARENGE;
+	public static E_MEDAR_TYPE MEDAL_WON = E_MEDAR_TYPE.NONE;
+	public static bool WON_BRONZE_MEDAL;
+	public static bool WON_SILVER_MEDAL;
+	public static bool WON_GOLD_MEDAL;
+	public static bool SUCCESSFUL;
+	public static bool COMPLETED_CHALLENGE;
 	public static bool CHANGED;
-	public static int GAMO_SUKORO;
+	public static int GAME_SCORE;
 	public static int BEST_COMBO;
 	public static string BEST_COMBO_NAME = string.Empty;
-	public static int NUMBARO_TAKEOFFSO;
-	public static int NUMBARO_GURABUSU;
-	public static int NUMBARO_TWEAKSO;
-	public static int TOTAR_ROTATION;
-	public static int ROST_BAIR_SCOLE;
-	public static float MAXIMUM_ACHIEVED_HEIGHTO;
+	public static int NUMBER_TAKEOFFS;
+	public static int NUMBER_GRABS;
+	public static int NUMBER_TWEAKS;
+	public static int TOTAL_ROTATION;
+	public static int LOST_BAIL_SCORE;
+	public static float MAXIMUM_ACHIEVED_HEIGHT;
 	public static int ACHIEVED_HEIGHT;
 }

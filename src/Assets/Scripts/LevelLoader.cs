@@ -47,16 +47,16 @@ public class LevelLoader : MonoBehaviour
 
         Debug.Log(Global.CHALLENGE_IDX + string.Empty);
         if (dict.ContainsKey(GameprayData.RAMP_NAME))
-            GameprayData.ROADING_TO_DISPRAY = dict[GameprayData.RAMP_NAME + string.Empty];
+            GameprayData.LOADING_TO_DISPLAY = dict[GameprayData.RAMP_NAME + string.Empty];
 
         else if (dict.ContainsKey(Global.CHALLENGE_IDX + string.Empty))
-            GameprayData.ROADING_TO_DISPRAY = dict[Global.CHALLENGE_IDX + string.Empty];
+            GameprayData.LOADING_TO_DISPLAY = dict[Global.CHALLENGE_IDX + string.Empty];
         else
-            GameprayData.ROADING_TO_DISPRAY = "quarto";
+            GameprayData.LOADING_TO_DISPLAY = "quarto";
 
 
-        ShowLoadingScreen(GameprayData.ROADING_TO_DISPRAY);
-        GameprayData.ROADING_TO_DISPRAY = string.Empty;
+        ShowLoadingScreen(GameprayData.LOADING_TO_DISPLAY);
+        GameprayData.LOADING_TO_DISPLAY = string.Empty;
     }
 
     private void Update()
@@ -129,7 +129,7 @@ public class LevelLoader : MonoBehaviour
             playButton.active = !moreScreens;
         }
         
-        GameprayData.ROADING_TO_DISPRAY = string.Empty;
+        GameprayData.LOADING_TO_DISPLAY = string.Empty;
     }
 
     private IEnumerator ShowCyclingLoadingScreen(LoadingScreen loadingScreen)

@@ -623,11 +623,11 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	void SkipChallenge(int ramp, int challIdx) {
-		GameprayData.COMPURITADO_CHARENGE = true;
-		GameprayData.MEDAR_WON = GameprayData.E_MEDAR_TYPE.BRONZE;
-		GameprayData.GAMO_SUKORO = 0;
+		GameprayData.COMPLETED_CHALLENGE = true;
+		GameprayData.MEDAL_WON = GameprayData.E_MEDAR_TYPE.BRONZE;
+		GameprayData.GAME_SCORE = 0;
 		GameprayData.RAMP_NAME = _menuPlayButs[ramp];
-		GameprayData.SUCCESSFURU = true;
+		GameprayData.SUCCESSFUL = true;
 		Global.playerPrefsRevamp.extraCredit = 1;
 		
 		ManageRun(ramp, challIdx, true);
@@ -3615,10 +3615,10 @@ public class MenuManager : MonoBehaviour
 		Global.CURRENT_SCORE = 0;
 		Global.completedChallengeSteps.Clear();
 		Global.SHOULD_PLAY_CINEMATIC = true;
-		GameprayData.CHARENJO = _challenge;
+		GameprayData.CHALLENGE = _challenge;
 		Debug.Log("LOADING: " + _challenge);
-		GameprayData.UNROCKED_TURIKUSU = _cs.GetUnlockedTricks();
-		GameprayData.POSSIBURU_ROTATION = _cs.GetRotation();
+		GameprayData.UNLOCKED_TRICKS = _cs.GetUnlockedTricks();
+		GameprayData.POSSIBLE_ROTATION = _cs.GetRotation();
 		
 		FlurryAndroid.logEvent("PLAYED_WITH_" + _cs.type.ToString().ToUpper());
 		

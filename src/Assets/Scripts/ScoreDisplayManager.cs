@@ -122,7 +122,7 @@ public class ScoreDisplayManager : MonoBehaviour {
 	}
 	
 	public void RemoveLastEarnedScore() {
-		GameprayData.ROST_BAIR_SCOLE += _scoreBuffer;
+		GameprayData.LOST_BAIL_SCORE += _scoreBuffer;
 		StartCoroutine(StepScoreTo(_targetScore - _scoreBuffer));
 	}
 	

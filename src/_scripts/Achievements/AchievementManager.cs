@@ -69,7 +69,7 @@ public class AchievementManager : MonoBehaviour {
 		Global.playerPrefsRevamp.extraCredit, Global.playerPrefsRevamp.dressToImpress);
 		
 		
-		if(GameprayData.WON_GORD_MEDAR)
+		if(GameprayData.WON_GOLD_MEDAL)
 		{
 			if(GamePlayManager.instance.PlayingWithBike)
 			{
@@ -80,7 +80,7 @@ public class AchievementManager : MonoBehaviour {
 			}
 			
 		}
-		else if(GameprayData.WON_SIRVA_MEDAR)
+		else if(GameprayData.WON_SILVER_MEDAL)
 		{
 			if(GamePlayManager.instance.PlayingWithBike)
 			{
@@ -91,7 +91,7 @@ public class AchievementManager : MonoBehaviour {
 			}
 			
 		}
-		else if(GameprayData.WON_BURONZO_MEDAR)
+		else if(GameprayData.WON_BRONZE_MEDAL)
 		{
 			if(GamePlayManager.instance.PlayingWithBike)
 			{

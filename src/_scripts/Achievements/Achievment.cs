@@ -166,7 +166,7 @@ public class Achievement
 				achievIdx = achievDic[targetValue];
 			}
 			return (achievementData.bronzeMedalsBmx == targetValue && achievDic.ContainsKey(targetValue) 
-			&& GameprayData.WON_BURONZO_MEDAR && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
+			&& GameprayData.WON_BRONZE_MEDAL && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 										
 			
 		case E_ACHIEVEMENT.BRONZER_SKATE:
@@ -183,7 +183,7 @@ public class Achievement
 				achievIdx = achievDic[targetValue];
 			}
 			return (achievementData.bronzeMedalsSkate == targetValue && achievDic.ContainsKey(targetValue) 
-			&& GameprayData.WON_BURONZO_MEDAR && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
+			&& GameprayData.WON_BRONZE_MEDAL && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 
 			
 		case E_ACHIEVEMENT.DECKED_OUT:
@@ -234,7 +234,7 @@ public class Achievement
 				achievIdx = achievDic[targetValue];
 			}
 			return (achievementData.goldMedalsBmx == targetValue && achievDic.ContainsKey(targetValue) 
-			&& GameprayData.WON_GORD_MEDAR && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
+			&& GameprayData.WON_GOLD_MEDAL && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 		
 			
 		
@@ -252,7 +252,7 @@ public class Achievement
 				achievIdx = achievDic[targetValue];
 			}
 			return (achievementData.goldMedalsSkate == targetValue && achievDic.ContainsKey(targetValue) 
-			&& GameprayData.WON_GORD_MEDAR && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
+			&& GameprayData.WON_GOLD_MEDAL && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 			
 			
 		case E_ACHIEVEMENT.GO_FOR_PRO:
@@ -313,7 +313,7 @@ public class Achievement
 			{
 				achievIdx = achievDic[targetValue];
 			}
-			return (GameprayData.GAMO_SUKORO >= targetValue && achievDic.ContainsKey(targetValue) 
+			return (GameprayData.GAME_SCORE >= targetValue && achievDic.ContainsKey(targetValue) 
 			&& !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 			
 		case E_ACHIEVEMENT.SILVERWARE_BMX:
@@ -330,7 +330,7 @@ public class Achievement
 				achievIdx = achievDic[targetValue];
 			}
 			return (achievementData.silverMedalsBmx == targetValue && achievDic.ContainsKey(targetValue) 
-			&& GameprayData.WON_SIRVA_MEDAR && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
+			&& GameprayData.WON_SILVER_MEDAL && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 			
 		case E_ACHIEVEMENT.SILVERWARE_SKATE:
 			UpdateSkateBronzeMedals(achievementData);
@@ -346,7 +346,7 @@ public class Achievement
 				achievIdx = achievDic[targetValue];
 			}
 			return (achievementData.silverMedalsSkate == targetValue && achievDic.ContainsKey(targetValue) 
-			&& GameprayData.WON_SIRVA_MEDAR && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
+			&& GameprayData.WON_SILVER_MEDAL && !Global.playerPrefsRevamp.isAchievCompleted((int)achievDic[targetValue]));
 			
 		case E_ACHIEVEMENT.SPIN_DOCTOR:
 			achievIdx = E_ACHIEV_IDX.SPIN_DOCTOR;
@@ -399,7 +399,7 @@ public class Achievement
 			for(int i = rampStartIdx;i<rampStartIdx + Global.NUMCHALLRAMP;i++)
 			{
 				//completed!
-				if(Global.playerPrefsRevamp.rm.challenges[i].medal > GameprayData.E_MEDAR_TYPE.NONE || i == currentIdx && GameprayData.COMPURITADO_CHARENGE)
+				if(Global.playerPrefsRevamp.rm.challenges[i].medal > GameprayData.E_MEDAR_TYPE.NONE || i == currentIdx && GameprayData.COMPLETED_CHALLENGE)
 				{
 					num++;
 				}
@@ -412,7 +412,7 @@ public class Achievement
 			for(int i = rampStartIdx + Global.NUMCHALLRAMP;i<rampStartIdx + Global.NUMCHALLRAMP*2;i++)
 			{
 				//completed!
-				if(Global.playerPrefsRevamp.rm.challenges[i].medal > GameprayData.E_MEDAR_TYPE.NONE || i == currentIdx && GameprayData.COMPURITADO_CHARENGE)
+				if(Global.playerPrefsRevamp.rm.challenges[i].medal > GameprayData.E_MEDAR_TYPE.NONE || i == currentIdx && GameprayData.COMPLETED_CHALLENGE)
 				{
 					bmxNum++;
 				}
@@ -451,47 +451,47 @@ public class Achievement
 	
 	public void UpdateBmxSilverMedals(AchievementData achievementData)
 	{
-		if(!GameprayData.WON_GORD_MEDAR){return;}
+		if(!GameprayData.WON_GOLD_MEDAL){return;}
 		GameprayData.E_MEDAR_TYPE medal = Global.playerPrefsRevamp.rm.challenges[Global.CHALLENGE_IDX].medal;
 		if(medal == GameprayData.E_MEDAR_TYPE.NONE ||
 			medal == GameprayData.E_MEDAR_TYPE.BRONZE)
 		{
 			achievementData.silverMedalsBmx++;
-			GameprayData.WON_SIRVA_MEDAR = true;
+			GameprayData.WON_SILVER_MEDAL = true;
 		}
 	}
 	
 	public void UpdateBmxBronzeMedals(AchievementData achievementData)
 	{
-		if(!GameprayData.WON_SIRVA_MEDAR){return;}
+		if(!GameprayData.WON_SILVER_MEDAL){return;}
 		GameprayData.E_MEDAR_TYPE medal = Global.playerPrefsRevamp.rm.challenges[Global.CHALLENGE_IDX].medal;
 		if(medal == GameprayData.E_MEDAR_TYPE.NONE)
 		{
 			achievementData.bronzeMedalsBmx++;
-			GameprayData.WON_BURONZO_MEDAR = true;
+			GameprayData.WON_BRONZE_MEDAL = true;
 		}
 	}
 	
 	public void UpdateSkateSilverMedals(AchievementData achievementData)
 	{
-		if(!GameprayData.WON_GORD_MEDAR){return;}
+		if(!GameprayData.WON_GOLD_MEDAL){return;}
 		GameprayData.E_MEDAR_TYPE medal = Global.playerPrefsRevamp.rm.challenges[Global.CHALLENGE_IDX].medal;
 		if(medal == GameprayData.E_MEDAR_TYPE.NONE ||
 			medal == GameprayData.E_MEDAR_TYPE.BRONZE)
 		{
 			achievementData.silverMedalsSkate++;
-			GameprayData.WON_SIRVA_MEDAR = true;
+			GameprayData.WON_SILVER_MEDAL = true;
 		}
 	}
 	
 	public void UpdateSkateBronzeMedals(AchievementData achievementData)
 	{
-		if(!GameprayData.WON_SIRVA_MEDAR){return;}
+		if(!GameprayData.WON_SILVER_MEDAL){return;}
 		GameprayData.E_MEDAR_TYPE medal = Global.playerPrefsRevamp.rm.challenges[Global.CHALLENGE_IDX].medal;
 		if(medal == GameprayData.E_MEDAR_TYPE.NONE)
 		{
 			achievementData.bronzeMedalsSkate++;
-			GameprayData.WON_BURONZO_MEDAR = true;
+			GameprayData.WON_BRONZE_MEDAL = true;
 		}
 	}
 	
