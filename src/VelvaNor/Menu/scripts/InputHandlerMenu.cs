@@ -160,7 +160,7 @@ public class InputHandlerMenu : InputHandlerManager {
     }
     private void turnOn(){
         _menu.highLight.active = true;
-        if (_menu.ppr.type == EPS.Skateboard)
+        if (_menu.ppr.type == PlayerPreferencesRevamp.EType.Skate)
         {
             _menu.SSkate.active = true;
         }
@@ -253,20 +253,20 @@ public class InputHandlerMenu : InputHandlerManager {
 
     private void LUNS1()
     {
-        if (_menu.ppr.type == EPS.Skateboard)
+        if (_menu.ppr.type == PlayerPreferencesRevamp.EType.Skate)
             LUNS(1, 14);
         else LUNS(1,15);
 
         LUNS(1,16);//friends trophies
     }
     private void LUNS0() {
-        if (_menu.ppr.type == EPS.Skateboard)
+        if (_menu.ppr.type == PlayerPreferencesRevamp.EType.Skate)
             LUNS(0, 12);
         else LUNS(0,13);
     }
     private void LUNS6()
     {
-        if (_menu.ppr.type == EPS.Skateboard)
+        if (_menu.ppr.type == PlayerPreferencesRevamp.EType.Skate)
             LUNS(6, 0);
         else LUNS(6, 1);
         
@@ -274,7 +274,7 @@ public class InputHandlerMenu : InputHandlerManager {
     }
     private void LUNS7()
     {
-        if (_menu.ppr.type == EPS.Skateboard)
+        if (_menu.ppr.type == PlayerPreferencesRevamp.EType.Skate)
             LUNS(7, 9, 11);
         else LUNS(7, 6, 8);
         
