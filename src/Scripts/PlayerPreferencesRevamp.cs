@@ -695,7 +695,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		int sParts = PlayerPrefs.GetInt("Parts_Skate",0);
 		int sSuccess = PlayerPrefs.GetInt("LevelsSucc",0);
 		int tSkate = PlayerPrefs.GetInt("TSkate",0);
-		int tSKateRot = PlayerPrefs.GetInt("TSkateRot",0);
+		int tSkateRot = PlayerPrefs.GetInt("TSkateRot",0);
 		int tBMX = PlayerPrefs.GetInt("TBMX",0);
 		int tBMXRot = PlayerPrefs.GetInt("TBMXRot",0);
 		
@@ -779,7 +779,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			_rm.tricksSkate[i].unlocked=_rm.tricksSkate[i].price <= _megasSkate;
 		}
 		for(int i=0;i<_rm.rotationSkate.Count;i++){
-			_rm.rotationSkate[i].unlocked=((tSKateRot>>i) &1)==1;
+			_rm.rotationSkate[i].unlocked=((tSkateRot>>i) &1)==1;
 		}
 		for(int i=0;i<_rm.tricksBMX.Count;i++){
 			_rm.tricksBMX[i].unlocked=((tBMX>>i) &1)==1;
@@ -1190,7 +1190,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		int bLevels = 0;
 		int bParts = 0;
 		int sParts = 0;
-		int sSucccess = 0;
+		int sSuccess = 0;
 		int tSkate = 0;
 		int tSkateRot = 0;
 		int tSkateTweaks = 0;
@@ -1385,10 +1385,10 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			}
 			
 			if(_rm.levels[i].successful){
-				sSucccess |= (int)Math.Pow(2,i);
+				sSuccess |= (int)Math.Pow(2,i);
 			}
 		}
-		PlayerPrefs.SetInt("LevelsSucc",sSucccess);
+		PlayerPrefs.SetInt("LevelsSucc",sSuccess);
 		PlayerPrefs.SetInt("Levels_Skate",sLevels);
 		PlayerPrefs.SetInt("Levels_BMX",bLevels);
 		

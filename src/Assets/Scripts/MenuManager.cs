@@ -3538,8 +3538,8 @@ public class MenuManager : MonoBehaviour
 		float coordY = 2f;
 		float initStep = 0f;
 		GameObject go;
-		float initX = 5f;
-		float initZ = 11f;
+		float offsetZ = 5f;
+		float spacingY = 11f;
 		foreach(string str in stepsType) {
 			go = (GameObject)Instantiate(stepsBG);
 			go.transform.parent = steps;
@@ -3547,10 +3547,10 @@ public class MenuManager : MonoBehaviour
 			Vector3 pos = go.transform.localPosition;
 			pos.y -= coordY;
 			pos.x -= (4.75f + initStep);
-			pos.z += initX;
+			pos.z += offsetZ;
 			go.transform.localPosition = pos;
 			tm.text += str.ToUpper() + "\n";
-			coordY += initZ;
+			coordY += spacingY;
 		}
 	}
 	

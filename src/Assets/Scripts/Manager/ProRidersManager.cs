@@ -61,9 +61,9 @@ public class ProRidersManager : MonoBehaviour {
 	
 	void Start()
 	{		
-		int challIndexInPRipper = Global.CHALLENGE_IDX;
+		int challIdx = Global.CHALLENGE_IDX;
 
-		Debug.LogError(challIndexInPRipper + string.Empty);
+		Debug.LogError(challIdx + string.Empty);
 		const string TUTORIAL1 = "RiderOne1";
 		const string TUTORIAL2 = "RiderOne2";
 		const string TUTORIAL3 = "RiderOne3";
@@ -122,9 +122,9 @@ public class ProRidersManager : MonoBehaviour {
 		};
 		
 		
-		if(prorider2Spawn.ContainsKey(challIndexInPRipper))
+		if(prorider2Spawn.ContainsKey(challIdx))
 		{	
-			_proName = prorider2Spawn[challIndexInPRipper];
+			_proName = prorider2Spawn[challIdx];
 			
 			ShowStuff(false);		
 			gameObject.active = true;		

@@ -67,16 +67,16 @@ public class ResolutionLord : MonoBehaviour {
 		}
 			
 		//	calcs the height difference
-		float mountainDewDifference = (heightAfterResize - heightBeforeResize) / 2.0f;
+		float heightDifference = (heightAfterResize - heightBeforeResize) / 2.0f;
 		
 		
 		if (tf.name.Equals("Blackmask Bottom"))
 		{
-			tf.Translate(new Vector3(0, mountainDewDifference, 0));
+			tf.Translate(new Vector3(0, heightDifference, 0));
 		}
 		else if (tf.name.Equals("Blackmask Top"))
 		{
-			tf.Translate(new Vector3(0, -1*mountainDewDifference, 0));
+			tf.Translate(new Vector3(0, -1*heightDifference, 0));
 		}
 		
 	}
