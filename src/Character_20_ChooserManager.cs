@@ -68,7 +68,7 @@ public class CharacterChooserManager : MonoBehaviour
 	void Start()
 	{
 		if(Global.playerPrefsRevamp == null){
-			Global.playerPrefsRevamp = (PlayerPreferencesRevamp)ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
+			Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 		}
 		playerPreferences = Global.playerPrefsRevamp;
 		
@@ -76,7 +76,7 @@ public class CharacterChooserManager : MonoBehaviour
 		
 		playerPreferences.id = ("Player1");
 		
-		Application.targetFrameRate = 60;
+		Application.targetFrameRate = Global.TARGET_FRAME_RATE;
 		
 		_displayingMales = true;
 		_currentCharacterIdx = 1;

@@ -611,7 +611,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	}
 
     public void startResourceManager(){
-        _rm = ScriptableObject.CreateInstance<ResourceManager>() as ResourceManager;
+        _rm = ScriptableObject.CreateInstance<ResourceManager>();
         if(isMale)
             _rm.StartMale();
         else
@@ -677,7 +677,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
     {
     	_medals = new int[6];
     	_numAchievs = 0;
-		_rm = ScriptableObject.CreateInstance<ResourceManager>() as ResourceManager;
+		_rm = ScriptableObject.CreateInstance<ResourceManager>();
 		int gen = PlayerPrefs.GetInt("Gen",0);
 		if(gen == 0) {
 			return false;
@@ -996,12 +996,12 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				success++;
 			}
 		}
-		if(success < 6){
+		if(success < Global.NUMCHALLTOUNLOCKRAMP){
 			rm.challenges[success+idx].unlocked = true;
 			rm.challenges[success+idx].medal = GameprayData.E_MEDAR_TYPE.NONE;
 		}
 		
-		if(success == 6){
+		if(success == Global.NUMCHALLTOUNLOCKRAMP){
 			rm.challenges[success+idx].unlocked = true;
 			rm.challenges[success+idx].medal = GameprayData.E_MEDAR_TYPE.NONE;
 			
@@ -1410,8 +1410,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		PlayerPrefs.SetString("pads", _pads);
 		
 		
-		int tmpM = _isMale?1:0;
-		PlayerPrefs.SetInt("isMale",tmpM);
+		PlayerPrefs.SetInt("isMale",_isMale?1:0);
 		
 		
 		PlayerPrefs.SetString("leg", _leg);

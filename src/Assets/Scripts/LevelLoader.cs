@@ -66,8 +66,7 @@ public class LevelLoader : MonoBehaviour
         Ray ray = guiCamera.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
 
-        bool didHit = Physics.Raycast(ray, out hit, 100.0f);
-        if (didHit)
+        if (Physics.Raycast(ray, out hit, 100.0f))
         {
             string hitName = hit.transform.name;
             if (hitName.Equals(nextButton.name))

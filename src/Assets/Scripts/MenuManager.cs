@@ -499,7 +499,7 @@ public class MenuManager : MonoBehaviour
 			a += 3;
 		}
 		
-		_cs.newStuff[(int)a] = false;
+		_cs.newStuff[a] = false;
 	}
 	
 	void Startstore() {
@@ -3443,7 +3443,7 @@ public class MenuManager : MonoBehaviour
 		}
 		
 		ResourceChallenge rc;
-		float diff = (float)(((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f);
+		float diff = ((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f;
 		int startIdx = ((int)diff) + 1;
 		foreach(Transform child in Challs.transform) {
 			rc = _cs.rm.challenges[(2 * Global.NUMCHALLRAMP * ramp) + startIdx];
@@ -3467,7 +3467,7 @@ public class MenuManager : MonoBehaviour
 		StopMessage();
 		unlockRamp.SetActiveRecursively(false);
 		_CHALLENGE_IDX = Int32.Parse(_challHit.name.Substring(_challHit.name.Length - 2));
-		float diff = (float)(((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f);
+		float diff = ((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f;
 		int halfDiff = (int)diff;
 		Global.CHALLENGE_IDX = (_currPlayBut * Global.NUMCHALLRAMP * 2) + halfDiff + _CHALLENGE_IDX;
         ResourceChallenge rc = _cs.rm.challenges[Global.CHALLENGE_IDX];

@@ -70,7 +70,7 @@ public class ResolutionHandler : MonoBehaviour
 
         pivotCamFrustum.z = transform.position.z;
 
-        float defAR = 640f / (float)960f;
+        float defAR = 640f / 960f;
         float curAR = (float)Screen.width / (float)Screen.height;
         float ratioOfDefAR = curAR / defAR;
 

@@ -7,7 +7,7 @@ public class ResolutionLord : MonoBehaviour {
     public bool isCam = false;
     private float _AR;
 	
-    private float _ARDEF = (640f / (float)960f);
+    private float _ARDEF = (640f / 960f);
 
 	private Camera guiCamera;
 

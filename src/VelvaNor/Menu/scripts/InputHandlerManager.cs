@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class InputHandlerManager : MonoBehaviour
 {
-	private const float RAY_DISTANCE = 150f;
+	protected const float RAY_DISTANCE = 150f;
 
 	public Camera mainCamera;
 	public Camera guiCamera;

@@ -456,7 +456,7 @@ public class InputHandlerMenu : InputHandlerManager {
             checkDir(pos,_guiTouchPos);
 
             RaycastHit h;
-            if (Physics.Raycast(guiCamera.ScreenPointToRay(pos), out h, 150)) {
+            if (Physics.Raycast(guiCamera.ScreenPointToRay(pos), out h, RAY_DISTANCE)) {
                 Debug.Log(hit.collider.name + " " + _emenu);
                 _hitGO = hit.collider.gameObject;
 _hit = _hitGO.name;
@@ -495,7 +495,7 @@ _hit = _hitGO.name;
                 return;
             }
             RaycastHit h;
-            if (Physics.Raycast(mainCamera.ScreenPointToRay(pos), out h, 150)) {
+            if (Physics.Raycast(mainCamera.ScreenPointToRay(pos), out h, RAY_DISTANCE)) {
                 doTouch(h, true);
             }
         } //end of HandleInputEnd
