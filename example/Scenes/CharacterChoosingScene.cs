@@ -1,4 +1,4 @@
-// The rider creation scene "megaramp_characterchoosing" (Character_20_ChooserManager.cs): three riders per gender
+// The rider creation scene "megaramp_characterchoosing" (CharacterChooserManager.cs): three riders per gender
 // under "Male" and "Female", each named by its charType (MenuManager.charType) with the attire children that
 // PlayerPreferencesRevamp.SaveCharacter reads and the rider prefabs hold, the Idle clips; the main camera that moves
 // to the highlighted rider; the GUI (splash, name field, gender and confirm buttons, social popup) whose taps the

@@ -1,4 +1,4 @@
-// The boot scene "megaramp_installer" (Final/Assets/Misc/Installer.cs): the splash with the loading text, the
+// The boot scene "megaramp_installer" (Assets/Misc/Installer.cs): the splash with the loading text, the
 // profile asset the installer loads, and the billing objects that Quit.cs destroys at the end.
 using UnityEngine;
 

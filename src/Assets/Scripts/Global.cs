@@ -13,7 +13,7 @@ public static class Global
 		HARDCORE
 	}
 
-	public const int TARGET_FRAME_RATE = 60;	// as Character_20_ChooserManager sets it
+	public const int TARGET_FRAME_RATE = 60;	// as CharacterChooserManager sets it
 	public const int NUMRAMP = 10;	// ResourceManager.levels
 	public const int NUMCHALLRAMP = 10;	// challenges _00.._09 of a ramp, per sport
 	public const int NUMCHALLTOUNLOCKRAMP = 6;	// medals that unlock 07-09 and the next ramp (checkNewLevel)
