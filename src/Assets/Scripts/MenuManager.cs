@@ -1659,30 +1659,30 @@ public class MenuManager : MonoBehaviour
 		if(even) {
 			int x = -8;
 			for(int i = 1; i <= halfIdx; i++) {
-				ITC(x, halfIdx-i);
+				InstantiateTrophyCircle(x, halfIdx-i);
 				x -= 16;
 			}
 			x = 8;
 			for(int i = halfIdx; i < _availableTrophies.Count; i++) {
-				ITC(x, i);
+				InstantiateTrophyCircle(x, i);
 				x += 16;
 			}
 		}
 		else {
 			int x = 0;
 			for(int i = 0; i <= halfIdx; i++) {
-				ITC(x, halfIdx-i);
+				InstantiateTrophyCircle(x, halfIdx-i);
 				x -= 16;
 			}
 			x = 16;
 			for(int i = halfIdx+1; i < _availableTrophies.Count; i++) {
-				ITC(x, i);
+				InstantiateTrophyCircle(x, i);
 				x += 16;
 			}
 		}
 	}
 	
-	void ITC(int offx, int mid) {
+	void InstantiateTrophyCircle(int offx, int mid) {
 		GameObject go = (GameObject)Instantiate(trophyCircle);
 		Transform t = go.transform;
 		t.parent = _trophyCircles.transform;		

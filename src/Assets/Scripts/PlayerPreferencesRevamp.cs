@@ -1453,12 +1453,12 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public HashSet<string> GetUnlockedTricks(){
 		if(_type==EType.Skate)
-			return GUT(rm.tricksSkate);
+			return GetUnlockedTricks(rm.tricksSkate);
 		else
-			return GUT(rm.tricksBMX);
+			return GetUnlockedTricks(rm.tricksBMX);
 	}
 	
-	public HashSet<string> GUT(List <ResourceTrick> rList){
+	public HashSet<string> GetUnlockedTricks(List <ResourceTrick> rList){
 		HashSet<string> ret = new HashSet<string>();
 		foreach(ResourceTrick t in rList){
 			if(t.unlocked)

@@ -77,19 +77,19 @@ public class ResourceClothing : Resource
 	public bool toBuy;
 	public int price;
 	
-	public ResourceClothing(string i, string t, bool b, bool b1)
+	public ResourceClothing(string t, string i, bool b, bool b1)
 	{
-		id = t;
-		type = i;
+		id = i;
+		type = t;
 		unlocked = b;
 		toBuy = b1;
 		price = 0;
 	}
 	
-	public ResourceClothing(string i, string t, bool b, bool b1, int p)
+	public ResourceClothing(string t, string i, bool b, bool b1, int p)
 	{
-		id = t;
-		type = i;
+		id = i;
+		type = t;
 		unlocked = b;
 		toBuy = b1;
 		price = p;
