@@ -14,10 +14,9 @@ public static class ManagerLanguage
 
     public static void Translate(GameObject go, ELANG lang)
     {
-        string _language = lang.ToString();
         string _title = go.name;
 
-        var textAsset = (TextAsset)Resources.Load("LanguageFiles/" + go.name + "_" + _language);
+        var textAsset = (TextAsset)Resources.Load("LanguageFiles/" + go.name + "_" + lang);
         StringReader sr = new StringReader(textAsset.text);
 
         if (_title.Equals("Achievements"))
@@ -37,8 +36,7 @@ public static class ManagerLanguage
 
     public static string TranslateBioNameAndLocation(string riderName, ELANG lang)
     {
-        string _language = lang.ToString();
-        var textAsset = (TextAsset)Resources.Load("LanguageFiles/" + riderName + "_bio_" + _language);
+        var textAsset = (TextAsset)Resources.Load("LanguageFiles/" + riderName + "_bio_" + lang);
         StringReader sr = new StringReader(textAsset.text);
         string ret = sr.ReadLine();
         if (ret != null) ret = ret.Replace("\\n", "\n");
@@ -49,8 +47,7 @@ public static class ManagerLanguage
 
     public static string TranslateBio(string riderName, int startingSentence, ELANG lang)
     {
-        string _language = lang.ToString();
-        var textAsset = (TextAsset)Resources.Load("LanguageFiles/" + riderName + "_bio_" + _language);
+        var textAsset = (TextAsset)Resources.Load("LanguageFiles/" + riderName + "_bio_" + lang);
         StringReader sr = new StringReader(textAsset.text);
 
         string ret = string.Empty;
@@ -68,8 +65,7 @@ public static class ManagerLanguage
 
     public static string TranslateProSpeech(string riderName, ELANG lang, int sentenceNumber)
     {
-        string _language = lang.ToString();
-        var textAsset = (TextAsset)Resources.Load("LanguageFiles/" + riderName + "_" + _language);
+        var textAsset = (TextAsset)Resources.Load("LanguageFiles/" + riderName + "_" + lang);
         StringReader sr = new StringReader(textAsset.text);
 
         int i = 0;
@@ -102,8 +98,7 @@ public static class ManagerLanguage
 
     public static string Translate(int idx, ELANG lang)
     {
-        string _language = lang.ToString();
-        var textAsset = (TextAsset)Resources.Load("LanguageFiles/Generic_" + _language);
+        var textAsset = (TextAsset)Resources.Load("LanguageFiles/Generic_" + lang);
         StringReader sr = new StringReader(textAsset.text);
         string ret = string.Empty;
 
@@ -117,8 +112,7 @@ public static class ManagerLanguage
 
     public static void Translate(List<ResourceTrophies> rt, ELANG lang)
     {
-        string _language = lang.ToString();
-        var textAsset = (TextAsset)Resources.Load("LanguageFiles/Trophies_" + _language);
+        var textAsset = (TextAsset)Resources.Load("LanguageFiles/Trophies_" + lang);
         StringReader sr = new StringReader(textAsset.text);
 
         TMT(sr, rt);
@@ -136,8 +130,7 @@ public static class ManagerLanguage
 
     public static void Translate(string[] hints, ELANG lang)
     {
-        string _language = lang.ToString();
-        var textAsset = (TextAsset)Resources.Load("LanguageFiles/Hints_" + _language);
+        var textAsset = (TextAsset)Resources.Load("LanguageFiles/Hints_" + lang);
         StringReader sr = new StringReader(textAsset.text);
 
         TMH(sr, hints);

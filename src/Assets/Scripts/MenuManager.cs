@@ -423,8 +423,7 @@ public class MenuManager : MonoBehaviour
 			return;
 		}
 		int idx = Int32.Parse (IHM.hitGO.name);
-		string url = _urls[idx];
-		Application.OpenURL(url);
+		Application.OpenURL(_urls[idx]);
 	}
 	
 	void ShoppingCart() {
@@ -514,7 +513,7 @@ public class MenuManager : MonoBehaviour
 			TrickBg.SetActiveRecursively(true);
 		}
 		
-		if((int)oType == (int)ETrickType.Takeoff) {
+		if(oType == ETrickType.Takeoff) {
 			switchTakeoff.GetComponent<PackedSprite>().PlayAnim(3);
 			switchAir.GetComponent<PackedSprite>().PlayAnim(2);
 		}
@@ -550,7 +549,7 @@ public class MenuManager : MonoBehaviour
 		windowStore.SetActiveRecursively(false);
 		if(_oldMenu == InputHandlerMenu.EMENU.trickology) {
 			TrickBg.SetActiveRecursively(true);
-			if((int)_trickType == (int)ETrickType.Takeoff) {
+			if(_trickType == ETrickType.Takeoff) {
 				switchTakeoff.GetComponent<PackedSprite>().PlayAnim(1);
 				switchAir.GetComponent<PackedSprite>().PlayAnim(0);
 			}
@@ -3468,8 +3467,7 @@ public class MenuManager : MonoBehaviour
 		unlockRamp.SetActiveRecursively(false);
 		_CHALLENGE_IDX = Int32.Parse(_challHit.name.Substring(_challHit.name.Length - 2));
 		float diff = ((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f;
-		int halfDiff = (int)diff;
-		Global.CHALLENGE_IDX = (_currPlayBut * Global.NUMCHALLRAMP * 2) + halfDiff + _CHALLENGE_IDX;
+		Global.CHALLENGE_IDX = (_currPlayBut * Global.NUMCHALLRAMP * 2) + (int)diff + _CHALLENGE_IDX;
         ResourceChallenge rc = _cs.rm.challenges[Global.CHALLENGE_IDX];
 		_challenge = _menuPlayButs[_currPlayBut] + "_" + _cs.type.ToString().ToLower() + "_" + _challHit.name.Substring(_challHit.name.Length - 2);
 		CM.LoadChallenge(_challenge);
@@ -3496,10 +3494,10 @@ public class MenuManager : MonoBehaviour
 		megas.GetChild(0).GetComponent<TextMesh>().text = "" + (int)rc.challType;
 		if(_CHALLENGE_IDX != 0) {
 			DisplayChallSteps();
-			if((byte)rc.medal > 0) {
+			if(rc.medal > GameprayData.E_MEDAR_TYPE.LOCKED) {
 				playB.GetComponent<BoxCollider>().enabled = true;
 				medalC.a = playC.a = highS1C.a = highS2C.a = 1f;
-				if((byte)rc.medal > 1) {
+				if(rc.medal > GameprayData.E_MEDAR_TYPE.NONE) {
 					megasC.a = megas1C.a = 1f;
 				}
 				else {

@@ -589,7 +589,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public void addAchiev(Achievement.E_ACHIEV_IDX ac) {
 		rm.achievements[(int)ac].unlocked = true;
-		newStuff[16]=true;
+		newStuff[(int)MenuManager.ENewStuff.Achiev]=true;
 		CompleteAchiev((int)ac);
 	}
 	
@@ -891,7 +891,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		idx++;
 		for(int i = init;i<end;i++){
 			_rm.challenges[i].unlocked =((c>>idx)&1) == 1 ;
-			j=i%10;
+			j=i%Global.NUMCHALLRAMP;
 			_rm.challenges[i].highScore = PlayerPrefs.GetInt(name+"_0"+j+"_score");
 			if(((chG>>idx)&1) == 1){
 				_rm.challenges[i].medal=GameprayData.E_MEDAR_TYPE.GOLD;
@@ -934,7 +934,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				chG |= (int)Math.Pow(2,idx);
 			}
 			idx++;
-			j=i%10;
+			j=i%Global.NUMCHALLRAMP;
 			PlayerPrefs.SetInt(name+"_0"+j+"_score",_rm.challenges[i].highScore);
 		}
 		PlayerPrefs.SetInt("Chall_"+name,c);
@@ -1017,14 +1017,14 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 					
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + 1].unlocked = true;
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + 1].medal = GameprayData.E_MEDAR_TYPE.NONE;
-					newStuff[12]=true;	
+					newStuff[(int)MenuManager.ENewStuff.RampS]=true;	
 				}else if(type == EType.BMX && !rm.levels[ramp+1].unlockedBMX){
 					rm.levels[ramp+1].unlockedBMX = true;
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + Global.NUMCHALLRAMP ].unlocked = true;
 					
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + Global.NUMCHALLRAMP + 1].unlocked = true;
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + Global.NUMCHALLRAMP + 1].medal = GameprayData.E_MEDAR_TYPE.NONE;
-					newStuff[13]=true;				   
+					newStuff[(int)MenuManager.ENewStuff.RampB]=true;				   
 				}
 			}
 		}
@@ -1033,7 +1033,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				FlurryAndroid.logEvent("LEVEL_COMPLETED_SKATE_"+rm.levels[ramp].id);
 				
 				GetTrophy("mount_skate_" + rm.levels[ramp].id).unlocked = true;
-				newStuff[14]=true;
+				newStuff[(int)MenuManager.ENewStuff.TrophyS]=true;
 				if(ChallClearedSkate == Global.NUMRAMP*(Global.NUMCHALLRAMP - 1)){
 					GetTrophy("mount_skate_all_challenges").unlocked = true;
 				}
@@ -1041,7 +1041,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				FlurryAndroid.logEvent("LEVEL_COMPLETED_BMX_"+rm.levels[ramp].id);
 				
 				GetTrophy("mount_bmx_" + rm.levels[ramp].id).unlocked = true;
-				newStuff[15]=true;
+				newStuff[(int)MenuManager.ENewStuff.TrophyB]=true;
 				if(ChallClearedBMX == Global.NUMRAMP*(Global.NUMCHALLRAMP - 1)){
 					GetTrophy("mount_bmx_all_challenges").unlocked = true;
 				}
@@ -1080,13 +1080,13 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				}else{ 
 					rc.unlocked = true;
 					if(rc.type.StartsWith("torso")){
-						newStuff[2]=true;
+						newStuff[(int)MenuManager.ENewStuff.Shirt]=true;
 					}else if(rc.type.StartsWith("leg")){
-						newStuff[3]=true;
+						newStuff[(int)MenuManager.ENewStuff.Pants]=true;
 					}else if(rc.type.StartsWith("pads")){
-						newStuff[4]=true;
+						newStuff[(int)MenuManager.ENewStuff.Pads]=true;
 					}else if(rc.type.StartsWith("shoe")){
-						newStuff[5]=true;
+						newStuff[(int)MenuManager.ENewStuff.Shoes]=true;
 					}
 				}
 			}
@@ -1095,17 +1095,17 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			if(!rc.unlocked && !rc.toBuy && rc.price <= mb){
 				rc.unlocked = true;
 				if(rc.type.StartsWith("BMX_f")){
-						newStuff[6]=true;
+						newStuff[(int)MenuManager.ENewStuff.BMXT]=true;
 				}else if(rc.type.StartsWith("BMX_h")){
-					newStuff[7]=true;
+					newStuff[(int)MenuManager.ENewStuff.BMXM]=true;
 				}else if(rc.type.StartsWith("BMX_w")){
-					newStuff[8]=true;
+					newStuff[(int)MenuManager.ENewStuff.BMXB]=true;
 				}else if(rc.type.StartsWith("Skate_g")){							
-					newStuff[9]=true;
+					newStuff[(int)MenuManager.ENewStuff.SkateT]=true;
 				}else if(rc.type.StartsWith("Skate_b")){	
-					newStuff[10]=true;
+					newStuff[(int)MenuManager.ENewStuff.SkateM]=true;
 				}else if(rc.type.StartsWith("Skate_w")){	
-					newStuff[11]=true;
+					newStuff[(int)MenuManager.ENewStuff.SkateB]=true;
 				}
 			}
 		}
