@@ -423,8 +423,7 @@ public class MenuManager : MonoBehaviour
 			return;
 		}
 		int idx = Int32.Parse (IHM.hitGO.name);
-		string url = _urls[idx];
-		Application.OpenURL(url);
+		Application.OpenURL(_urls[idx]);
 	}
 	
 	void ShoppingCart() {
@@ -499,7 +498,7 @@ public class MenuManager : MonoBehaviour
 			a += 3;
 		}
 		
-		_cs.newStuff[(int)a] = false;
+		_cs.newStuff[a] = false;
 	}
 	
 	void Startstore() {
@@ -514,7 +513,7 @@ public class MenuManager : MonoBehaviour
 			TrickBg.SetActiveRecursively(true);
 		}
 		
-		if((int)oType == (int)ETrickType.Takeoff) {
+		if(oType == ETrickType.Takeoff) {
 			switchTakeoff.GetComponent<PackedSprite>().PlayAnim(3);
 			switchAir.GetComponent<PackedSprite>().PlayAnim(2);
 		}
@@ -550,7 +549,7 @@ public class MenuManager : MonoBehaviour
 		windowStore.SetActiveRecursively(false);
 		if(_oldMenu == InputHandlerMenu.EMENU.trickology) {
 			TrickBg.SetActiveRecursively(true);
-			if((int)_trickType == (int)ETrickType.Takeoff) {
+			if(_trickType == ETrickType.Takeoff) {
 				switchTakeoff.GetComponent<PackedSprite>().PlayAnim(1);
 				switchAir.GetComponent<PackedSprite>().PlayAnim(0);
 			}
@@ -623,11 +622,11 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	void SkipChallenge(int ramp, int challIdx) {
-		GameprayData.COMPURITADO_CHARENGE = true;
-		GameprayData.MEDAR_WON = GameprayData.E_MEDAR_TYPE.BRONZE;
-		GameprayData.GAMO_SUKORO = 0;
+		GameprayData.COMPLETED_CHALLENGE = true;
+		GameprayData.MEDAL_WON = GameprayData.E_MEDAR_TYPE.BRONZE;
+		GameprayData.GAME_SCORE = 0;
 		GameprayData.RAMP_NAME = _menuPlayButs[ramp];
-		GameprayData.SUCCESSFURU = true;
+		GameprayData.SUCCESSFUL = true;
 		Global.playerPrefsRevamp.extraCredit = 1;
 		
 		ManageRun(ramp, challIdx, true);
@@ -1659,30 +1658,30 @@ public class MenuManager : MonoBehaviour
 		if(even) {
 			int x = -8;
 			for(int i = 1; i <= halfIdx; i++) {
-				ITC(x, halfIdx-i);
+				InstantiateTrophyCircle(x, halfIdx-i);
 				x -= 16;
 			}
 			x = 8;
 			for(int i = halfIdx; i < _availableTrophies.Count; i++) {
-				ITC(x, i);
+				InstantiateTrophyCircle(x, i);
 				x += 16;
 			}
 		}
 		else {
 			int x = 0;
 			for(int i = 0; i <= halfIdx; i++) {
-				ITC(x, halfIdx-i);
+				InstantiateTrophyCircle(x, halfIdx-i);
 				x -= 16;
 			}
 			x = 16;
 			for(int i = halfIdx+1; i < _availableTrophies.Count; i++) {
-				ITC(x, i);
+				InstantiateTrophyCircle(x, i);
 				x += 16;
 			}
 		}
 	}
 	
-	void ITC(int offx, int mid) {
+	void InstantiateTrophyCircle(int offx, int mid) {
 		GameObject go = (GameObject)Instantiate(trophyCircle);
 		Transform t = go.transform;
 		t.parent = _trophyCircles.transform;		
@@ -3443,7 +3442,7 @@ public class MenuManager : MonoBehaviour
 		}
 		
 		ResourceChallenge rc;
-		float diff = (float)(((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f);
+		float diff = ((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f;
 		int startIdx = ((int)diff) + 1;
 		foreach(Transform child in Challs.transform) {
 			rc = _cs.rm.challenges[(2 * Global.NUMCHALLRAMP * ramp) + startIdx];
@@ -3467,9 +3466,8 @@ public class MenuManager : MonoBehaviour
 		StopMessage();
 		unlockRamp.SetActiveRecursively(false);
 		_CHALLENGE_IDX = Int32.Parse(_challHit.name.Substring(_challHit.name.Length - 2));
-		float diff = (float)(((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f);
-		int halfDiff = (int)diff;
-		Global.CHALLENGE_IDX = (_currPlayBut * Global.NUMCHALLRAMP * 2) + halfDiff + _CHALLENGE_IDX;
+		float diff = ((byte)_cs.type) * Global.NUMCHALLRAMP / 2.0f;
+		Global.CHALLENGE_IDX = (_currPlayBut * Global.NUMCHALLRAMP * 2) + (int)diff + _CHALLENGE_IDX;
         ResourceChallenge rc = _cs.rm.challenges[Global.CHALLENGE_IDX];
 		_challenge = _menuPlayButs[_currPlayBut] + "_" + _cs.type.ToString().ToLower() + "_" + _challHit.name.Substring(_challHit.name.Length - 2);
 		CM.LoadChallenge(_challenge);
@@ -3496,10 +3494,10 @@ public class MenuManager : MonoBehaviour
 		megas.GetChild(0).GetComponent<TextMesh>().text = "" + (int)rc.challType;
 		if(_CHALLENGE_IDX != 0) {
 			DisplayChallSteps();
-			if((byte)rc.medal > 0) {
+			if(rc.medal > GameprayData.E_MEDAR_TYPE.LOCKED) {
 				playB.GetComponent<BoxCollider>().enabled = true;
 				medalC.a = playC.a = highS1C.a = highS2C.a = 1f;
-				if((byte)rc.medal > 1) {
+				if(rc.medal > GameprayData.E_MEDAR_TYPE.NONE) {
 					megasC.a = megas1C.a = 1f;
 				}
 				else {
@@ -3538,8 +3536,8 @@ public class MenuManager : MonoBehaviour
 		float coordY = 2f;
 		float initStep = 0f;
 		GameObject go;
-		float initX = 5f;
-		float initZ = 11f;
+		float offsetZ = 5f;
+		float spacingY = 11f;
 		foreach(string str in stepsType) {
 			go = (GameObject)Instantiate(stepsBG);
 			go.transform.parent = steps;
@@ -3547,10 +3545,10 @@ public class MenuManager : MonoBehaviour
 			Vector3 pos = go.transform.localPosition;
 			pos.y -= coordY;
 			pos.x -= (4.75f + initStep);
-			pos.z += initX;
+			pos.z += offsetZ;
 			go.transform.localPosition = pos;
 			tm.text += str.ToUpper() + "\n";
-			coordY += initZ;
+			coordY += spacingY;
 		}
 	}
 	
@@ -3615,10 +3613,10 @@ public class MenuManager : MonoBehaviour
 		Global.CURRENT_SCORE = 0;
 		Global.completedChallengeSteps.Clear();
 		Global.SHOULD_PLAY_CINEMATIC = true;
-		GameprayData.CHARENJO = _challenge;
+		GameprayData.CHALLENGE = _challenge;
 		Debug.Log("LOADING: " + _challenge);
-		GameprayData.UNROCKED_TURIKUSU = _cs.GetUnlockedTricks();
-		GameprayData.POSSIBURU_ROTATION = _cs.GetRotation();
+		GameprayData.UNLOCKED_TRICKS = _cs.GetUnlockedTricks();
+		GameprayData.POSSIBLE_ROTATION = _cs.GetRotation();
 		
 		FlurryAndroid.logEvent("PLAYED_WITH_" + _cs.type.ToString().ToUpper());
 		

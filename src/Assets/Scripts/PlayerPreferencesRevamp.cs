@@ -589,7 +589,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public void addAchiev(Achievement.E_ACHIEV_IDX ac) {
 		rm.achievements[(int)ac].unlocked = true;
-		newStuff[16]=true;
+		newStuff[(int)MenuManager.ENewStuff.Achiev]=true;
 		CompleteAchiev((int)ac);
 	}
 	
@@ -611,7 +611,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	}
 
     public void startResourceManager(){
-        _rm = ScriptableObject.CreateInstance<ResourceManager>() as ResourceManager;
+        _rm = ScriptableObject.CreateInstance<ResourceManager>();
         if(isMale)
             _rm.StartMale();
         else
@@ -677,7 +677,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
     {
     	_medals = new int[6];
     	_numAchievs = 0;
-		_rm = ScriptableObject.CreateInstance<ResourceManager>() as ResourceManager;
+		_rm = ScriptableObject.CreateInstance<ResourceManager>();
 		int gen = PlayerPrefs.GetInt("Gen",0);
 		if(gen == 0) {
 			return false;
@@ -695,7 +695,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		int sParts = PlayerPrefs.GetInt("Parts_Skate",0);
 		int sSuccess = PlayerPrefs.GetInt("LevelsSucc",0);
 		int tSkate = PlayerPrefs.GetInt("TSkate",0);
-		int tSKateRot = PlayerPrefs.GetInt("TSkateRot",0);
+		int tSkateRot = PlayerPrefs.GetInt("TSkateRot",0);
 		int tBMX = PlayerPrefs.GetInt("TBMX",0);
 		int tBMXRot = PlayerPrefs.GetInt("TBMXRot",0);
 		
@@ -779,7 +779,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			_rm.tricksSkate[i].unlocked=_rm.tricksSkate[i].price <= _megasSkate;
 		}
 		for(int i=0;i<_rm.rotationSkate.Count;i++){
-			_rm.rotationSkate[i].unlocked=((tSKateRot>>i) &1)==1;
+			_rm.rotationSkate[i].unlocked=((tSkateRot>>i) &1)==1;
 		}
 		for(int i=0;i<_rm.tricksBMX.Count;i++){
 			_rm.tricksBMX[i].unlocked=((tBMX>>i) &1)==1;
@@ -891,7 +891,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		idx++;
 		for(int i = init;i<end;i++){
 			_rm.challenges[i].unlocked =((c>>idx)&1) == 1 ;
-			j=i%10;
+			j=i%Global.NUMCHALLRAMP;
 			_rm.challenges[i].highScore = PlayerPrefs.GetInt(name+"_0"+j+"_score");
 			if(((chG>>idx)&1) == 1){
 				_rm.challenges[i].medal=GameprayData.E_MEDAR_TYPE.GOLD;
@@ -934,7 +934,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				chG |= (int)Math.Pow(2,idx);
 			}
 			idx++;
-			j=i%10;
+			j=i%Global.NUMCHALLRAMP;
 			PlayerPrefs.SetInt(name+"_0"+j+"_score",_rm.challenges[i].highScore);
 		}
 		PlayerPrefs.SetInt("Chall_"+name,c);
@@ -944,7 +944,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	}
 	
 	private void checkMedal(int chall){
-		GameprayData.E_MEDAR_TYPE won=GameprayData.MEDAR_WON;
+		GameprayData.E_MEDAR_TYPE won=GameprayData.MEDAL_WON;
 		
 		if(rm.challenges[chall].medal < won){
 			GameprayData.E_MEDAR_TYPE oldM = rm.challenges[chall].medal;
@@ -996,12 +996,12 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				success++;
 			}
 		}
-		if(success < 6){
+		if(success < Global.NUMCHALLTOUNLOCKRAMP){
 			rm.challenges[success+idx].unlocked = true;
 			rm.challenges[success+idx].medal = GameprayData.E_MEDAR_TYPE.NONE;
 		}
 		
-		if(success == 6){
+		if(success == Global.NUMCHALLTOUNLOCKRAMP){
 			rm.challenges[success+idx].unlocked = true;
 			rm.challenges[success+idx].medal = GameprayData.E_MEDAR_TYPE.NONE;
 			
@@ -1017,14 +1017,14 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 					
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + 1].unlocked = true;
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + 1].medal = GameprayData.E_MEDAR_TYPE.NONE;
-					newStuff[12]=true;	
+					newStuff[(int)MenuManager.ENewStuff.RampS]=true;	
 				}else if(type == EType.BMX && !rm.levels[ramp+1].unlockedBMX){
 					rm.levels[ramp+1].unlockedBMX = true;
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + Global.NUMCHALLRAMP ].unlocked = true;
 					
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + Global.NUMCHALLRAMP + 1].unlocked = true;
 					rm.challenges[(ramp + 1)*Global.NUMCHALLRAMP*2 + Global.NUMCHALLRAMP + 1].medal = GameprayData.E_MEDAR_TYPE.NONE;
-					newStuff[13]=true;				   
+					newStuff[(int)MenuManager.ENewStuff.RampB]=true;				   
 				}
 			}
 		}
@@ -1033,7 +1033,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				FlurryAndroid.logEvent("LEVEL_COMPLETED_SKATE_"+rm.levels[ramp].id);
 				
 				GetTrophy("mount_skate_" + rm.levels[ramp].id).unlocked = true;
-				newStuff[14]=true;
+				newStuff[(int)MenuManager.ENewStuff.TrophyS]=true;
 				if(ChallClearedSkate == Global.NUMRAMP*(Global.NUMCHALLRAMP - 1)){
 					GetTrophy("mount_skate_all_challenges").unlocked = true;
 				}
@@ -1041,7 +1041,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				FlurryAndroid.logEvent("LEVEL_COMPLETED_BMX_"+rm.levels[ramp].id);
 				
 				GetTrophy("mount_bmx_" + rm.levels[ramp].id).unlocked = true;
-				newStuff[15]=true;
+				newStuff[(int)MenuManager.ENewStuff.TrophyB]=true;
 				if(ChallClearedBMX == Global.NUMRAMP*(Global.NUMCHALLRAMP - 1)){
 					GetTrophy("mount_bmx_all_challenges").unlocked = true;
 				}
@@ -1080,13 +1080,13 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				}else{ 
 					rc.unlocked = true;
 					if(rc.type.StartsWith("torso")){
-						newStuff[2]=true;
+						newStuff[(int)MenuManager.ENewStuff.Shirt]=true;
 					}else if(rc.type.StartsWith("leg")){
-						newStuff[3]=true;
+						newStuff[(int)MenuManager.ENewStuff.Pants]=true;
 					}else if(rc.type.StartsWith("pads")){
-						newStuff[4]=true;
+						newStuff[(int)MenuManager.ENewStuff.Pads]=true;
 					}else if(rc.type.StartsWith("shoe")){
-						newStuff[5]=true;
+						newStuff[(int)MenuManager.ENewStuff.Shoes]=true;
 					}
 				}
 			}
@@ -1095,17 +1095,17 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			if(!rc.unlocked && !rc.toBuy && rc.price <= mb){
 				rc.unlocked = true;
 				if(rc.type.StartsWith("BMX_f")){
-						newStuff[6]=true;
+						newStuff[(int)MenuManager.ENewStuff.BMXT]=true;
 				}else if(rc.type.StartsWith("BMX_h")){
-					newStuff[7]=true;
+					newStuff[(int)MenuManager.ENewStuff.BMXM]=true;
 				}else if(rc.type.StartsWith("BMX_w")){
-					newStuff[8]=true;
+					newStuff[(int)MenuManager.ENewStuff.BMXB]=true;
 				}else if(rc.type.StartsWith("Skate_g")){							
-					newStuff[9]=true;
+					newStuff[(int)MenuManager.ENewStuff.SkateT]=true;
 				}else if(rc.type.StartsWith("Skate_b")){	
-					newStuff[10]=true;
+					newStuff[(int)MenuManager.ENewStuff.SkateM]=true;
 				}else if(rc.type.StartsWith("Skate_w")){	
-					newStuff[11]=true;
+					newStuff[(int)MenuManager.ENewStuff.SkateB]=true;
 				}
 			}
 		}
@@ -1149,7 +1149,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public void ManageRun(int challIdx, bool skip){
 		int ramp = challIdx/(Global.NUMCHALLRAMP*2);
-		if(GameprayData.COMPURITADO_CHARENGE ){
+		if(GameprayData.COMPLETED_CHALLENGE ){
 			if(rm.challenges[challIdx].medal == GameprayData.E_MEDAR_TYPE.NONE){
 				AddChallCompleted(challIdx);
 				checkMedal(challIdx);
@@ -1167,14 +1167,14 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 				CheckNewTricksBMX();
 			}
 		}
-		if(GameprayData.SUCCESSFURU){
+		if(GameprayData.SUCCESSFUL){
 			rm.levels[ramp].successful = true;
 			checkHS(challIdx);
 		}
 		if(!skip){
 			AddTricks();
-			rotation+=GameprayData.TOTAR_ROTATION;
-			bailScore+=GameprayData.ROST_BAIR_SCOLE;
+			rotation+=GameprayData.TOTAL_ROTATION;
+			bailScore+=GameprayData.LOST_BAIL_SCORE;
 		}
 		GameprayData.CHANGED = false;
 	}
@@ -1190,7 +1190,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		int bLevels = 0;
 		int bParts = 0;
 		int sParts = 0;
-		int sSucccess = 0;
+		int sSuccess = 0;
 		int tSkate = 0;
 		int tSkateRot = 0;
 		int tSkateTweaks = 0;
@@ -1385,10 +1385,10 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			}
 			
 			if(_rm.levels[i].successful){
-				sSucccess |= (int)Math.Pow(2,i);
+				sSuccess |= (int)Math.Pow(2,i);
 			}
 		}
-		PlayerPrefs.SetInt("LevelsSucc",sSucccess);
+		PlayerPrefs.SetInt("LevelsSucc",sSuccess);
 		PlayerPrefs.SetInt("Levels_Skate",sLevels);
 		PlayerPrefs.SetInt("Levels_BMX",bLevels);
 		
@@ -1410,8 +1410,7 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 		PlayerPrefs.SetString("pads", _pads);
 		
 		
-		int tmpM = _isMale?1:0;
-		PlayerPrefs.SetInt("isMale",tmpM);
+		PlayerPrefs.SetInt("isMale",_isMale?1:0);
 		
 		
 		PlayerPrefs.SetString("leg", _leg);
@@ -1454,12 +1453,12 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public HashSet<string> GetUnlockedTricks(){
 		if(_type==EType.Skate)
-			return GUT(rm.tricksSkate);
+			return GetUnlockedTricks(rm.tricksSkate);
 		else
-			return GUT(rm.tricksBMX);
+			return GetUnlockedTricks(rm.tricksBMX);
 	}
 	
-	public HashSet<string> GUT(List <ResourceTrick> rList){
+	public HashSet<string> GetUnlockedTricks(List <ResourceTrick> rList){
 		HashSet<string> ret = new HashSet<string>();
 		foreach(ResourceTrick t in rList){
 			if(t.unlocked)
@@ -1480,12 +1479,12 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public void checkHS(int chall){
 		_rm.challenges[chall].highScore = UnityEngine.PlayerPrefs.GetInt(_rm.challenges[chall].id+"_score",0);
-		_rm.challenges[chall].highScore = _rm.challenges[chall].highScore < GameprayData.GAMO_SUKORO? GameprayData.GAMO_SUKORO:_rm.challenges[chall].highScore;
-		_height=_height<GameprayData.MAXIMUM_ACHIEVED_HEIGHTO?GameprayData.MAXIMUM_ACHIEVED_HEIGHTO:_height;
+		_rm.challenges[chall].highScore = _rm.challenges[chall].highScore < GameprayData.GAME_SCORE? GameprayData.GAME_SCORE:_rm.challenges[chall].highScore;
+		_height=_height<GameprayData.MAXIMUM_ACHIEVED_HEIGHT?GameprayData.MAXIMUM_ACHIEVED_HEIGHT:_height;
 
 		if(type == EType.Skate){
-			if(_bestScoreSkate < GameprayData.GAMO_SUKORO){
-				_bestScoreSkate = GameprayData.GAMO_SUKORO;
+			if(_bestScoreSkate < GameprayData.GAME_SCORE){
+				_bestScoreSkate = GameprayData.GAME_SCORE;
 				_bestScoreRampSkate = GameprayData.RAMP_NAME;
 			}
 			if(_bestTrickSkate < GameprayData.BEST_COMBO){
@@ -1494,8 +1493,8 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 			}
 		} 
 		else if(type == EType.BMX){
-			if(_bestScoreBMX < GameprayData.GAMO_SUKORO){
-				_bestScoreBMX = GameprayData.GAMO_SUKORO;
+			if(_bestScoreBMX < GameprayData.GAME_SCORE){
+				_bestScoreBMX = GameprayData.GAME_SCORE;
 				_bestScoreRampBMX = GameprayData.RAMP_NAME;
 			}
 			if(_bestTrickBMX < GameprayData.BEST_COMBO){
@@ -1507,12 +1506,12 @@ public class PlayerPreferencesRevamp : ScriptableObject {
 	
 	public void AddTricks(){
 		if(_type == EType.Skate){
-			_skateTOTricks+=GameprayData.NUMBARO_TAKEOFFSO;
-			_skateAirTricks+=GameprayData.NUMBARO_GURABUSU;
-			_skateTweakTricks+=GameprayData.NUMBARO_TWEAKSO;
+			_skateTOTricks+=GameprayData.NUMBER_TAKEOFFS;
+			_skateAirTricks+=GameprayData.NUMBER_GRABS;
+			_skateTweakTricks+=GameprayData.NUMBER_TWEAKS;
 		}else{
-			_bmxAirTricks+=GameprayData.NUMBARO_GURABUSU;
-			_bmxTweakTricks+=GameprayData.NUMBARO_TWEAKSO;
+			_bmxAirTricks+=GameprayData.NUMBER_GRABS;
+			_bmxTweakTricks+=GameprayData.NUMBER_TWEAKS;
 		}
 	}
 	
