@@ -1,4 +1,4 @@
-// E_GAME_DIFFICULTY is also named bare (TrickChallenge.cs, test/PlayerActions.cs): the same type.
+// E_GAME_DIFFICULTY is also named bare (TrickChallenge.cs, PlayerActions.cs): the same type.
 global using E_GAME_DIFFICULTY = Global.E_GAME_DIFFICULTY;
 
 using System.Collections.Generic;
