@@ -52,7 +52,7 @@ public class GameInputManager : MonoBehaviour
     private Vector2[] _fingerEndPos = new Vector2[2];
     private E_SWIPE_DIRECTION[] _fingerDirections = new E_SWIPE_DIRECTION[2];
     private float[] _beganTouchTimes = new float[2];
-    private TrickManagerV2 _trickManagerTemp;
+    private TrickManagerV2 _trickManager;
     private bool _alreadyDropped;
     private bool _alreadyGrabbed;
     private bool _alreadyTweaked;
@@ -297,7 +297,7 @@ public class GameInputManager : MonoBehaviour
         }
         else if (GamePlayManager.instance.GamePhase == E_GAME_PHASE.LANDING)
         {
-            HandleInputBeingOnLanding();
+            HandleInputBeginOnLanding();
         }
     }
 
@@ -452,8 +452,8 @@ public class GameInputManager : MonoBehaviour
                 }
 
                 string grabName = GamePlayManager.instance.PlayingWithBike
-                                      ? _trickManagerTemp.GetBmxGrabTrickName(_fingerDirections[0] + " " + _fingerDirections[1])
-                                      : _trickManagerTemp.GetSkateGrabTrickName(_fingerDirections[id] + string.Empty);
+                                      ? _trickManager.GetBmxGrabTrickName(_fingerDirections[0] + " " + _fingerDirections[1])
+                                      : _trickManager.GetSkateGrabTrickName(_fingerDirections[id] + string.Empty);
 
                 if (grabName.Length > 0)
                 {
@@ -476,8 +476,8 @@ public class GameInputManager : MonoBehaviour
                 E_SWIPE_DIRECTION tweakDirection = GetSwipeDirection(_fingerBeginPos[id], _fingerCurrentPos[id]);
 
                 string grabTweakName = GamePlayManager.instance.PlayingWithBike
-                                           ? _trickManagerTemp.GetBmxTweakTrickName(_grabName + tweakDirection)
-                                           : _trickManagerTemp.GetSkateTweakTrickName(_grabName + tweakDirection);
+                                           ? _trickManager.GetBmxTweakTrickName(_grabName + tweakDirection)
+                                           : _trickManager.GetSkateTweakTrickName(_grabName + tweakDirection);
 
                 if (grabTweakName.Length > 0)
                 {
@@ -576,9 +576,9 @@ public class GameInputManager : MonoBehaviour
         if (_touchCounter == 0 && !_allowRotation && !GamePlayManager.instance.PerformingTrick)
         {
             string trickName = GamePlayManager.instance.PlayingWithBike
-                                  ? _trickManagerTemp.GetGapBmxTakeOffTrickName(_fingerDirections[0] + " " +
+                                  ? _trickManager.GetGapBmxTakeOffTrickName(_fingerDirections[0] + " " +
                                                                                 _fingerDirections[1])
-                                  : _trickManagerTemp.GetGapSkateTakeOffTrickName(_fingerDirections[0] + " " +
+                                  : _trickManager.GetGapSkateTakeOffTrickName(_fingerDirections[0] + " " +
                                                                                   _fingerDirections[1]);
             if (trickName.Length > 0)
             {
@@ -604,7 +604,7 @@ public class GameInputManager : MonoBehaviour
             instance.ShowRotationIcon(true, GamePlayManager.instance.MirrorAnimations);
         }
         GamePlayManager.instance.PerformingTrick = AnimationManager.instance.PlayTakeoffTrick(_trickName);
-        _rotationCap = _trickManagerTemp.GetTrickCapRotation(GamePlayManager.instance.GamePhase, trickName, false,
+        _rotationCap = _trickManager.GetTrickCapRotation(GamePlayManager.instance.GamePhase, trickName, false,
                                                              _rotationDirection);
         _allowRotation = _rotationCap > 0f;
     }
@@ -630,9 +630,9 @@ public class GameInputManager : MonoBehaviour
         if (_touchCounter == 0 && !_allowRotation && !GamePlayManager.instance.PerformingTrick)
         {
             string trickName = GamePlayManager.instance.PlayingWithBike
-                                  ? _trickManagerTemp.GetQuarterBmxTakeOffTrickName(_fingerDirections[0] + " " +
+                                  ? _trickManager.GetQuarterBmxTakeOffTrickName(_fingerDirections[0] + " " +
                                                                                     _fingerDirections[1])
-                                  : _trickManagerTemp.GetQuarterSkateTakeOffTrickName(_fingerDirections[0] + " " +
+                                  : _trickManager.GetQuarterSkateTakeOffTrickName(_fingerDirections[0] + " " +
                                                                                       _fingerDirections[1]);
             _trickName = trickName;
 
@@ -649,7 +649,7 @@ public class GameInputManager : MonoBehaviour
                     UpdateRotation(_currentRot);
                 }
 
-                _rotationCap = _trickManagerTemp.GetTrickCapRotation(GamePlayManager.instance.GamePhase, trickName, false,
+                _rotationCap = _trickManager.GetTrickCapRotation(GamePlayManager.instance.GamePhase, trickName, false,
                                                                      _rotationDirection);
             }
 
@@ -667,10 +667,10 @@ public class GameInputManager : MonoBehaviour
         GamePlayManager.instance.GoToGamePhase(E_GAME_PHASE.DROP);
     }
 
-    public void HandleInputBeingOnLanding()
+    public void HandleInputBeginOnLanding()
     {
-        bool bothWave = _touchCounter == 2;
-        if (bothWave)
+        bool bothHold = _touchCounter == 2;
+        if (bothHold)
         {
             _beganLandingTime = Time.time;
         }
@@ -993,7 +993,7 @@ public class GameInputManager : MonoBehaviour
         _beganTouchTimes[0] = float.MaxValue;
         _beganTouchTimes[1] = float.MaxValue;
 
-        _trickManagerTemp = new TrickManagerV2();
+        _trickManager = new TrickManagerV2();
 
         foreach (GameObject finger in fingerCursors)
         {
@@ -1048,11 +1048,11 @@ public class GameInputManager : MonoBehaviour
             }
         }
 
-        bool printStarting = _playerRotation >= -minDif && _playerRotation <= minDif;
+        bool withinMinimumRotation = _playerRotation >= -minDif && _playerRotation <= minDif;
 
-        if (!_preparingRotation || printStarting)
+        if (!_preparingRotation || withinMinimumRotation)
         {
-            _preparingRotation = printStarting;
+            _preparingRotation = withinMinimumRotation;
             AnimationManager.instance.PlayUpperBodyRotation(_preparingRotation ? _playerRotation : 0f,
                                                             GamePlayManager.instance.MirrorAnimations);
         }

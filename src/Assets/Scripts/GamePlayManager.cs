@@ -366,7 +366,7 @@ public class GamePlayManager : MonoBehaviour
 			challengeManager.OnGrabOnQuarter(trickName, GameInputManager.instance.PlayerRotation);
 		
 		ScoreDisplayManager.instance.IncreaseMultiplier(1);
-		ScoreDisplayManager.instance.ShowMultiplierTextFeedbak();
+		ScoreDisplayManager.instance.ShowMultiplierTextFeedback();
 	}
 	
 	public bool PerformTrick (string trickName, float rotation)
@@ -401,7 +401,7 @@ public class GamePlayManager : MonoBehaviour
 			_alreadyGrabbed = true;
 		
 		ScoreDisplayManager.instance.IncreaseMultiplier(1);
-		ScoreDisplayManager.instance.ShowMultiplierTextFeedbak();
+		ScoreDisplayManager.instance.ShowMultiplierTextFeedback();
 		
 		return true;
 	}
@@ -461,7 +461,7 @@ public class GamePlayManager : MonoBehaviour
 		MyDebug.Log("Performed tweak: " + tweak);
 		
 		ScoreDisplayManager.instance.IncreaseMultiplier(1);
-		ScoreDisplayManager.instance.ShowMultiplierTextFeedbak();
+		ScoreDisplayManager.instance.ShowMultiplierTextFeedback();
 		
 		if (_playingWithBike)
 		{

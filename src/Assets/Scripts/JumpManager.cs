@@ -54,8 +54,8 @@ public class JumpManager : MonoBehaviour
                     SpeedBar.instance.gameSpeed[LaneChooser.instance.CurrentLane].minSpeed);
             }
 
-            bool OllieSuccess = GameInputManager.instance.TryToPerformTrick();
-            if (!OllieSuccess)
+            bool trickPerformed = GameInputManager.instance.TryToPerformTrick();
+            if (!trickPerformed)
             {
                 if (GamePlayManager.instance.PlayingWithBike)
                 {
@@ -69,10 +69,10 @@ public class JumpManager : MonoBehaviour
                         GameInputManager.instance.PerformTrick("Ollie_edited");
                     }
                 }
-                OllieSuccess = GameInputManager.instance.TryToPerformTrick();
+                trickPerformed = GameInputManager.instance.TryToPerformTrick();
             }
 
-            if (!OllieSuccess ||
+            if (!trickPerformed ||
                 GamePlayManager.instance.playerShouldBail)
             {
                 StartCoroutine(Bail());

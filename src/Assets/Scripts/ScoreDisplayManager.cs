@@ -135,7 +135,7 @@ public class ScoreDisplayManager : MonoBehaviour {
 		PhysicsManager.instance.BounceScale(multiplier.transform.gameObject, 7,2);
 	}
 	
-	public void ShowMultiplierTextFeedbak()
+	public void ShowMultiplierTextFeedback()
 	{
 		multiplierText.gameObject.active = true;
 		multiplierText.PlayAnim(_currentMultiplier - 2);

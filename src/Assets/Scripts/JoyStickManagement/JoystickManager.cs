@@ -274,10 +274,10 @@ public class JoystickManager : MonoBehaviour
         {
             JoystickWithSnap joystickSnapped = GetJoyStickWithName(name);            
             joystickSnapped.shouldHighlight = false;            
-            string gr = name + " " + dir + " ";            
-            _trickSequence = gr;
+            string grabSequence = name + " " + dir + " ";            
+            _trickSequence = grabSequence;
 
-            PerformGrab(gr);
+            PerformGrab(grabSequence);
         }
         else
         {
@@ -468,10 +468,10 @@ public class JoystickManager : MonoBehaviour
 
     void TweakButtonGotTouched(string name)
     {
-        string touchedDir = _trickManager.GetTweakTrick(GamePlayManager.instance.Grab, name);
-        if(touchedDir.Length > 0)
+        string tweakName = _trickManager.GetTweakTrick(GamePlayManager.instance.Grab, name);
+        if(tweakName.Length > 0)
         {
-            GamePlayManager.instance.PerformTweak(touchedDir);
+            GamePlayManager.instance.PerformTweak(tweakName);
         }
     }
 }
