@@ -183,7 +183,6 @@ public class GameInputManager : MonoBehaviour
         else if (Input.GetMouseButtonUp(triggerButton))
         {
             Ray ray = guiCamera.ScreenPointToRay(Input.mousePosition);
-            ray = guiCamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
 
             if (Physics.Raycast(ray, out hit, rayCastDistance))
@@ -227,7 +226,6 @@ public class GameInputManager : MonoBehaviour
                 case TouchPhase.Canceled:
                     {
                         Ray ray = guiCamera.ScreenPointToRay(touch.position);
-                        ray = guiCamera.ScreenPointToRay(touch.position);
                         RaycastHit hit;
 
                         if (Physics.Raycast(ray, out hit, rayCastDistance))
@@ -938,19 +936,17 @@ public class GameInputManager : MonoBehaviour
 
     private bool TouchedRotateLeftButton(RaycastHit hit)
     {
-        bool touchedLeft = hit.transform.name.Equals(rotateLeft.transform.name);
-        return touchedLeft;
+        return hit.transform.name.Equals(rotateLeft.transform.name);
     }
 
     private bool TouchedRotateRightButton(RaycastHit hit)
     {
-        bool touchedRight = hit.transform.name.Equals(rotateRight.transform.name);
-        return touchedRight;
+        return hit.transform.name.Equals(rotateRight.transform.name);
     }
 
     public void Reset()
     {
-        float widthFactor = (float)Screen.width / 768f;
+        float widthFactor = Screen.width / 768f;
 
         minDistanceForGrab = 140 * widthFactor;
         minXDist = 90f * widthFactor;

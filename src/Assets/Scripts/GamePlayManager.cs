@@ -179,7 +179,7 @@ public class GamePlayManager : MonoBehaviour
 			_playingWithBike = Global.playerPrefsRevamp.type == PlayerPreferencesRevamp.EType.BMX;
 		else
 		{
-			Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>() as PlayerPreferencesRevamp;
+			Global.playerPrefsRevamp = ScriptableObject.CreateInstance<PlayerPreferencesRevamp>();
 			Global.playerPrefsRevamp.Load();
 			_playingWithBike = Global.DEBUG_START_WITH_BIKE;
 		}

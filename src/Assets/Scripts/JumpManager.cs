@@ -29,8 +29,7 @@ public class JumpManager : MonoBehaviour
     {
         if (!_jumping) return;
 
-        float elapsed = Time.time;
-        if (elapsed > _startTime + jumpDuration)
+        if (Time.time > _startTime + jumpDuration)
         {
             EndJump();
         }

@@ -61,8 +61,7 @@ public class LaneChooser : MonoBehaviour
     }
     private void Update()
     {
-        var touches = Input.touches;
-        foreach (Touch t in touches)
+        foreach (Touch t in Input.touches)
         {
             if (t.phase == TouchPhase.Began)
             {
@@ -147,8 +146,7 @@ public class LaneChooser : MonoBehaviour
             return;
         }
 
-        int pos = positionCounter + dir;
-        GoToPosition(pos);
+        GoToPosition(positionCounter + dir);
     }
 
     public void GoToDefaultPosition()

@@ -92,8 +92,7 @@ public class PhysicsManager : MonoBehaviour
 
 		ChangeAllRigidbodiesState(characterModel, true, true);
 
-		Rigidbody[] bodies = characterModel.GetComponentsInChildren<Rigidbody>();
-		foreach(Rigidbody body in bodies)
+		foreach(Rigidbody body in characterModel.GetComponentsInChildren<Rigidbody>())
 		{
 			body.mass = 0.001f;
 			body.angularDrag = 0;
@@ -481,8 +480,7 @@ public class PhysicsManager : MonoBehaviour
 		instance.characterModel.GetComponent<BoxCollider>().isTrigger = true;
 		instance.characterModel.GetComponent<BoxCollider>().enabled = false;
 
-		Rigidbody[] bodies = characterModel.GetComponentsInChildren<Rigidbody>();
-		foreach(Rigidbody body in bodies)
+		foreach(Rigidbody body in characterModel.GetComponentsInChildren<Rigidbody>())
 		{
 			body.mass = 0.1f;
 			body.isKinematic = false;

@@ -64,8 +64,7 @@ public class SlowMotionManager : MonoBehaviour {
 	
 	private IEnumerator StartSlowMotionAux()
 	{
-		var targetScale = targetSlowMotion;
-		Time.timeScale = Mathf.Clamp(targetScale, 0, 1.0f);
+		Time.timeScale = Mathf.Clamp(targetSlowMotion, 0, 1.0f);
 		_applyingSlowMotion = true;
 		_startTime = Time.time;
 		MyDebug.Log("Starting slow motion of " + transform.name + " ended!");

@@ -455,9 +455,7 @@ public class JoystickManager : MonoBehaviour
 
     public void UpdateRotationCap(float rotation)
     {
-        int rotationCap = 0;
-
-        SetRotationCap(rotationCap);
+        SetRotationCap(0);
     }
 
     void SetRotationCap(int cap)

@@ -422,9 +422,7 @@ public class JoystickWithSnap : MonoBehaviour
 	
 	public LinkedList<E_DIRECTIONS> GenerateValidDirections()
 	{
-		LinkedList<E_DIRECTIONS> directions = new LinkedList<E_DIRECTIONS>();
-		directions = GenerateValidDirectionsAux();
-		return directions;
+		return GenerateValidDirectionsAux();
 	}
 
 	LinkedList<E_DIRECTIONS> GenerateValidDirectionsAux()
@@ -442,8 +440,7 @@ public class JoystickWithSnap : MonoBehaviour
 
 	LinkedList<E_DIRECTIONS> GenerateValidDirections(E_DIRECTIONS currentDir)
 	{
-		LinkedList<E_DIRECTIONS> directions = new LinkedList<E_DIRECTIONS>();
-		directions = GenerateValidDirectionsAux(currentDir);
+		LinkedList<E_DIRECTIONS> directions = GenerateValidDirectionsAux(currentDir);
 
 		if(_rotation == E_ROTATION.CW)
 		{

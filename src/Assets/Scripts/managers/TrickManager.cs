@@ -280,8 +280,7 @@ public class TrickManager
     {
         rotation = Mathf.Abs(rotation);
         float rotationMultiplier = rotation >= 180 ? (int) (rotation / 180) : 1;
-        int score = (int)(GetScoreForTakeoffTrick(takeoffTrickName) * rotationMultiplier);
-        return score;
+        return (int)(GetScoreForTakeoffTrick(takeoffTrickName) * rotationMultiplier);
     }
 
     public static int GetScoreForTakeoffTrick(string takeoffTrickName)
