@@ -29,8 +29,7 @@ public class JumpManager : MonoBehaviour
     {
         if (!_jumping) return;
 
-        float elapsed = Time.time;
-        if (elapsed > _startTime + jumpDuration)
+        if (Time.time > _startTime + jumpDuration)
         {
             EndJump();
         }
@@ -54,8 +53,8 @@ public class JumpManager : MonoBehaviour
                     SpeedBar.instance.gameSpeed[LaneChooser.instance.CurrentLane].minSpeed);
             }
 
-            bool OllieSuccess = GameInputManager.instance.TryToPerformTrick();
-            if (!OllieSuccess)
+            bool trickPerformed = GameInputManager.instance.TryToPerformTrick();
+            if (!trickPerformed)
             {
                 if (GamePlayManager.instance.PlayingWithBike)
                 {
@@ -69,10 +68,10 @@ public class JumpManager : MonoBehaviour
                         GameInputManager.instance.PerformTrick("Ollie_edited");
                     }
                 }
-                OllieSuccess = GameInputManager.instance.TryToPerformTrick();
+                trickPerformed = GameInputManager.instance.TryToPerformTrick();
             }
 
-            if (!OllieSuccess ||
+            if (!trickPerformed ||
                 GamePlayManager.instance.playerShouldBail)
             {
                 StartCoroutine(Bail());
