@@ -680,9 +680,9 @@ public class SoundPlayer : MonoBehaviour
     /// <summary>
     /// Remember whether the application is paused, so that no new sounds are started while it is.
     /// </summary>
-    /// <param name="isEnabled"></param>
-    public void OnApplicationPause(bool isEnabled)
+    /// <param name="paused"></param>
+    public void OnApplicationPause(bool paused)
     {
-        _isGamePaused = isEnabled;
+        _isGamePaused = paused;
     }
 }

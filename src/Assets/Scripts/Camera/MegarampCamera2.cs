@@ -219,11 +219,11 @@ public class MegarampCamera2 : MonoBehaviour {
 			return;
 		}
 		
-		MegarampAnimationSettings aux = cameraAnimations[index];
+		MegarampAnimationSettings animationSettings = cameraAnimations[index];
 		
-		AnimationManager.instance.PlayCameraAnimation(aux.animationName.Replace(" BMX", string.Empty).Replace(" Skate", string.Empty), aux.animationSpeed, aux.animationDelay);
+		AnimationManager.instance.PlayCameraAnimation(animationSettings.animationName.Replace(" BMX", string.Empty).Replace(" Skate", string.Empty), animationSettings.animationSpeed, animationSettings.animationDelay);
 		
-		_debug = aux.animationName;
+		_debug = animationSettings.animationName;
 		
 		_currentCameraPhase = phase;
 		

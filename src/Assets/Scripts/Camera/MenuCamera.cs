@@ -149,14 +149,14 @@ public class MenuCamera : MonoBehaviour {
         }
 		
         // Construct a ray from the current touch coordinates
-        Ray b = _camera.ScreenPointToRay(pos);
-        Ray a = guiCamera.ScreenPointToRay(pos);
+        Ray sceneRay = _camera.ScreenPointToRay(pos);
+        Ray hudRay = guiCamera.ScreenPointToRay(pos);
         RaycastHit hit;
-        bool hithud = false;
-        bool hitecena = false;
-        if ((hithud = Physics.Raycast(a, out hit, 150)) || (hitecena = Physics.Raycast(b, out hit, 150)))
+        bool hitHud = false;
+        bool hitScene = false;
+        if ((hitHud = Physics.Raycast(hudRay, out hit, 150)) || (hitScene = Physics.Raycast(sceneRay, out hit, 150)))
         {
-			if (hitecena)
+			if (hitScene)
 			{
 				_emenu = (EMENU)System.Enum.Parse(typeof(EMENU), hit.transform.name, true);
 			}
@@ -232,12 +232,12 @@ public class MenuCamera : MonoBehaviour {
         iTween.RotateTo(_camera.gameObject, _menuPos[_currBut].rotation.eulerAngles, MoveTime);
     }
 	
-    void addToFade(int go, float alpha)
+    void addToFade(int corner, float alpha)
     {
         if (alpha == 0)
         {
-            _fadingOut = go;
-            StartCoroutine(FadeOut(go));
+            _fadingOut = corner;
+            StartCoroutine(FadeOut(corner));
         }
         else
         {

@@ -309,10 +309,10 @@ public class InputHandlerMenu : InputHandlerManager {
              
         _menuButs[idx+1].GetComponent<MeshRenderer>().material.color = c;
     }
-    private void addToFade(int go, float alpha) {
+    private void addToFade(int corner, float alpha) {
         if(alpha == 0) {
-            _fadingOut = go;
-                StartCoroutine(FadeOut(go));
+            _fadingOut = corner;
+                StartCoroutine(FadeOut(corner));
         } else {
             if (_fadingIn != -1 && _fadingIn != _corner)
             {
