@@ -27,7 +27,6 @@ public class MegarampCamera : MonoBehaviour
 	private CRSpline _curve;
 	
 	private Vector3 _myTarget;
-	private Vector3 _temporaryPosition;
 	
 	// Use this for initialization
 	void Start ()
@@ -48,8 +47,7 @@ public class MegarampCamera : MonoBehaviour
 		{			
 			float t = Time.time - _pausedTime - _startTime;
 			
-			_temporaryPosition = Vector3.Lerp(transform.position, _curve.Interp( t / _currentPath.pathDuration), Time.deltaTime * cameraSpeedBetweenPaths);
-			transform.position = _temporaryPosition;
+			transform.position = Vector3.Lerp(transform.position, _curve.Interp( t / _currentPath.pathDuration), Time.deltaTime * cameraSpeedBetweenPaths);
 			
 			if(t > _currentPath.pathDuration)
 			{
@@ -62,10 +60,10 @@ public class MegarampCamera : MonoBehaviour
 			}
 		}
 			
-		float currentAttFov = 35 - 20 * (Mathf.Abs(PhysicsManager.instance.characterPhysics.rigidbody.velocity.z)-15);
-		currentAttFov = Mathf.Clamp(currentAttFov, 20, 35); 
+		float targetFov = 35 - 20 * (Mathf.Abs(PhysicsManager.instance.characterPhysics.rigidbody.velocity.z)-15);
+		targetFov = Mathf.Clamp(targetFov, 20, 35); 
 		
-		_camera.fieldOfView = Mathf.Lerp(_camera.fieldOfView, currentAttFov, Time.deltaTime * 2.5f);
+		_camera.fieldOfView = Mathf.Lerp(_camera.fieldOfView, targetFov, Time.deltaTime * 2.5f);
 		
 		_myTarget = Vector3.Lerp(_myTarget, target.position, Time.deltaTime * 10);
 		transform.LookAt(_myTarget);
