@@ -49,10 +49,10 @@ public class ChallengeManager : MonoBehaviour
 			(GameprayData.CHALLENGE.Length > 0 ? GameprayData.CHALLENGE :
 			(GamePlayManager.instance.PlayingWithBike ? rampNameWithoutMega + "_bmx_01" : rampNameWithoutMega + "_skate_01"));
 		
-		IMegarampChallenge previousRuns = _currentChallenge;
+		IMegarampChallenge previousChallenge = _currentChallenge;
 		LoadChallenge (challengeNameToLoad);
-		if (Global.CURRENT_NUMBER_OF_RUNS > 1 && previousRuns != null && previousRuns.GetChallengeName().Equals(_currentChallenge.GetChallengeName()))
-			_currentChallenge = previousRuns;
+		if (Global.CURRENT_NUMBER_OF_RUNS > 1 && previousChallenge != null && previousChallenge.GetChallengeName().Equals(_currentChallenge.GetChallengeName()))
+			_currentChallenge = previousChallenge;
 		
 		if (GameprayData.RAMP_NAME.Equals("megaramp_quarto"))
 		{}

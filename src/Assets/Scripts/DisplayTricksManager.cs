@@ -90,7 +90,7 @@ public class DisplayTricksManager : MonoBehaviour {
 	
 	public string GetTrickRealName(string trickName)
 	{
-		Dictionary<string, string> D = new Dictionary<string, string>()
+		Dictionary<string, string> realNames = new Dictionary<string, string>()
 		{
 			{"Nollie_edited", "Nollie"},
 			{"Nollie_Kickflip_edited", "Nollie Kickflip"},
@@ -190,7 +190,7 @@ public class DisplayTricksManager : MonoBehaviour {
 			
 		};
 
-		return D.ContainsKey(trickName) ? D[trickName] : string.Empty;
+		return realNames.ContainsKey(trickName) ? realNames[trickName] : string.Empty;
 	}
 
 	public void DisplayTrickTutorial(string trickName)
@@ -201,7 +201,7 @@ public class DisplayTricksManager : MonoBehaviour {
 		}
 		
 			
-		Dictionary<string, TrickManagerV2.E_SWIPE_DIRECTION[]> D = new Dictionary<string, TrickManagerV2.E_SWIPE_DIRECTION[]>()
+		Dictionary<string, TrickManagerV2.E_SWIPE_DIRECTION[]> swipes = new Dictionary<string, TrickManagerV2.E_SWIPE_DIRECTION[]>()
 		{
 
 			{"Nollie_edited", new TrickManagerV2.E_SWIPE_DIRECTION[]{TrickManagerV2.E_SWIPE_DIRECTION.S}},
@@ -258,8 +258,8 @@ public class DisplayTricksManager : MonoBehaviour {
 		};
 
 		HideMessage();
-		if (D.ContainsKey(trickName)) {
-			ShowAnimation(D[trickName]);	
+		if (swipes.ContainsKey(trickName)) {
+			ShowAnimation(swipes[trickName]);	
 		}
 	}
 	
@@ -287,16 +287,16 @@ public class DisplayTricksManager : MonoBehaviour {
 		
 		
 		_shouldWait = true;
-		GameObject object1 = _trickUsesMoreThanOneFinger ? twoFingers : oneFinger;
-		object1.transform.position = fingerStartingPosition;
+		GameObject finger = _trickUsesMoreThanOneFinger ? twoFingers : oneFinger;
+		finger.transform.position = fingerStartingPosition;
 		beginPosTrace.transform.position = traceStartingPosition;
 		Vector3 finalPos = GetFinalPos(trickDir);
 		endPosTrace.transform.position = finalPos + traceStartingPosition;
-		object1.active = true;
-		object1.transform.renderer.enabled = true;
+		finger.active = true;
+		finger.transform.renderer.enabled = true;
 		beginPosTrace.transform.renderer.enabled = true;
 		endPosTrace.transform.renderer.enabled = true;
-		iTween.MoveTo(object1, iTween.Hash("time", 1.0f, "position", finalPos + fingerStartingPosition, "oncompletetarget", gameObject, "oncomplete", "AnimationEnded"));	
+		iTween.MoveTo(finger, iTween.Hash("time", 1.0f, "position", finalPos + fingerStartingPosition, "oncompletetarget", gameObject, "oncomplete", "AnimationEnded"));	
 	}
 	
 	Vector3 GetFinalPos(TrickManagerV2.E_SWIPE_DIRECTION trickDir)
@@ -326,8 +326,8 @@ public class DisplayTricksManager : MonoBehaviour {
 	
 	public void AnimationEnded()
 	{
-		GameObject object1 = _trickUsesMoreThanOneFinger ? twoFingers : oneFinger;
-		object1.transform.renderer.enabled = false;
+		GameObject finger = _trickUsesMoreThanOneFinger ? twoFingers : oneFinger;
+		finger.transform.renderer.enabled = false;
 		beginPosTrace.transform.renderer.enabled = false;
 		endPosTrace.transform.renderer.enabled = false;
 		_shouldWait = false;
@@ -342,8 +342,8 @@ public class DisplayTricksManager : MonoBehaviour {
 	
 	public void ClearImage()
 	{
-		GameObject object1 = _trickUsesMoreThanOneFinger ? twoFingers : oneFinger;
-		object1.transform.renderer.enabled = false;
+		GameObject finger = _trickUsesMoreThanOneFinger ? twoFingers : oneFinger;
+		finger.transform.renderer.enabled = false;
 		beginPosTrace.transform.renderer.enabled = false;
 		endPosTrace.transform.renderer.enabled = false;
 	}

@@ -522,13 +522,13 @@ public class AchievementData
 	public int megasSkate;
 	public int megasBmx;
 	public int extraCredit;
-	public int dressTI;
+	public int dressToImpress;
 	
 	public AchievementData (int skateGoldMedals, int skateSilverMedals, int skateBronzeMedals, int bmxGoldMedals, 
 	                        int bmxSilverMedals, int bmxBronzeMedals, int unlockedSkateParts, int unlockedBmxParts,
 							int bailPointsLost, int lifetimeRotation,int performedSkateAirTricks, int performedBmxAirTricks,
 							int performedSkateTweaks, int performedBmxTweaks, int performedSkateTakeoffs,
-							int performedBmxTakeoffs, int nmrMegasSkate, int nmrMegasBmx, int etrc, int dti)
+							int performedBmxTakeoffs, int nmrMegasSkate, int nmrMegasBmx, int earnedExtraCredit, int dressedToImpress)
 	{
 		goldMedalsSkate = skateGoldMedals;
 		silverMedalsSkate = skateSilverMedals;
@@ -548,7 +548,7 @@ public class AchievementData
 		megasBmx = nmrMegasBmx;
 		skateTakeoff = performedSkateTakeoffs;
 		bmxTakeoff = performedBmxTakeoffs;
-		extraCredit = etrc;
-		dressTI = dti;
+		extraCredit = earnedExtraCredit;
+		dressToImpress = dressedToImpress;
 	}
 }

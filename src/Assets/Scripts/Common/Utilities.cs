@@ -83,8 +83,8 @@ public class Utilites : MonoBehaviour
                     Color c = mat.color;
                     float alphaDif = Mathf.Abs(rend.material.color.a - targetAlpha);
                     float alphaPerInterval = (float) (alphaDif / (numberOfIntervals - i));
-                    float signal = (rend.material.color.a < targetAlpha) ? 1 : -1;
-                    c.a = mat.color.a + alphaPerInterval * signal;
+                    float sign = (rend.material.color.a < targetAlpha) ? 1 : -1;
+                    c.a = mat.color.a + alphaPerInterval * sign;
                     mat.color = c;
                     rend.material = mat;
                 }

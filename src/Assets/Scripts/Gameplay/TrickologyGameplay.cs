@@ -152,11 +152,11 @@ public class TrickologyGameplay : MonoBehaviour
 
         if (hit.transform.name.Equals(dragCollider.transform.name))
         {
-            float signal = pos.y > _currPos.y ? 1 : -1;
+            float sign = pos.y > _currPos.y ? 1 : -1;
             if (Mathf.Abs(pos.y - _currPos.y) > Screen.height/12f)
             {
                 _storedPosition = _currentList.transform.position;
-                _storedPosition.y += signal * 50;
+                _storedPosition.y += sign * 50;
                 _storedPosition.y = Mathf.Clamp (_storedPosition.y, -128, _maxTrickHeight - 93);					
                 _currPos = pos;
             }
