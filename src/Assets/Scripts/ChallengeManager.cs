@@ -267,8 +267,7 @@ public class ChallengeManager : MonoBehaviour
 			}
 		}
 
-		bool isNotContinuous = _currentChallenge.RemainingNumberOfRuns () >= 0;
-		return completed && isNotContinuous;
+		return completed && _currentChallenge.RemainingNumberOfRuns () >= 0;
 	}
 	
 	void FillChallengeSteps(string[] descriptions)
@@ -288,7 +287,7 @@ public class ChallengeManager : MonoBehaviour
 		{
 			foreach (string description in descriptions)
 			{
-				string challengeDescription = description + string.Empty;
+				string challengeDescription = description;
 				if (Global.GAME_DIFFICULTY == Global.E_GAME_DIFFICULTY.EASY && description.Length >= 4 && !description.Contains("Pop") && !description.Contains("Shuv"))
 				{
 					challengeDescription = description.Replace("BS ", string.Empty);

@@ -147,7 +147,7 @@ public class Achievement
 		int rampIndex = currentIdx/(Global.NUMCHALLRAMP*2);
 		int rampStartIdx = rampIndex * Global.NUMCHALLRAMP*2;
 
-		Dictionary<int,E_ACHIEV_IDX> achievDic = new Dictionary<int,E_ACHIEV_IDX>();
+		Dictionary<int,E_ACHIEV_IDX> achievDic;
 		bool completed = false;
 		
 		switch(achievementType)
@@ -187,7 +187,7 @@ public class Achievement
 
 			
 		case E_ACHIEVEMENT.DECKED_OUT:
-			completed = (achievementData.skateParts == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)33));
+			completed = (achievementData.skateParts == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.DECKED_OUT));
 			if(completed)
 			{	
 				achievIdx = E_ACHIEV_IDX.DECKED_OUT;
@@ -200,10 +200,10 @@ public class Achievement
 			
 			
 		case E_ACHIEVEMENT.ENTER_THE_BAILIFF:
-			return (achievementData.bailPoints == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)36));
+			return (achievementData.bailPoints == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.ENTER_THE_BAILIFF));
 
 		case E_ACHIEVEMENT.EXTRA_CREDIT:
-			completed = (!Global.playerPrefsRevamp.isAchievCompleted((int)53) && Global.playerPrefsRevamp.extraCredit == 1);
+			completed = (!Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.EXTRA_CREDIT) && Global.playerPrefsRevamp.extraCredit == 1);
 
 			if(completed)
 			{
@@ -211,7 +211,7 @@ public class Achievement
 			}
 			return completed;
 		case E_ACHIEVEMENT.FULL_FRAME:
-			completed = (achievementData.bmxParts == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)34));
+			completed = (achievementData.bmxParts == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.FULL_FRAME));
 			
 			if(completed)
 			{
@@ -261,7 +261,7 @@ public class Achievement
 				
 	
 		case E_ACHIEVEMENT.HANDS_ON:
-			completed = (achievementData.skateAirTricks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)47));
+			completed = (achievementData.skateAirTricks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.HANDS_ON));
 
 			if(completed)
 			{
@@ -270,7 +270,7 @@ public class Achievement
 			return completed;
 		case E_ACHIEVEMENT.ICARUS:
 			 
-			completed = (GameprayData.ACHIEVED_HEIGHT == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)44));
+			completed = (GameprayData.ACHIEVED_HEIGHT == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.ICARUS));
 			
 			if(completed)
 			{
@@ -279,7 +279,7 @@ public class Achievement
 			return completed;
 		case E_ACHIEVEMENT.LOOK_MA:
 			
-			completed = (achievementData.bmxTweaks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)50));
+			completed = (achievementData.bmxTweaks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.LOOK_MA));
 			
 			if(completed)
 			{
@@ -290,7 +290,7 @@ public class Achievement
 		case E_ACHIEVEMENT.MAD_SKILLS:
 			break;
 		case E_ACHIEVEMENT.MIND_THE_GAP:
-			completed = (achievementData.skateTakeoff == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)46));
+			completed = (achievementData.skateTakeoff == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.MIND_THE_GAP));
 
 			if(completed)
 			{
@@ -356,7 +356,7 @@ public class Achievement
 			break;
 		
 		case E_ACHIEVEMENT.TRICKY:
-			completed = (achievementData.bmxAirTricks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)49));
+			completed = (achievementData.bmxAirTricks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.TRICKY));
 			
 			if(completed)
 			{
@@ -365,7 +365,7 @@ public class Achievement
 			return completed;
 			
 		case E_ACHIEVEMENT.TWEAKED:
-			completed = (achievementData.skateTweaks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)48));
+			completed = (achievementData.skateTweaks == targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.TWEAKED));
 			
 			if(completed)
 			{
@@ -374,7 +374,7 @@ public class Achievement
 			return completed;
 
 		case E_ACHIEVEMENT.UNLOCK_ALL_BMX_TRICKS:
-			completed = (achievementData.megasBmx >= targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)31));
+			completed = (achievementData.megasBmx >= targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.BMXOLOGY));
 			
 			if(completed)
 			{
@@ -383,7 +383,7 @@ public class Achievement
 			return completed;
 			
 		case E_ACHIEVEMENT.UNLOCK_ALL_SKATE_TRICKS:
-			completed = (achievementData.megasSkate >= targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)30));
+			completed = (achievementData.megasSkate >= targetValue && !Global.playerPrefsRevamp.isAchievCompleted((int)E_ACHIEV_IDX.SKATEOLOGY));
 			
 			if(completed)
 			{

@@ -82,7 +82,7 @@ public class Utilites : MonoBehaviour
                     Material mat = rend.material;
                     Color c = mat.color;
                     float alphaDif = Mathf.Abs(rend.material.color.a - targetAlpha);
-                    float alphaPerInterval = (float) (alphaDif / (numberOfIntervals - i));
+                    float alphaPerInterval = alphaDif / (numberOfIntervals - i);
                     float sign = (rend.material.color.a < targetAlpha) ? 1 : -1;
                     c.a = mat.color.a + alphaPerInterval * sign;
                     mat.color = c;

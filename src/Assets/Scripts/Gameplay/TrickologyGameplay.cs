@@ -80,7 +80,6 @@ public class TrickologyGameplay : MonoBehaviour
         else if (Input.GetMouseButtonUp(id))
         {
             Ray ray = guiCamera.ScreenPointToRay(Input.mousePosition);
-            ray = guiCamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit, rayCastDistance))
             {
@@ -115,7 +114,6 @@ public class TrickologyGameplay : MonoBehaviour
             else if (touch.phase == TouchPhase.Ended)
             {
                 Ray ray = guiCamera.ScreenPointToRay(touch.position);
-                ray = guiCamera.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit, rayCastDistance))
                 {
