@@ -49,10 +49,10 @@ public class ChallengeManager : MonoBehaviour
 			(GameprayData.CHALLENGE.Length > 0 ? GameprayData.CHALLENGE :
 			(GamePlayManager.instance.PlayingWithBike ? rampNameWithoutMega + "_bmx_01" : rampNameWithoutMega + "_skate_01"));
 		
-		IMegarampChallenge previousRuns = _currentChallenge;
+		IMegarampChallenge previousChallenge = _currentChallenge;
 		LoadChallenge (challengeNameToLoad);
-		if (Global.CURRENT_NUMBER_OF_RUNS > 1 && previousRuns != null && previousRuns.GetChallengeName().Equals(_currentChallenge.GetChallengeName()))
-			_currentChallenge = previousRuns;
+		if (Global.CURRENT_NUMBER_OF_RUNS > 1 && previousChallenge != null && previousChallenge.GetChallengeName().Equals(_currentChallenge.GetChallengeName()))
+			_currentChallenge = previousChallenge;
 		
 		if (GameprayData.RAMP_NAME.Equals("megaramp_quarto"))
 		{}
@@ -267,8 +267,7 @@ public class ChallengeManager : MonoBehaviour
 			}
 		}
 
-		bool isNotContinuous = _currentChallenge.RemainingNumberOfRuns () >= 0;
-		return completed && isNotContinuous;
+		return completed && _currentChallenge.RemainingNumberOfRuns () >= 0;
 	}
 	
 	void FillChallengeSteps(string[] descriptions)
@@ -288,7 +287,7 @@ public class ChallengeManager : MonoBehaviour
 		{
 			foreach (string description in descriptions)
 			{
-				string challengeDescription = description + string.Empty;
+				string challengeDescription = description;
 				if (Global.GAME_DIFFICULTY == Global.E_GAME_DIFFICULTY.EASY && description.Length >= 4 && !description.Contains("Pop") && !description.Contains("Shuv"))
 				{
 					challengeDescription = description.Replace("BS ", string.Empty);

@@ -80,7 +80,6 @@ public class TrickologyGameplay : MonoBehaviour
         else if (Input.GetMouseButtonUp(id))
         {
             Ray ray = guiCamera.ScreenPointToRay(Input.mousePosition);
-            ray = guiCamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit, rayCastDistance))
             {
@@ -115,7 +114,6 @@ public class TrickologyGameplay : MonoBehaviour
             else if (touch.phase == TouchPhase.Ended)
             {
                 Ray ray = guiCamera.ScreenPointToRay(touch.position);
-                ray = guiCamera.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit, rayCastDistance))
                 {
@@ -152,11 +150,11 @@ public class TrickologyGameplay : MonoBehaviour
 
         if (hit.transform.name.Equals(dragCollider.transform.name))
         {
-            float signal = pos.y > _currPos.y ? 1 : -1;
+            float sign = pos.y > _currPos.y ? 1 : -1;
             if (Mathf.Abs(pos.y - _currPos.y) > Screen.height/12f)
             {
                 _storedPosition = _currentList.transform.position;
-                _storedPosition.y += signal * 50;
+                _storedPosition.y += sign * 50;
                 _storedPosition.y = Mathf.Clamp (_storedPosition.y, -128, _maxTrickHeight - 93);					
                 _currPos = pos;
             }
