@@ -1,4 +1,4 @@
-// J1-J5 from the start: the scenes built by the example's builders, frames and the player's actions through the
+// From the start: the scenes built by the example's builders, frames and the player's actions through the
 // example's Player, what the screen shows and what the profile keeps. Each test has its own PlayerPrefs folder.
 using UnityEngine;
 using Xunit;
@@ -13,14 +13,14 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void J1_NewPlayerBootsIntoRiderCreation()
+	public void NewPlayerBootsIntoRiderCreation()
 	{
 		Boot();
 		AssertShown("text LoadingText: Please Wait", "level level_preload", "level megaramp_characterchoosing");
 	}
 
 	[Fact]
-	public void J1_ReturningPlayerBootsIntoTheRoom()
+	public void ReturningPlayerBootsIntoTheRoom()
 	{
 		SaveRichProfile(true);
 		Boot();
@@ -35,7 +35,7 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void J1_WithoutNetworkTheInstallerSaysSoAndQuits()
+	public void WithoutNetworkTheInstallerSaysSoAndQuits()
 	{
 		Engine.Reachability = NetworkReachability.NotReachable;
 		Boot();
@@ -43,7 +43,7 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void J2_TutorialScreenIsSkippedWithNextThenPlay()
+	public void TutorialScreenIsSkippedWithNextThenPlay()
 	{
 		GameprayData.RAMP_NAME = "megaramp_woodward_west";
 		Global.CHALLENGE_IDX = 1;
@@ -55,7 +55,7 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void J2_EachTutorialEightHasItsSportsScreen()
+	public void EachTutorialEightHasItsSportsScreen()
 	{
 		GameprayData.RAMP_NAME = "megaramp_woodward_west";
 		Global.CHALLENGE_IDX = 18;
@@ -64,7 +64,7 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void J3_QuitEndsBillingAndAnalyticsBeforeTheExit()
+	public void QuitEndsBillingAndAnalyticsBeforeTheExit()
 	{
 		GameprayData.RAMP_NAME = "megaramp_quit";
 		_verbose = true;
@@ -75,7 +75,7 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void J4_NewRiderIsSavedAndGoesToTheRoom()
+	public void NewRiderIsSavedAndGoesToTheRoom()
 	{
 		Start("megaramp_installer", "wait 4", "wait 3", "tap GenderButton", "swipe left", "tap OpenKeyboard",
 			"type Marta The Mega Rider", "tap ConfirmButton", "wait 1", "tap PopupNo", "wait 3");
@@ -88,7 +88,7 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void J5_SavedProfileComesBackAfterARestart()
+	public void SavedProfileComesBackAfterARestart()
 	{
 		SaveRichProfile(false);
 		Engine.Reset();
@@ -102,7 +102,7 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void J5_LoadWithoutAProfileReturnsFalse()
+	public void LoadWithoutAProfileReturnsFalse()
 	{
 		Assert.False(ScriptableObject.CreateInstance<PlayerPreferencesRevamp>().Load());
 	}

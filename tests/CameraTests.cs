@@ -1,4 +1,4 @@
-// J31 from the start: a saved rider boots, plays the first challenge from the room and rides the ramp that RampScene
+// From the start: a saved rider boots, plays the first challenge from the room and rides the ramp that RampScene
 // builds; the cameras, the shake, the flashes and the shadows are checked through the objects' state.
 using System;
 using UnityEngine;
@@ -30,7 +30,7 @@ public class CameraTests : RampTest
 	}
 
 	[Fact]
-	public void J31_TheCameraFollowsTheRiderDownTheRampShakingTheCrowdFlashesAndTheShadowFollows()
+	public void TheCameraFollowsTheRiderDownTheRampShakingTheCrowdFlashesAndTheShadowFollows()
 	{
 		SaveRider();
 		Boot();

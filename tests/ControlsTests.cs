@@ -1,4 +1,4 @@
-// J32 from the start: the ramp scene's variant with the other control schemes (RampScene.Controls, the start's
+// From the start: the ramp scene's variant with the other control schemes (RampScene.Controls, the start's
 // MEGARAMP_CONTROLS), entered as the room's PlayInChall enters woodward_west's first challenge; then the rules the
 // schemes rest on: the sticks' snap directions, the old TrickManager's grab and tweak tables, the wheel's boost.
 using System;
@@ -18,7 +18,7 @@ public class ControlsTests : RampTest
 	static JoystickWithSnap RightStick { get { return GameObject.Find("Right Joystick").GetComponent<JoystickWithSnap>(); } }
 
 	[Fact]
-	public void J32_ARightStickSnappedNorthEastInTheAirGrabsAMuteATweakButtonMakesItAJapanAndTheRiderLands()
+	public void ARightStickSnappedNorthEastInTheAirGrabsAMuteATweakButtonMakesItAJapanAndTheRiderLands()
 	{
 		RideWith("sticks", DropIn, new[] { "wait 4", "down Right Joystick", "move 650 190", "wait 0.3" });
 		Assert.Equal("Mute", Game.Grab);
@@ -37,7 +37,7 @@ public class ControlsTests : RampTest
 
 	// the left stick snapped south-west grabs a Stalefish over the gap and again over the quarter
 	[Fact]
-	public void J32_TheLeftStickSnappedTheSameWayGrabsAgainOnTheNextJump()
+	public void TheLeftStickSnappedTheSameWayGrabsAgainOnTheNextJump()
 	{
 		string[] stalefish = { "down Left Joystick", "move 200 40", "wait 0.3", "up" };
 		RideWith("sticks", DropIn, new[] { "wait 4" }, stalefish, new[] { "down 200 240", "hold 600 240", "wait 3", "up", "release", "wait 5" }, stalefish);
@@ -47,7 +47,7 @@ public class ControlsTests : RampTest
 
 	// the joystick (right of the screen's middle, below it) snaps the way a long swipe went: left, then up
 	[Fact]
-	public void J32_TheJoystickSnapsTheWayALongSwipeWent()
+	public void TheJoystickSnapsTheWayALongSwipeWent()
 	{
 		RideWith("buttons", DropIn, new[] { "hold SkateButton1", "down Joystick", "move 100 60", "up", "wait 0.1" });
 		Transform stick = Named("Joystick");
@@ -57,7 +57,7 @@ public class ControlsTests : RampTest
 	}
 
 	[Fact]
-	public void J32_AWheelTurnedHalfWayRoundInTheAirSpinsOnAndAButtonLightsWhileHeld()
+	public void AWheelTurnedHalfWayRoundInTheAirSpinsOnAndAButtonLightsWhileHeld()
 	{
 		RideWith("buttons", DropIn, new[] { "wait 2.5", "down 500 70", "move 460 110", "move 420 70", "up" });
 		Transform wheel = GameObject.Find("Wheel").transform;

@@ -1,5 +1,5 @@
-// J6, J14 and J19 from the start, and the rules of the profile they rest on: what a run hands to
-// PlayerPreferencesRevamp.ManageRun, what Save keeps and Load reads back.
+// The profile from the start (a run kept and shown in the room, the game data, the sport switch) and the rules it
+// rests on: what a run hands to PlayerPreferencesRevamp.ManageRun, what Save keeps and Load reads back.
 using UnityEngine;
 using Xunit;
 using Medal = GameprayData.E_MEDAR_TYPE;
@@ -34,7 +34,7 @@ public class ProfileTests : GameTest
 	}
 
 	[Fact]
-	public void J6_ARunsProgressIsKeptAndShownInTheRoom()
+	public void ARunsProgressIsKeptAndShownInTheRoom()
 	{
 		SaveRider();
 		PlayerPreferencesRevamp profile = Global.playerPrefsRevamp = Reloaded();
@@ -153,7 +153,7 @@ public class ProfileTests : GameTest
 	}
 
 	[Fact]
-	public void J14_GameDataTogglesAreKeptAndEraseLeadsToANewRider()
+	public void GameDataTogglesAreKeptAndEraseLeadsToANewRider()
 	{
 		SaveRider();
 		Boot("swipe left", "wait 1", "swipe left 300 300", "wait 1", "tap gamedata", "wait 2",
@@ -176,7 +176,7 @@ public class ProfileTests : GameTest
 	}
 
 	[Fact]
-	public void J19_TheSportSwitchBringsTheOtherSportsProgress()
+	public void TheSportSwitchBringsTheOtherSportsProgress()
 	{
 		PlayerPreferencesRevamp profile = SaveRider();
 		profile.megasBMX = 300;

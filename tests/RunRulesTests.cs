@@ -1,6 +1,6 @@
-// The rules the run's jobs rest on, through the game's classes in a ramp scene built by RampScene: the trick tables
+// The rules the run rests on, through the game's classes in a ramp scene built by RampScene: the trick tables
 // and what megas buy, rotation caps, takeoff scores and the multiplier, challenge steps matched by phase and stance,
-// points challenges over their runs, the medal a completion earns, and the branches the run's mends opened.
+// points challenges over their runs and the medal a completion earns.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -127,7 +127,6 @@ public class RunRulesTests : RampTest
 		Assert.Equal(2500, GameprayData.LOST_BAIL_SCORE);
 	}
 
-	// (a step may name the quarter's trick, "_Qtr" and all)
 	// a BMX spin held in a grab after the quarter takeoff scores the more the more it turns: 180, 540, 900
 	[Fact]
 	public void ABmxSpinAfterTheQuarterScoresTheMoreTheMoreItTurns()
@@ -138,6 +137,7 @@ public class RunRulesTests : RampTest
 		Assert.True(scores[0] < scores[1] && scores[1] < scores[2], string.Join(" ", scores));
 	}
 
+	// (a step may name the quarter's trick, "_Qtr" and all)
 	[Fact]
 	public void ChallengeStepsMatchTheTrickThePhaseTheStanceAndTheRotation()
 	{

@@ -1,4 +1,4 @@
-// J21-J29 from the start: a ramp scene built by RampScene as the start builds it, entered the way the room's
+// The run from the start: a ramp scene built by RampScene as the start builds it, entered the way the room's
 // PlayInChall enters it (GameprayData.RAMP_NAME and CHALLENGE, Global.CHALLENGE_IDX, then level_preload), played with
 // the player's actions through the example's Player; what the screen shows, the game's state and what the profile
 // keeps. Each test has its own PlayerPrefs folder.
@@ -16,7 +16,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J21_ATouchSkipsTheCinematicTheArrowsChangeLaneAndTwoFingersDropIn()
+	public void ATouchSkipsTheCinematicTheArrowsChangeLaneAndTwoFingersDropIn()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 1" });
 		Assert.Equal(E_GAME_PHASE.CINEMATIC, Game.GamePhase);
@@ -30,7 +30,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J21_AProRiderTalksBeforeHisChallengeUntilPlay()
+	public void AProRiderTalksBeforeHisChallengeUntilPlay()
 	{
 		Play(SaveRider(21), "woodward_east_skate_01", 21, new[] { "wait 5", "tap 400 240", "wait 4" });
 		AssertShown("text BioName: RIDER ONE\\nMega Ramp Skateboard pro");
@@ -44,7 +44,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J21_ARetriedProChallengeTalksAgain()
+	public void ARetriedProChallengeTalksAgain()
 	{
 		Play(SaveRider(21), "woodward_east_skate_01", 21, new[] { "wait 9", "tap Play", "down 200 240", "hold 600 240", "wait 1", "up", "release" });
 		int mark = Shown.Length;
@@ -53,7 +53,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J22_LettingGoOnTimeIsPerfectGivesTheOptimalSpeedAndAMultiplier()
+	public void LettingGoOnTimeIsPerfectGivesTheOptimalSpeedAndAMultiplier()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, new[] { "wait 1" });
 		Assert.True(ScoreDisplayManager.instance.multiplier.transform.localScale.x > 3f, "the multiplier bounces up toward 7 times its size");
@@ -69,7 +69,7 @@ public class RunTests : RampTest
 	[InlineData("1.6", "TOO SOON", true)]
 	[InlineData("2.4", "OK", false)]
 	[InlineData("4.2", "TOO LATE", true)]
-	public void J22_TheSpeedBarJudgesTheReleaseAndOffTimeBailsAtTheKicker(string holdFor, string feedback, bool bails)
+	public void TheSpeedBarJudgesTheReleaseAndOffTimeBailsAtTheKicker(string holdFor, string feedback, bool bails)
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "down 200 240", "hold 600 240", "wait " + holdFor, "up", "release", "wait 5" });
 		AssertShown("text SpeedBarFeedback: " + feedback);
@@ -81,7 +81,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J23_ASwipeAndACircleMakeAFrontside180OllieScoredInSlowMotion()
+	public void ASwipeAndACircleMakeAFrontside180OllieScoredInSlowMotion()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5" });
 		AssertShown("text TrickName: Ollie", "text TrickDirection: FS", "text TrickRotation:  180", "text Score: 4000", "text Multiplier: x3");
@@ -94,7 +94,7 @@ public class RunTests : RampTest
 
 	// on BMX each turn at the kicker adds 2000 to the takeoff (the rotation is doubled): two turns, 4000 + 4 x 2000
 	[Fact]
-	public void J23_ABmxSpinAtTheKickerAddsToTheTakeoffsScore()
+	public void ABmxSpinAtTheKickerAddsToTheTakeoffsScore()
 	{
 		Play(SaveRider(11, 1000, true), "woodward_west_bmx_01", 11, DropIn, Ollie180, HalfTurn, HalfTurn, HalfTurn, new[] { "wait 3" });
 		AssertShown("text Score: 12000");
@@ -102,7 +102,7 @@ public class RunTests : RampTest
 
 	// without a spin the BMX takeoff earns no spin points: 4000 alone
 	[Fact]
-	public void J23_ABmxTakeoffWithoutASpinEarnsNoSpinPoints()
+	public void ABmxTakeoffWithoutASpinEarnsNoSpinPoints()
 	{
 		Play(SaveRider(11, 1000, true), "woodward_west_bmx_01", 11, DropIn, new[] { "swipe up", "wait 3" });
 		Assert.Equal(4000, ScoreDisplayManager.instance.TargetScore);
@@ -110,7 +110,7 @@ public class RunTests : RampTest
 
 	// a Pop Shove-It turns up to its own cap, 360, though the megas would let a trick turn 540
 	[Fact]
-	public void J23_APopShoveItSpinsUpToItsOwnCap()
+	public void APopShoveItSpinsUpToItsOwnCap()
 	{
 		Play(SaveRider(1, 1000), "woodward_west_skate_01", 1, DropIn, new[] { "swipe right" }, HalfTurn, HalfTurn, HalfTurn, new[] { "wait 3" });
 		AssertShown("text TrickName: Pop Shove It", "text TrickRotation:  360", "text Score: 12000");
@@ -118,7 +118,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J24_GrabTweakLandOnTwoFingersAndDoItAgainOnTheQuarter()
+	public void GrabTweakLandOnTwoFingersAndDoItAgainOnTheQuarter()
 	{
 		string[] grabAndTweak = { "down 400 240", "move 200 240", "up", "down 400 240", "move 400 420", "up" };
 		Play(SaveRider(6, 300), "woodward_west_skate_06", 6, DropIn, new[] { "swipe up", "wait 3.5" }, grabAndTweak,
@@ -134,7 +134,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J24_TheBmxTakesOffASecondTimeWhereTheQuarterBegins()
+	public void TheBmxTakesOffASecondTimeWhereTheQuarterBegins()
 	{
 		Play(SaveRider(11, 300, true), "woodward_west_bmx_01", 11, DropIn, new[] { "swipe up", "wait 3.5", "down 400 240", "move 400 420", "up" },
 			new[] { "wait 1", "down 200 240", "hold 600 240", "wait 3.5", "up", "release", "wait 2" });
@@ -149,7 +149,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J25_ALandingWithoutTwoFingersBailsTakesTheJumpsPointsAndEndsTheRun()
+	public void ALandingWithoutTwoFingersBailsTakesTheJumpsPointsAndEndsTheRun()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 7.5" });
 		Assert.True(Game.Bailed);
@@ -162,7 +162,7 @@ public class RunTests : RampTest
 
 	// a rider coming in slow drops into the gap and hits its floor
 	[Fact]
-	public void J25_AShortJumpHitsTheGapsFloorAndBails()
+	public void AShortJumpHitsTheGapsFloorAndBails()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, new[] { "swipe up", "wait 0.8" });
 		Rigidbody body = PhysicsManager.instance.characterPhysics.rigidbody;
@@ -174,7 +174,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J26_TheEndOfTheRunShowsTheMedalSavesTheRunAndLeadsBackToTheRoom()
+	public void TheEndOfTheRunShowsTheMedalSavesTheRunAndLeadsBackToTheRoom()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
 		AssertShown("sound OBJECTIVE COMPLETE", "text Medal: GOLD", "text EndMegas: 25");
@@ -193,11 +193,9 @@ public class RunTests : RampTest
 		AssertShown("level megaramp_quarto");
 	}
 
-	// Tutorial 7 over its two runs: a switch Ollie and a Fakie (switch Nollie) on the first, an Ollie and a Nollie on the
-	// second; the challenge counts both runs, done on the second it is silver
 	// a lower score later does not take the challenge's high score away
 	[Fact]
-	public void J26_TheChallengeKeepsItsBestRunsScore()
+	public void TheChallengeKeepsItsBestRunsScore()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, LandGap, LandQuarter);
 		int best = ScoreDisplayManager.instance.TargetScore;
@@ -206,8 +204,10 @@ public class RunTests : RampTest
 		Assert.Equal(best, Saved(1).highScore);
 	}
 
+	// Tutorial 7 over its two runs: a switch Ollie and a Fakie (switch Nollie) on the first, an Ollie and a Nollie on the
+	// second; the challenge counts both runs, done on the second it is silver
 	[Fact]
-	public void J26_TheNextRunFollowsWhileTheChallengeHasRunsLeft()
+	public void TheNextRunFollowsWhileTheChallengeHasRunsLeft()
 	{
 		string[] drop = { "down 200 240", "hold 600 240", "wait 3.4", "up", "release", "swipe down" };
 		Play(SaveRider(7, 250), "woodward_west_skate_07", 7, new[] { "wait 1", "tap 400 240", "tap SwitchButton" }, drop, LandGap, LandQuarter);
@@ -224,7 +224,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J27_TheTutorialListsItsStepsHintsEachMoveAndTicksTheStepsDone()
+	public void TheTutorialListsItsStepsHintsEachMoveAndTicksTheStepsDone()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240" });
 		AssertShown("text Text: Drop in", "text Text: Ollie", "text Text: Landing after Gap", "text Text: Ollie", "text Text: Landing after Quarter");
@@ -242,7 +242,7 @@ public class RunTests : RampTest
 
 	// Tutorial 2's arrow at the switch button floats 40 up from its place
 	[Fact]
-	public void J27_TheTutorialsSwitchArrowFloatsUp()
+	public void TheTutorialsSwitchArrowFloatsUp()
 	{
 		Play(SaveRider(2), "woodward_west_skate_02", 2, new[] { "wait 1" });
 		Transform arrow = Game.challengeManager.switchArrow.transform;
@@ -253,7 +253,7 @@ public class RunTests : RampTest
 
 	// the sixth tutorial shows the Indy Tuck Knee's two swipes over the gap
 	[Fact]
-	public void J27_TheSixthTutorialShowsItsTweakOverTheGap()
+	public void TheSixthTutorialShowsItsTweakOverTheGap()
 	{
 		Play(SaveRider(6), "woodward_west_skate_06", 6, DropIn, new[] { "swipe up", "wait 2.6" });
 		Assert.True(DisplayTricksManager.instance.twoFingers.renderer.enabled);
@@ -270,7 +270,7 @@ public class RunTests : RampTest
 	[InlineData("staples_center_bmx_09", 159, "LA Stadium BMX 9")]
 	[InlineData("staples_center_bmx_04", 154, "Tutorial 4")]
 	[InlineData("china_bmx_04", 194, "Tutorial 4")]
-	public void J27_EveryChallengeLoadsWithItsNameAndSteps(string challenge, int index, string name)
+	public void EveryChallengeLoadsWithItsNameAndSteps(string challenge, int index, string name)
 	{
 		Play(SaveRider(index, 0, true), challenge, index, new[] { "wait 1", "tap 400 240", "wait 1" });
 		AssertShown("text ChallengeName: " + name);
@@ -279,7 +279,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J28_AchievementsAreCheckedAfterTheRunAwardedAndShownOneAfterAnother()
+	public void AchievementsAreCheckedAfterTheRunAwardedAndShownOneAfterAnother()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 0.1" });
 		Global.playerPrefsRevamp.SkateAirTricks = 10;
@@ -296,7 +296,7 @@ public class RunTests : RampTest
 
 	// a retried run is abandoned: its takeoffs and spins are not counted with the next run's
 	[Fact]
-	public void J29_ARetriedRunsFiguresAreNotCountedWithTheNextRun()
+	public void ARetriedRunsFiguresAreNotCountedWithTheNextRun()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, Ollie180, new[] { "wait 2.5", "tap RetryButton", "tap Next", "tap Play", "wait 1" });
 		Assert.Equal(E_GAME_PHASE.DROP, Game.GamePhase);
@@ -307,7 +307,7 @@ public class RunTests : RampTest
 	// the figures the achievements read are the profile's, kept over a restart: ten takeoffs win Mind the Gap, 36000 degrees
 	// Spin Doctor, once
 	[Fact]
-	public void J28_TheRunsFiguresAreKeptOverARestartAndWinTheirAchievements()
+	public void TheRunsFiguresAreKeptOverARestartAndWinTheirAchievements()
 	{
 		PlayerPreferencesRevamp profile = SaveRider();
 		profile.SkateTOTricks = 8;
@@ -323,7 +323,7 @@ public class RunTests : RampTest
 	}
 
 	[Fact]
-	public void J29_TheHudShowsItsBarsAndButtonsPausesOnTheTrickListAndRetries()
+	public void TheHudShowsItsBarsAndButtonsPausesOnTheTrickListAndRetries()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, new[] { "wait 1", "tap 400 240", "list" });
 		GUIManager hud = Game.guiManager;

@@ -1,4 +1,4 @@
-// J33 from the start: the ramp's corner buttons, lane arrows and the pro rider's black masks on another screen; then the
+// From the start: the ramp's corner buttons, lane arrows and the pro rider's black masks on another screen; then the
 // rules: ResolutionHandler's nine anchors, its scaling by the aspect against 640 x 960 and its flags, ResolutionLord's.
 using System;
 using UnityEngine;
@@ -7,7 +7,7 @@ using Xunit;
 public class ScreenFitTests : RampTest
 {
 	[Fact]
-	public void J33_OnA1024By768ScreenTheRunsButtonsKeepToTheirCornersAndTheMasksToTheEdgesScaledByTheAspect()
+	public void OnA1024By768ScreenTheRunsButtonsKeepToTheirCornersAndTheMasksToTheEdgesScaledByTheAspect()
 	{
 		Engine.SetScreen(1024, 768);
 		Play(SaveRider(), "woodward_west_skate_01", 1);

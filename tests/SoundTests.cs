@@ -1,4 +1,4 @@
-// J30 from the start: the run's sounds on SoundManager's sources in the ramp scene RampScene builds, F7 mutes them;
+// From the start: the run's sounds on SoundManager's sources in the ramp scene RampScene builds, F7 mutes them;
 // the music player that the ramp scene holds (SoundPlayer, kept across levels): its effect channels, theme fades
 // and queue through its own calls, over the frames the start runs.
 using UnityEngine;
@@ -14,7 +14,7 @@ public class SoundTests : RampTest
 	}
 
 	[Fact]
-	public void J30_TheRunsSoundsPlayOnTheRidersSourcesF7MutesThemAndTheMusicPlayerStays()
+	public void TheRunsSoundsPlayOnTheRidersSourcesF7MutesThemAndTheMusicPlayerStays()
 	{
 		Ride(1, 0, false, DropIn);
 		AssertShown("sound Drop-in Skate1", "sound Skate long loop");

@@ -1,4 +1,4 @@
-// J9, J16 and J17 from the start: credits spent in the room, pro riders and the store. The billing stand-in answers
+// From the start: credits spent in the room, pro riders and the store. The billing stand-in answers
 // unpaid; only the store's own message (purchaseSucceeded on the "IABAndroidManager" object) pays a product.
 using UnityEngine;
 using Xunit;
@@ -12,7 +12,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void J9_CreditsUnlockALockedRampAndSkipAChallenge()
+	public void CreditsUnlockALockedRampAndSkipAChallenge()
 	{
 		SaveRider(credits: 10);
 		Boot("tap play", "wait 2", "swipe left", "wait 1", "tap UnlockRamp", "wait 1", "tap PopupYes",
@@ -46,7 +46,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void J17_BoughtCreditsComeOnlyWithTheStoresAnswer()
+	public void BoughtCreditsComeOnlyWithTheStoresAnswer()
 	{
 		SaveRider();
 		_verbose = true;
@@ -73,7 +73,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void J16_AnUnownedProGoesToThePurchaseAndAnOwnedOneIsUsed()
+	public void AnUnownedProGoesToThePurchaseAndAnOwnedOneIsUsed()
 	{
 		SaveRider();
 		Boot("swipe right", "wait 1", "tap customize", "wait 2", "tap ChangePro", "wait 1", "tap BuyChar2", "wait 1", "tap PopupYes", "wait 1");

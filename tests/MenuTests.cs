@@ -1,4 +1,4 @@
-// J7, J8, J10-J13, J15, J18, J20 from the start: a saved rider boots into the room built by RoomScene, the player's
+// The room from the start: a saved rider boots into the room built by RoomScene, the player's
 // taps and swipes go through the start's Player, then what the screen shows, the objects' state or what PlayerPrefs keeps.
 using System;
 using System.IO;
@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MenuJobsTests : GameTest
+public class MenuTests : GameTest
 {
 	// a rider as the rider creation saves it, with the test's changes, then the boot into the room
 	void Room(Action<PlayerPreferencesRevamp> setup, params string[] actions)
@@ -31,7 +31,7 @@ public class MenuJobsTests : GameTest
 	static bool Lit(Transform entry) { return entry.Find("Name").GetComponent<TextMesh>().font == Menu.Eurostyle[1]; }
 
 	[Fact]
-	public void J7_TurnEnterReturnAndQuit()
+	public void TurnEnterReturnAndQuit()
 	{
 		Room(p => { }, "wait 2", "swipe left", "wait 1", "tap trickology", "wait 2", "tap Back", "wait 1.5", "swipe left", "wait 1",
 			"tap gamedata", "wait 2", "key Escape", "wait 1.5", "swipe right 400 300", "wait 1", "swipe right", "wait 1", "tap play", "wait 2",
@@ -48,7 +48,7 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J8_ChallengeListStepsAndPlay()
+	public void ChallengeListStepsAndPlay()
 	{
 		Room(p => { }, "tap play", "wait 2", "swipe left", "wait 1", "swipe right 500 250", "wait 1", "tap ColliderForDrag", "wait 1");
 		// medals: chall_01 open (NONE), chall_02 locked
@@ -62,7 +62,7 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J10_CustomizeCyclesClothesAndBuysALockedPair()
+	public void CustomizeCyclesClothesAndBuysALockedPair()
 	{
 		Room(p => p.credits = 8000, "swipe right", "wait 1", "tap customize", "wait 3", "tap CustomShirt", "wait 1", "tap CustomPants", "wait 1",
 			"tap CustomShoes", "wait 1", "tap CustomShoes", "wait 1");
@@ -81,7 +81,7 @@ public class MenuJobsTests : GameTest
 
 	// too few credits: the popup's Yes opens the store, nothing is spent, and leaving puts the unpaid pair back
 	[Fact]
-	public void J10_TooFewCreditsOpenTheStoreAndTheUnpaidItemGoesBack()
+	public void TooFewCreditsOpenTheStoreAndTheUnpaidItemGoesBack()
 	{
 		Room(p => p.credits = 10, "swipe right", "wait 1", "tap customize", "wait 3", "tap CustomShoes", "wait 1", "tap CustomShoes", "wait 1",
 			"tap UnlockClothes", "wait 1", "tap PopupYes", "wait 1");
@@ -95,7 +95,7 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J11_WorkshopCyclesPartsBuysOneAndPutsTheUnpaidBack()
+	public void WorkshopCyclesPartsBuysOneAndPutsTheUnpaidBack()
 	{
 		Room(p => p.credits = 4000, "swipe right", "wait 1", "tap workshop", "wait 4", "tap WorkTop", "wait 1", "tap WorkMid", "wait 1",
 			"tap UnlockParts", "wait 1", "tap PopupYes", "wait 1", "tap WorkBot", "wait 1");
@@ -112,7 +112,7 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J12_TrophyShelfAndLitAchievements()
+	public void TrophyShelfAndLitAchievements()
 	{
 		Room(p =>
 		{
@@ -134,7 +134,7 @@ public class MenuJobsTests : GameTest
 
 	// no trophy yet: the empty shelf says so and Back leaves it
 	[Fact]
-	public void J12_NoTrophiesYetThenBack()
+	public void NoTrophiesYetThenBack()
 	{
 		Room(p => p.GetTrophy("mount_sony").unlocked = false, "tap trophies", "wait 3", "tap TrophiesTrophies", "wait 1", "tap Back", "wait 2", "list");
 		AssertShown("text NoTrophies: NO TROPHIES YET", "> tap Back", "tappable GUI Camera: Back, ShoppingCart, SwitchSkate, TrophiesTrophies, TrophiesAchievs");
@@ -142,7 +142,7 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J13_TrickListsLightWhatTheMegasUnlock()
+	public void TrickListsLightWhatTheMegasUnlock()
 	{
 		Room(p => p.megasSkate = 300, "swipe left", "wait 1", "tap trickology", "wait 2");
 		Transform air = Menu.AirSkate.transform;
@@ -160,7 +160,7 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J15_SoundTogglesAreSavedOnLeaving()
+	public void SoundTogglesAreSavedOnLeaving()
 	{
 		Room(p => { }, "swipe left", "wait 1", "swipe left 400 300", "wait 1", "tap sound", "wait 3", "tap ToggleMusic", "wait 1",
 			"tap ToggleSound", "wait 1", "tap Back", "wait 1");
@@ -172,7 +172,7 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J18_TheaterThumbnailsOpenTheirLinks()
+	public void TheaterThumbnailsOpenTheirLinks()
 	{
 		Room(p => { }, "swipe left", "wait 1", "tap theater", "wait 2", "tap 0", "wait 1", "tap 5", "wait 1");
 		AssertShown("> tap 0", "url http://content.example/megarampgame/videos/1", "> tap 5", "url http://www.youtube.com/watch?feature=player_embedded&v=TbZytF0XaOQ");
@@ -181,7 +181,7 @@ public class MenuJobsTests : GameTest
 
 	// the network gone after the boot: every thumbnail shows "not available"
 	[Fact]
-	public void J18_WithoutNetworkTheThumbnailsSayNotAvailable()
+	public void WithoutNetworkTheThumbnailsSayNotAvailable()
 	{
 		SaveRider();
 		Start("megaramp_installer", "wait 1");
@@ -191,7 +191,7 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
-	public void J20_PortugueseHintsTrophiesAchievementsStoreAndProgress()
+	public void PortugueseHintsTrophiesAchievementsStoreAndProgress()
 	{
 		Room(p => p.language = ManagerLanguage.ELANG.PT, "tap trophies", "wait 3", "tap TrophiesTrophies", "wait 1", "tap Back", "wait 2",
 			"tap TrophiesAchievs", "wait 1", "tap Back", "wait 1", "tap Back", "wait 1", "tap ShoppingCart", "wait 1", "tap SwitchTakeoff", "wait 1",
