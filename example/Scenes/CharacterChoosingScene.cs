@@ -51,8 +51,6 @@ public static class CharacterChoosingScene
 		chooser._highlightedCharacter = chooser.secondMale;
 
 		chooser.Splash = Scenes.Splash(new Vector3(0f, 0f, GuiZ - 10f));
-		chooser.Splash1 = Scenes.Tex("Splash1");
-		chooser.Splash2 = Scenes.Tex("Splash2");
 		chooser.Splash3 = Scenes.Tex("Splash3");
 		chooser.message = Scenes.Look(Scenes.Obj("Message", null, new Vector3(0f, 180f, GuiZ))).gameObject;
 

@@ -11,7 +11,6 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		public float length { get; internal set; }
-		public int frequency { get; internal set; } = 44100;
 	}
 
 	public static class AudioListener
