@@ -165,8 +165,7 @@ public class RunTests : RampTest
 	public void AShortJumpHitsTheGapsFloorAndBails()
 	{
 		Play(SaveRider(), "woodward_west_skate_01", 1, DropIn, new[] { "swipe up", "wait 0.8" });
-		Rigidbody body = PhysicsManager.instance.characterPhysics.rigidbody;
-		body.velocity = new Vector3(0f, 0f, 9f);
+		PhysicsManager.instance.characterPhysics.rigidbody.velocity = new Vector3(0f, 0f, 9f);
 		PhysicsManager.instance.ActivateGradualSpeedUp(false);
 		Moves(new[] { "wait 6" });
 		Assert.True(Game.Bailed);

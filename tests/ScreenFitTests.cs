@@ -12,8 +12,7 @@ public class ScreenFitTests : RampTest
 		Engine.SetScreen(1024, 768);
 		Play(SaveRider(), "woodward_west_skate_01", 1);
 		// (4:3) / (2:3) = 2; 800 x 480 has 2.5: what lay 70 px left of and 110 px below the corner lies 56 and 88 px off it
-		GUIManager hud = Game.guiManager;
-		AssertAt(456f, 296f, 0.8f, hud.pauseButton);
+		AssertAt(456f, 296f, 0.8f, Game.guiManager.pauseButton);
 		AssertAt(-456f, 0f, 0.8f, LaneChooser.instance.leftButton);
 		AssertAt(0f, 219.8f, 0.8f, ProRidersManager.instance.topMask);
 		AssertAt(0f, -219.8f, 0.8f, ProRidersManager.instance.bottomMask);

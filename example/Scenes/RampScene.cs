@@ -21,8 +21,7 @@ public static partial class RampScene
 
 		// the world: the rider's physics body, the camera rig and the ramp
 		GameObject player = Scenes.Obj("Player", null, new Vector3(0f, RampRide.DeckHeight, -1f));
-		Rigidbody body = player.AddComponent<Rigidbody>();
-		body.isKinematic = true;
+		player.AddComponent<Rigidbody>().isKinematic = true;
 		player.AddComponent<BoxCollider>().size = new Vector3(0.6f, 1.6f, 1f);
 		GameObject playerRotation = Scenes.Obj("Player Rotation", player.transform, player.transform.position);
 

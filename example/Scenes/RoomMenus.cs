@@ -58,7 +58,7 @@ public static partial class RoomScene
 		GameObject list = Gui("ChallList", ui, 0f, 0f);
 		Sprite(Gui("Medal", Button("chall_00", list.transform, -300f, 100f, 130f, 80f).transform, -300f, 100f));
 		menu.Challs = Gui("Challs", list.transform, 0f, 0f);
-		for (int i = 1; i < 10; i++)
+		for (int i = 1; i < Global.NUMCHALLRAMP; i++)
 		{
 			float x = -130f + 150f * ((i - 1) % 3), y = 100f - 90f * ((i - 1) / 3);
 			Sprite(Gui("Medal", Button("chall_0" + i, menu.Challs.transform, x, y, 130f, 80f).transform, x, y));

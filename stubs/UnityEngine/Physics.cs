@@ -56,8 +56,7 @@ namespace UnityEngine
 		{
 			Transform t = transform;
 			Vector3 near = t.position + t.rotation * CameraPoint(position, NearClipPlane);
-			Vector3 direction = orthographic ? t.forward : near - t.position;
-			return new Ray(near, direction);
+			return new Ray(near, orthographic ? t.forward : near - t.position);
 		}
 
 		// z: distance in front of the camera
