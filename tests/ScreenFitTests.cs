@@ -1,4 +1,4 @@
-// J33 from the start: the ramp's corner buttons, lane arrows and the pro rider's black masks on another screen; then the
+// From the start: the ramp's corner buttons, lane arrows and the pro rider's black masks on another screen; then the
 // rules: ResolutionHandler's nine anchors, its scaling by the aspect against 640 x 960 and its flags, ResolutionLord's.
 using System;
 using UnityEngine;
@@ -7,13 +7,12 @@ using Xunit;
 public class ScreenFitTests : RampTest
 {
 	[Fact]
-	public void J33_OnA1024By768ScreenTheRunsButtonsKeepToTheirCornersAndTheMasksToTheEdgesScaledByTheAspect()
+	public void OnA1024By768ScreenTheRunsButtonsKeepToTheirCornersAndTheMasksToTheEdgesScaledByTheAspect()
 	{
 		Engine.SetScreen(1024, 768);
 		Play(SaveRider(), "woodward_west_skate_01", 1);
 		// (4:3) / (2:3) = 2; 800 x 480 has 2.5: what lay 70 px left of and 110 px below the corner lies 56 and 88 px off it
-		GUIManager hud = Game.guiManager;
-		AssertAt(456f, 296f, 0.8f, hud.pauseButton);
+		AssertAt(456f, 296f, 0.8f, Game.guiManager.pauseButton);
 		AssertAt(-456f, 0f, 0.8f, LaneChooser.instance.leftButton);
 		AssertAt(0f, 219.8f, 0.8f, ProRidersManager.instance.topMask);
 		AssertAt(0f, -219.8f, 0.8f, ProRidersManager.instance.bottomMask);
